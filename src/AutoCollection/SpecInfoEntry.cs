@@ -1,0 +1,6 @@
+using Utlity;
+
+namespace Entry.AutoCollection
+{
+    public delegate void SpecInfoEntryRefreshData();
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Entry.DeviceManage
+{
+    [Serializable]
+    public class DeviceUseCondition : BaseEntry
+    {
+        public DeviceUseCondition()
+        {
+
+        }
+    }
+}

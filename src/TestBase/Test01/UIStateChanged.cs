@@ -1,0 +1,4 @@
+namespace Entry.TestBase.Test01
+{
+    public delegate void UIStateChanged();
+}

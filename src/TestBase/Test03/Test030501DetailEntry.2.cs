@@ -1,0 +1,5 @@
+namespace Entry.TestBase.Test03
+{
+    public delegate void Test030501EntryAutoAvg(int iType);
+    public delegate void Test030501EntrySetLocation();
+}

@@ -1,0 +1,6 @@
+using Utlity;
+
+namespace Entry.TestBase.Test03
+{
+    public delegate void SetRockProp(string rockProp);
+}

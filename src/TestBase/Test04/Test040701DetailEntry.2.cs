@@ -1,0 +1,4 @@
+namespace Entry.TestBase.Test04
+{
+    public delegate void Test040701EntrySetStr(string value);
+}

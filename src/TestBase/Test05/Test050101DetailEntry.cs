@@ -1,0 +1,6 @@
+using Utlity;
+
+namespace Entry.TestBase.Test05
+{
+    public delegate void Test050101EntryRefreshData();
+}

@@ -1,0 +1,4 @@
+namespace Entry.TestBase.Test05
+{
+    public delegate void Test050103EntryRefreshData();
+}

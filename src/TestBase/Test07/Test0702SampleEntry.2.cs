@@ -1,0 +1,4 @@
+namespace Entry.TestBase.Test07
+{
+    public delegate void Test0702SampleEntryRefreshData();
+}

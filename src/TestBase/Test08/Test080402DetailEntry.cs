@@ -1,0 +1,4 @@
+namespace Entry.TestBase.Test08
+{
+    public delegate void Test080402EntryShowAvgMessage();
+}

@@ -1,0 +1,4 @@
+namespace Entry.TestBase.Test10
+{
+    public delegate void Test100201DetailSetArea(decimal? value);
+}

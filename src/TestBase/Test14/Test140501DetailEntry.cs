@@ -1,0 +1,4 @@
+namespace Entry.TestBase.Test14
+{
+    public delegate void Test140501EntryRefreshData();
+}

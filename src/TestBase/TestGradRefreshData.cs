@@ -1,0 +1,4 @@
+namespace Entry.TestBase
+{
+    public delegate void TestGradRefreshData();
+}

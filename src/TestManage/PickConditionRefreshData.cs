@@ -1,0 +1,4 @@
+namespace Entry.TestManage
+{
+    public delegate void PickConditionRefreshData();
+}
