@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using Utlity;
@@ -211,7 +212,7 @@ namespace Entry
                 object oValue1 = pp.GetValue(obj1, null);
                 // A null string and an empty string count as equal, so a field cleared in the UI
                 // still matches one that was never set.
-                if (oValue is String && ((oValue == null && oValue1 != null && oValue1.ToString() == "") || (oValue1 == null && oValue != null && oValue.ToString() == "")))
+                if ((oValue is String || oValue1 is String) && ((oValue == null && oValue1 != null && oValue1.ToString() == "") || (oValue1 == null && oValue != null && oValue.ToString() == "")))
                 {
                     continue;
                 }
@@ -273,6 +274,22 @@ namespace Entry
                 eventPropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
                 this.OnValueChangedCals(propertyName);
             }
+        }
+
+        /// <summary>
+        /// 同 OnPropertyChanged("Prop")，属性名取自 () => Prop
+        /// </summary>
+        protected void OnPropertyChanged<T>(Expression<Func<T>> property)
+        {
+            OnPropertyChanged(GetPName(property));
+        }
+
+        /// <summary>
+        /// 取 () => Prop 中的属性名
+        /// </summary>
+        protected string GetPName<T>(Expression<Func<T>> property)
+        {
+            return ((MemberExpression)property.Body).Member.Name;
         }
 
         #endregion

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 
-using Model;
 using Utlity;
 
 namespace Entry.TestBase
@@ -70,8 +69,8 @@ namespace Entry.TestBase
 
 
         /// <summary>
-        /// The check is on the group being left, not on the new value, so the current group is
-        /// saved back before the new group is loaded.
+        /// The new value is checked first; the current group is saved back before the new group is
+        /// loaded.
         /// </summary>
         public int GroupSerial
         {
@@ -79,9 +78,9 @@ namespace Entry.TestBase
             set
             {
                 //如果选择组别大小，则保存后显示所选组别数据，否则选择组别不变
-                if (groupSerial >= MinGroup 
-                    && groupSerial <= MaxGroup
-                    && DataSource.Keys.Contains<int>(groupSerial))
+                if (value >= MinGroup 
+                    && value <= MaxGroup
+                    && DataSource.Keys.Contains<int>(value))
                 {
                     // Saving before switching keeps edits in Current from being lost or copied
                     // into the wrong group.

@@ -26,19 +26,19 @@ namespace Utlity
             // Order yields an empty list.
             if (isOneStep)
             {
-                if (station >= TestSation.Approve)
+                if (station >= TestSation.ApproveStation)
                 {
                     yield return APPROVE;
                 }
-                else if (station >= TestSation.Review)
+                else if (station >= TestSation.ReviewStation)
                 {
                     yield return REVIEW;
                 }
-                else if (station >= TestSation.Test)
+                else if (station >= TestSation.TestStation)
                 {
                     yield return TEST;
                 }
-                else if (station >= TestSation.Order)
+                else if (station >= TestSation.OrderStation)
                 {
                     yield return ORDER;
                 }
@@ -46,19 +46,19 @@ namespace Utlity
             }
             // Otherwise every stage reached so far is listed, in workflow order. For example, a
             // station at Review gives Order, Test, Review.
-            if (station >= TestSation.Order)
+            if (station >= TestSation.OrderStation)
             {
                 yield return ORDER;
             }
-            if (station >= TestSation.Test)
+            if (station >= TestSation.TestStation)
             {
                 yield return TEST;
             }
-            if (station >= TestSation.Review)
+            if (station >= TestSation.ReviewStation)
             {
                 yield return REVIEW;
             }
-            if (station >= TestSation.Approve)
+            if (station >= TestSation.ApproveStation)
             {
                 yield return APPROVE;
             }
@@ -72,29 +72,29 @@ namespace Utlity
         {
             if (isOneStep)
             {
-                if (station >= TestSation.Approve)
+                if (station >= TestSation.ApproveStation)
                 {
                     yield return APPROVE;
                 }
-                else if (station >= TestSation.Review)
+                else if (station >= TestSation.ReviewStation)
                 {
                     yield return REVIEW;
                 }
-                else if (station >= TestSation.Test)
+                else if (station >= TestSation.TestStation)
                 {
                     yield return TEST;
                 }
                 yield break;
             }
-            if (station >= TestSation.Test)
+            if (station >= TestSation.TestStation)
             {
                 yield return TEST;
             }
-            if (station >= TestSation.Review)
+            if (station >= TestSation.ReviewStation)
             {
                 yield return REVIEW;
             }
-            if (station >= TestSation.Approve)
+            if (station >= TestSation.ApproveStation)
             {
                 yield return APPROVE;
             }
