@@ -8,7 +8,6 @@ using System.IO;
 using System.Configuration;
 using publicfunc;
 using Belikov.GenuineChannels.DotNetRemotingLayer;
-using Belikov.GenuineChannels.TransportContext;
 using System.Threading;
 using entrymodule;
 

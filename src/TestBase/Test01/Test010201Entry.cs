@@ -1,5 +1,4 @@
 using System;
-using Entry.CommonManage;
 
 namespace Entry.TestBase.Test01
 {

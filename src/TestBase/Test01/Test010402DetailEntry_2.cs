@@ -1,6 +1,5 @@
 using System;
 
-using Model;
 using Utlity;
 
 namespace Entry.TestBase.Test01

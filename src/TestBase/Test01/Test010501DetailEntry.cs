@@ -2,7 +2,6 @@ using System;
 using Entry.TestBase.Test01;
 using Test.Model;
 using Utlity;
-using SelmeTro.RENLEVEL.Entry;
 
 namespace Entry.TestBase.Test01
 {

@@ -1,4 +1,3 @@
-using Entry.EntryDaAccess;
 using System;
 using Utlity;
 

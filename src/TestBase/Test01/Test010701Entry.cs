@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utlity;
-using Model;
 
 namespace Entry.TestBase.Test01
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Utlity;
-using Model;
 
 namespace Entry.TestBase.Test01
 {

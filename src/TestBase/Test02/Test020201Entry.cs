@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Utlity;
-using Entry.CommonManage.Emun;
-using Entry.SystemManage.Emun;
 
 namespace Entry.TestBase.Test02
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Utlity;
-using TestModel;
 
 namespace Entry.TestBase.Test02
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Entry.DataValidate;
 using System.Linq;
 using Utlity;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Utlity;
 using Test.Model;
 using System.Windows.Forms;
-using Entry.TestCommon;
 
 namespace Entry.TestBase.Test02
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Model.TestBase.Test02;
 using Utlity;
 
 namespace Entry.TestBase.Test02

@@ -1,5 +1,4 @@
 using System;
-using Entry.DataValidate;
 using System.Collections.Generic;
 
 namespace Entry.TestBase.Test02

@@ -1,5 +1,4 @@
 using System;
-using Model.TestBase.Test03;
 
 namespace Entry.TestBase.Test03
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Entry.DataValidate;
 using Utlity;
 
 namespace Entry.TestBase.Test03

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Model.TestBase.Test03;
 using Utlity;
 
 namespace Entry.TestBase.Test03

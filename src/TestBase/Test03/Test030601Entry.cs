@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Utlity;
 using Test.Model;
-using Entry.TestCommon;
 
 namespace Entry.TestBase.Test03
 {

@@ -1,5 +1,4 @@
 using System;
-using Entry.DataValidate;
 
 namespace Entry.TestBase.Test04
 {

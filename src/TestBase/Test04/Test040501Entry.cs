@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using MODEL.Common;
 
 namespace Entry.TestBase.Test04
 {

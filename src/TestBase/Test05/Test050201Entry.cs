@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using MODEL.Common;
 using System.Reflection;
 using Utlity;
 namespace Entry.TestBase.Test05

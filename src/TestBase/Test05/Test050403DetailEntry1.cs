@@ -1,9 +1,6 @@
 using System;
 
 using Utlity;
-using MODEL;
-using ModelCommon.Common;
-using MODEL.Common;
 namespace Entry.TestBase.Test05
 {
     /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Model.BasicWorkFlow;
 using Utlity;
-using Model.Constant;
 
 namespace Entry.TestBase.Test05
 {

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using MODEL.Common;
 using System.Reflection;
 using Utlity;
-using MODEL;
-using ModelCommon.Common;
 namespace Entry.TestBase.Test05
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Entry.DataValidate;
 using Utlity;
 
 namespace Entry.TestBase.Test05

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TestModel;
 using Utlity;
 
 namespace Entry.TestBase.Test05

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using StateTest.ComBusiness.Model;
 
 namespace Entry.TestBase.Test05
 {

@@ -1,6 +1,5 @@
 using System;
 
-using MODEL.Common;
 namespace Entry.TestBase.Test05
 {
      [Serializable]

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Model;
-using Model.TestBase.Test07;
 using Utlity;
 
 namespace Entry.TestBase.Test07

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Test.Model.Test02;
-using Test.Model.Test03;
 using Utlity;
 using System.Windows.Forms;
 using System.Drawing.Imaging;

@@ -1,7 +1,6 @@
 using System;
 using Utlity;
 using System.Windows.Forms;
-using Utlity.TestAttribute;
  
 
 namespace Entry.TestBase.Test08

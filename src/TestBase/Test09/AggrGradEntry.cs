@@ -6,7 +6,6 @@ namespace Entry.TestBase.Test09
 {
     using System.Windows.Forms;
 
-    using Entry.LabResultReport;
 
     [Serializable]
     public class AggrGradEntry : BaseEntry

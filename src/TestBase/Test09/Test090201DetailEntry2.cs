@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataExtract.BaseEntry;
-using DataExtract.Serivce.Test;
-using DataExtract.Entry.Test09;
 using Utlity;
 
 namespace Entry.TestBase.Test09

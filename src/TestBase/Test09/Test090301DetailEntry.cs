@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Utlity;
 using System.Windows.Forms;
-using Utlity.TestAttribute;
 using Test.Model;
 
 namespace Entry.TestBase.Test09

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Utlity;
 using System.Windows.Forms;
-using Utlity.TestAttribute;
 using Test.Model;
  
 

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Utlity;
-using Model;
-using Model.Tables;
 
 namespace Entry.TestBase.Test10
 {

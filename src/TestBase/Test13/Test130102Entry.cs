@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utlity;
-using Utlity.Standard;
-using Entry.TestBase.Standard;
 
 namespace Entry.TestBase.Test13
 {

@@ -1,5 +1,4 @@
 using Utlity;
-using Entry.TestBase.Standard;
 using System;
 namespace Entry.TestBase.Test13
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Utlity;
-using Utlity.Standard;
-using Entry.TestBase.Standard;
 
 namespace Entry.TestBase.Test14
 {
