@@ -1,4 +1,4 @@
-using Entry.DeviceManage.SubItem2.DeviceOtherEntry;
+using static Entry.DeviceManage.SubItem2.DeviceOtherEntry;
 namespace Entry.AutoCollection
 {
     /// <summary>

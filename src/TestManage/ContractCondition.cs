@@ -91,7 +91,7 @@ namespace Entry.TestManage
             // The checkbox flag marks whether the start date takes part in the search, separately
             // from the date text.
             get { return this.isChkedContractStart; }
-            set { this.isChkedContractStart = value; OnPropertyChanged("OrderCompany"); }
+            set { this.isChkedContractStart = value; OnPropertyChanged("ChkedContractStart"); }
         }
         /// <summary>
         /// 合同终止日期选择框
@@ -99,7 +99,7 @@ namespace Entry.TestManage
         public bool ChkedContractEnd
         {
             get { return this.isChkedContractEnd; }
-            set { this.isChkedContractEnd = value; OnPropertyChanged("OrderCompany"); }
+            set { this.isChkedContractEnd = value; OnPropertyChanged("ChkedContractEnd"); }
         }
         /// <summary>
         /// 合同开始日期
