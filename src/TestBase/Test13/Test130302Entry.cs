@@ -240,24 +240,22 @@ namespace Entry.TestBase.Test13
         public decimal?  PS
         {
             get { return _s; }
-            // PS, PCv, PUpload and PDownload all raise the change under the name "PAvgValue", not
-            // their own name, so a listener keyed on "PS" or "PCv" is not told.
-            set { _s = value; OnPropertyChanged("PAvgValue"); }
+            set { _s = value; OnPropertyChanged("PS"); }
         }
         public decimal?  PCv
         {
             get { return _cv; }
-            set { _cv = value; OnPropertyChanged("PAvgValue"); }
+            set { _cv = value; OnPropertyChanged("PCv"); }
         }
         public int PUpload
         {
             get { return _upload; }
-            set { _upload = value; OnPropertyChanged("PAvgValue"); }
+            set { _upload = value; OnPropertyChanged("PUpload"); }
         }
         public int PDownload
         {
             get { return _download; }
-            set { _download = value; OnPropertyChanged("PAvgValue"); }
+            set { _download = value; OnPropertyChanged("PDownload"); }
         }
 
         /// <summary>
