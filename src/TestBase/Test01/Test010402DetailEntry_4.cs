@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Utlity;
 
-namespace Entry.TestBase.Test04
+namespace Entry.TestBase.Test01
 {
     /// <summary>
     /// 01.04	土工合成材料刺破强度
