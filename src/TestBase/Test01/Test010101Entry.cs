@@ -363,9 +363,11 @@ namespace Entry.TestBase.Test01
         /// <param name="cc"></param>
         public void CalcModulus(double cu, double cc)
         {
-            // Returns early when masses are missing; otherwise it has no effect.
+            // Returns early when masses are missing; otherwise keeps Cu and Cc to 2 places.
             if (mTotal == null || mLt2 == null)
                 return;
+            Cu = DataConvert.RoundNumeric(cu, 2);
+            Cc = DataConvert.RoundNumeric(cc, 2);
         }
 
 

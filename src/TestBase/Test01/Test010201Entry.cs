@@ -70,7 +70,7 @@ namespace Entry.TestBase.Test01
         /// <param name="tSerial"></param>
         public override void InitItem(Test010201DetailEntry t, int gSerial, int tSerial)
         {
-            t.GroupSerial = groupSerial;
+            t.GroupSerial = gSerial;
         }
 
 

@@ -575,11 +575,9 @@ namespace Entry.TestBase.Test01
         /// </summary>
         public decimal? PCBR50_1
         {
-            // The name passed here is "PPCBR50_1", not the property name, so any handling keyed on
-            // "PCBR50_1" in the base class will not match.
             get { return _cbr50_1; }
             set { _cbr50_1 = value;
-            OnValueChangedCals("PPCBR50_1");
+            OnValueChangedCals("PCBR50_1");
             }
         }
         /// <summary>
@@ -589,8 +587,7 @@ namespace Entry.TestBase.Test01
         {
             get { return _cbr1; }
             set { _cbr1 = value;
-            // Likewise "PPCBR1" rather than "PCBR1".
-            OnValueChangedCals("PPCBR1");
+            OnValueChangedCals("PCBR1");
             }
         }
         /// <summary>

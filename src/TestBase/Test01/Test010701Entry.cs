@@ -304,7 +304,6 @@ namespace Entry.TestBase.Test01
             IsLimitedGroup = true;
             GroupSize = 6;
             InitDataSource();
-            InitCurrent();
         }
         public Test010701Entry(Action refreshData)
             : this()
