@@ -151,19 +151,19 @@ namespace entry
             {
                 if (objService != null)
                 {
-                    RemotingServices.Unmarshal(objService);
+                    RemotingServices.Disconnect(service);
                 }
                 if (objUSS != null)
                 {
-                    RemotingServices.Unmarshal(objUSS);
+                    RemotingServices.Disconnect(uss);
                 }
                 if (objClient != null)
                 {
-                    RemotingServices.Unmarshal(objClient);
+                    RemotingServices.Disconnect(client);
                 }
                 if (objAuth != null)
                 {
-                    RemotingServices.Unmarshal(objAuth);
+                    RemotingServices.Disconnect(auth);
                 }
 
                 objService = null;
