@@ -62,14 +62,15 @@ namespace Entry.Tests
 
         public EntryServerTests()
         {
-            // The shipped config, copied with a free loopback port in place of its own.
+            // The shipped config, copied with a free loopback port in place of its own; priority above the in-process
+            // cross-domain channel (100) makes the service call the module back over tcp, as a module in another process.
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             Directory.CreateDirectory(dir);
             string config = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EntryServer.config"));
-            File.WriteAllText(Path.Combine(dir, "EntryServer.config"), config.Replace("port=\"8085\"", "port=\"" + port + "\""));
+            File.WriteAllText(Path.Combine(dir, "EntryServer.config"), config.Replace("port=\"8085\"", "port=\"" + port + "\" priority=\"101\""));
             domain = AppDomain.CreateDomain("EntryServer" + port, null, AppDomain.CurrentDomain.SetupInformation);
             host = (EntryServerHost)domain.CreateInstanceAndUnwrap(typeof(EntryServerHost).Assembly.FullName, typeof(EntryServerHost).FullName);
         }
@@ -77,6 +78,7 @@ namespace Entry.Tests
         public void Dispose()
         {
             host.Stop();
+            AppDomain.Unload(domain);
             Directory.Delete(dir, true);
         }
 

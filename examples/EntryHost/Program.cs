@@ -19,6 +19,7 @@ namespace EntryHost
                 return 2;
             }
             LoadService service = new LoadService();
+            // The folder goes in as a full path: LoadService joins it with "\\", which MONO_IOMAP maps on absolute paths.
             service.Load(Path.GetFullPath(args[0]), args[1], new ESrvMessageHandler(OnMessage));
             service.Start();
             Console.WriteLine("Press Enter to stop.");
