@@ -829,7 +829,7 @@ namespace Entry.TestBase.Test04
                     && dAprtFineAggr != null && SandRate != null && SandRate.Value != 0 && dAprtFineAggr.Value + (100 / SandRate.Value - 1) + dAprtCoarseAggr.Value != 0)
                 {
                     PFineAggrUsage = DataConvert.RoundNumeric(GetFineAggrUsage2(WaterUsage.Value, CementUsage.Value, dCement.Value,
-                          dAprtOrAirCont.Value, dAprtCoarseAggr.Value, dAprtFineAggr.Value, SandRate.Value), 0);
+                          dAprtOrAirCont.Value, dAprtFineAggr.Value, dAprtCoarseAggr.Value, SandRate.Value), 0);
                 }
                 else
                 {

@@ -940,8 +940,8 @@ namespace Entry.TestBase.Test04
                     decimal num2 = 100M;
                     nullable3 = this.SandRate;
                     // Parenthesised, this sums to dAprtFineAggr + 100/SandRate - 1, while
-                    // GetFineAggrUsage2 divides by dAprtCoarseAggr * (100/SandRate - 1) +
-                    // dAprtFineAggr. The two agree only for some inputs, so this zero check is not
+                    // GetFineAggrUsage2 divides by dAprtFineAggr * (100/SandRate - 1) +
+                    // dAprtCoarseAggr. The two agree only for some inputs, so this zero check is not
                     // the same test as the divisor the formula uses.
                     num = num + (num2 / nullable3.Value) - 1M;
                     nullable3 = this.dAprtCoarseAggr;
@@ -955,9 +955,9 @@ namespace Entry.TestBase.Test04
                         decimal arg3 = nullable3.Value;
                         nullable3 = this.dAprtOrAirCont;
                         decimal arg4 = nullable3.Value;
-                        nullable3 = this.dAprtCoarseAggr;
-                        decimal arg5 = nullable3.Value;
                         nullable3 = this.dAprtFineAggr;
+                        decimal arg5 = nullable3.Value;
+                        nullable3 = this.dAprtCoarseAggr;
                         decimal arg6 = nullable3.Value;
                         nullable3 = this.SandRate;
                         decimal result = this.GetFineAggrUsage2(arg1, arg2, arg3, arg4, arg5, arg6, nullable3.Value);

@@ -296,12 +296,12 @@ namespace Entry.TestBase.Test04
                 this.SampleEntry.SetCAT += new Action<string>(DetailEntry1.SetCoarseAggrType);
                 this.SampleEntry.SetCCS += new Action<decimal?>(DetailEntry1.SetCementCmprStrth);
                 this.SampleEntry.SetCSG += new Action<string>(DetailEntry1.SetCementStrthGrade);
-                this.SampleEntry.SetdACA += new Action<decimal?>(DetailEntry1.SetddAprtFineAggr);
+                this.SampleEntry.SetdAFA += new Action<decimal?>(DetailEntry1.SetddAprtFineAggr);
                 // The same sample event feeds both the report and its first D5 row, so both stay
                 // in step.
-                this.SampleEntry.SetdACA += new Action<decimal?>(DetailEntry1.D5List[0].SetdAprtFineAggr);
-                this.SampleEntry.SetdAFA += new Action<decimal?>(DetailEntry1.SetdAprtCoarseAggr);
-                this.SampleEntry.SetdAFA += new Action<decimal?>(DetailEntry1.D5List[0].SetdAprtCoarseAggr);
+                this.SampleEntry.SetdAFA += new Action<decimal?>(DetailEntry1.D5List[0].SetdAprtFineAggr);
+                this.SampleEntry.SetdACA += new Action<decimal?>(DetailEntry1.SetdAprtCoarseAggr);
+                this.SampleEntry.SetdACA += new Action<decimal?>(DetailEntry1.D5List[0].SetdAprtCoarseAggr);
                 this.SampleEntry.SetdC += new Action<decimal?>(DetailEntry1.SetdCement);
                 this.SampleEntry.SetdC += new Action<decimal?>(DetailEntry1.D5List[0].SetdCement);
                 DetailEntry1.SetPrepStrth += new Action<decimal?>(DetailEntry1.D5List[0].SetPrepStrth);
@@ -313,8 +313,8 @@ namespace Entry.TestBase.Test04
                 this.SampleEntry.SetCAT += new Action<string>(DetailEntry2.SetCoarseAggrType);
                 this.SampleEntry.SetCCS += new Action<decimal?>(DetailEntry2.SetCementCmprStrth);
                 this.SampleEntry.SetCSG += new Action<string>(DetailEntry2.SetCementStrthGrade);
-                this.SampleEntry.SetdACA += new Action<decimal?>(DetailEntry2.SetddAprtFineAggr);
-                this.SampleEntry.SetdAFA += new Action<decimal?>(DetailEntry2.SetdAprtCoarseAggr);
+                this.SampleEntry.SetdAFA += new Action<decimal?>(DetailEntry2.SetddAprtFineAggr);
+                this.SampleEntry.SetdACA += new Action<decimal?>(DetailEntry2.SetdAprtCoarseAggr);
                 this.SampleEntry.SetdC += new Action<decimal?>(DetailEntry2.SetdCement);
                 this.SampleEntry.SetdARW += new Action<decimal?>(DetailEntry2.SetAdmixtureReduceWater);
                 this.SampleEntry.SetdAU1 += new Action<decimal?>(DetailEntry2.D5List[0].SetAdmixtureUsage1);
@@ -332,10 +332,10 @@ namespace Entry.TestBase.Test04
                 this.SampleEntry.SetCAT -= new Action<string>(DetailEntry1.SetCoarseAggrType);
                 this.SampleEntry.SetCCS -= new Action<decimal?>(DetailEntry1.SetCementCmprStrth);
                 this.SampleEntry.SetCSG -= new Action<string>(DetailEntry1.SetCementStrthGrade);
-                this.SampleEntry.SetdACA -= new Action<decimal?>(DetailEntry1.SetddAprtFineAggr);
-                this.SampleEntry.SetdACA -= new Action<decimal?>(DetailEntry1.D5List[0].SetdAprtFineAggr);
-                this.SampleEntry.SetdAFA -= new Action<decimal?>(DetailEntry1.SetdAprtCoarseAggr);
-                this.SampleEntry.SetdAFA -= new Action<decimal?>(DetailEntry1.D5List[0].SetdAprtCoarseAggr);
+                this.SampleEntry.SetdAFA -= new Action<decimal?>(DetailEntry1.SetddAprtFineAggr);
+                this.SampleEntry.SetdAFA -= new Action<decimal?>(DetailEntry1.D5List[0].SetdAprtFineAggr);
+                this.SampleEntry.SetdACA -= new Action<decimal?>(DetailEntry1.SetdAprtCoarseAggr);
+                this.SampleEntry.SetdACA -= new Action<decimal?>(DetailEntry1.D5List[0].SetdAprtCoarseAggr);
                 this.SampleEntry.SetdC -= new Action<decimal?>(DetailEntry1.SetdCement);
                 this.SampleEntry.SetdC -= new Action<decimal?>(DetailEntry1.D5List[0].SetdCement);
                 DetailEntry1.SetPrepStrth -= new Action<decimal?>(DetailEntry1.D5List[0].SetPrepStrth);
@@ -345,8 +345,8 @@ namespace Entry.TestBase.Test04
                 this.SampleEntry.SetCAT -= new Action<string>(DetailEntry2.SetCoarseAggrType);
                 this.SampleEntry.SetCCS -= new Action<decimal?>(DetailEntry2.SetCementCmprStrth);
                 this.SampleEntry.SetCSG -= new Action<string>(DetailEntry2.SetCementStrthGrade);
-                this.SampleEntry.SetdACA -= new Action<decimal?>(DetailEntry2.SetddAprtFineAggr);
-                this.SampleEntry.SetdAFA -= new Action<decimal?>(DetailEntry2.SetdAprtCoarseAggr);
+                this.SampleEntry.SetdAFA -= new Action<decimal?>(DetailEntry2.SetddAprtFineAggr);
+                this.SampleEntry.SetdACA -= new Action<decimal?>(DetailEntry2.SetdAprtCoarseAggr);
                 this.SampleEntry.SetdC -= new Action<decimal?>(DetailEntry2.SetdCement);
                 this.SampleEntry.SetdARW -= new Action<decimal?>(DetailEntry2.SetAdmixtureReduceWater);
                 this.SampleEntry.SetdAU1 -= new Action<decimal?>(DetailEntry2.D5List[0].SetAdmixtureUsage1);
