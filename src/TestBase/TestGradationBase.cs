@@ -138,6 +138,8 @@ namespace Entry.TestBase
             if (detail.MaxStdAccSieveResi != null && detail.MinStdAccSieveResi != null)
             {
                 detail.MediumValue = Utlity.DataConvert.RoundNumeric((detail.MaxStdAccSieveResi.Value + detail.MinStdAccSieveResi.Value) / 2, 1);
+                // Grad is summed afresh over the materials on every pass.
+                detail.Grad = null;
                 // Detail2 columns are numbered one above the sieve serial. Serial 2 reads
                 // AccSieveResi3.
                 index = detail.SieveHoleSerial.Value + 1;
@@ -157,9 +159,8 @@ namespace Entry.TestBase
                         }
                         else
                         {
-                            // This adds to the Grad already on the row, so the sum builds on that
-                            // value. A null Grad at this point throws.
-                            detail.Grad = detail.Grad.Value + v.Value;
+                            // The first material starts the sum, the others add to it.
+                            detail.Grad = (detail.Grad ?? 0) + v.Value;
                         }
                     }
                 }

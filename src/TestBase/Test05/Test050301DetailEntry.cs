@@ -867,7 +867,7 @@ namespace Entry.TestBase.Test05
                 // is cleared, so one missing specimen blanks AvgEc.
                 if (PEc1 != null && PEc2 != null && PEc3 != null)
                 {
-                    // Example: Ec values 30.12, 31.05 and 29.88 give 91.05 / 3 = 30.35.
+                    // Ec is in MPa (loads in N) to 100 MPa: 30100, 31000 and 29800 give 90900 / 3 = 30300.
                     PAvgEc = DataConvert.RoundNumInt(GetAvg3(PEc1.Value, PEc2.Value, PEc3.Value), 2);
                 }
                 else
@@ -1038,8 +1038,7 @@ namespace Entry.TestBase.Test05
             decimal? areaVal1 = CommonCalc(PL1, PWidth1);
             if (areaVal1.HasValue)
             {
-                // The area is rounded to one decimal place; the strength values are rounded to
-                // two.
+                // The area is rounded to one decimal place; Ec is rounded to 100 MPa.
                 PArea1 = DataConvert.RoundNumeric(areaVal1.Value, 1);
             }
             else

@@ -514,7 +514,7 @@ namespace Entry.TestBase.Test05
                     // yield null rather than throw. Example: coefficient 1.645, S 5, design
                     // strength 30, Cv 0.1 gives 1 - 0.104 = 0.896, 30 / 0.896 = 33.482, and 8.225
                     // + 33.482 = 41.707.
-                    if (1 - 0.04M * PCv.Value != 0)
+                    if (1 - 1.04M * PCv.Value != 0)
                     {
                         // Result is rounded to 3 places before it feeds the water-cement ratio.
                         PAvgStrth28 = (PCoefGuarRatio.Value * PS.Value + PConcreteDesignStrth.Value / (1 - 1.04M * PCv.Value)).RoundNumeric(3);

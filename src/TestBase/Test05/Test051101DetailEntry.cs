@@ -682,8 +682,8 @@ namespace Entry.TestBase.Test05
 
                 if (dResult.HasValue)
                 {
-                    // Each specimen's modulus is stored rounded to 2 decimals before it takes part
-                    // in the outlier rule.
+                    // Each specimen's modulus (MPa, loads in N) is stored rounded to 100 MPa before
+                    // it takes part in the outlier rule.
                     PEf1 = DataConvert.RoundNumInt(dResult.Value, 2);
                 }
                 else

@@ -800,7 +800,7 @@ namespace Entry.TestBase.Test05
                         // Sd goes through the notifying property, so any change to it raises a
                         // property change under its own P name.
                         PSd1 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL1.Value, PL0_1.Value)
+                            GetSd(PAvgL.Value, PAvgL1.Value, PL0_1.Value), 4
                             );
                     }
                     else
@@ -813,7 +813,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_120.HasValue && PAvgL120.HasValue && PAvgL.HasValue && PL0_120 != 0)
                     {
                         PSd120 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL120.Value, PL0_120.Value)
+                            GetSd(PAvgL.Value, PAvgL120.Value, PL0_120.Value), 4
                             );
                     }
                     else
@@ -826,7 +826,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_14.HasValue && PAvgL14.HasValue && PAvgL.HasValue && PL0_14 != 0)
                     {
                         PSd14 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL14.Value, PL0_14.Value)
+                            GetSd(PAvgL.Value, PAvgL14.Value, PL0_14.Value), 4
                             );
                     }
                     else
@@ -839,7 +839,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_150.HasValue && PAvgL150.HasValue && PAvgL.HasValue && PL0_150 != 0)
                     {
                         PSd150 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL150.Value, PL0_150.Value)
+                            GetSd(PAvgL.Value, PAvgL150.Value, PL0_150.Value), 4
                             );
                     }
                     else
@@ -852,7 +852,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_180.HasValue && PAvgL180.HasValue && PAvgL.HasValue && PL0_180 != 0)
                     {
                         PSd180 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL180.Value, PL0_180.Value)
+                            GetSd(PAvgL.Value, PAvgL180.Value, PL0_180.Value), 4
                             );
                     }
                     else
@@ -865,7 +865,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_28.HasValue && PAvgL28.HasValue && PAvgL.HasValue && PL0_28 != 0)
                     {
                         PSd28 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL28.Value, PL0_28.Value)
+                            GetSd(PAvgL.Value, PAvgL28.Value, PL0_28.Value), 4
                             );
                     }
                     else
@@ -878,7 +878,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_3.HasValue && PAvgL3.HasValue && PAvgL.HasValue && PL0_3 != 0)
                     {
                         PSd3 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL3.Value, PL0_3.Value)
+                            GetSd(PAvgL.Value, PAvgL3.Value, PL0_3.Value), 4
                             );
                     }
                     else
@@ -891,7 +891,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_60.HasValue && PAvgL60.HasValue && PAvgL.HasValue && PL0_60 != 0)
                     {
                         PSd60 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL60.Value, PL0_60.Value)
+                            GetSd(PAvgL.Value, PAvgL60.Value, PL0_60.Value), 4
                             );
                     }
                     else
@@ -904,7 +904,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_7.HasValue && PAvgL7.HasValue && PAvgL.HasValue && PL0_7 != 0)
                     {
                         PSd7 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL7.Value, PL0_7.Value)
+                            GetSd(PAvgL.Value, PAvgL7.Value, PL0_7.Value), 4
                             );
                     }
                     else
@@ -917,7 +917,7 @@ namespace Entry.TestBase.Test05
                     if (PL0_90.HasValue && PAvgL90.HasValue && PAvgL.HasValue && PL0_90 != 0)
                     {
                         PSd90 = DataConvert.RoundNumeric(
-                            GetSd(PAvgL.Value, PAvgL90.Value, PL0_90.Value)
+                            GetSd(PAvgL.Value, PAvgL90.Value, PL0_90.Value), 4
                             );
                     }
                     else
