@@ -239,7 +239,7 @@ namespace Entry.TestBase.Test05
             #endregion
             // With a measured strength, that strength replaces grade value × CoefExtra. Any
             // missing input or a zero divisor clears the result.
-            if (PropertyName == "CementCmprStrth" || PropertyName == "PrepStrth" || PropertyName == "CoefChar1" || PropertyName == "CoefChar2")
+            if (this.CementCmprStrth != null && (PropertyName == "CementCmprStrth" || PropertyName == "PrepStrth" || PropertyName == "CoefChar1" || PropertyName == "CoefChar2"))
             {
                 if (this.CementCmprStrth != null && this.PrepStrth != null && this.CoefChar1 != null && this.CoefChar2 != null && this.CoefChar1.Value * this.CementCmprStrth.Value != 0)
                 {
