@@ -136,6 +136,14 @@ namespace Entry.Tests
             d2.DetailList1[0].CmprStrth = 10;
             d2.DetailList1[0].Age = 7;
             Assert.Equal(17.1m, d2.DetailList1[0].CmprStrth28Calc);
+            // trial method: measured 28 d strengths 10, 11, 12 against 1/cement give the fitted line
+            e.TestMethod = "0";
+            for (int i = 0; i < 3; i++)
+            {
+                d2.DetailList1[i].CmprStrth28Actual = 10 + i;
+            }
+            Assert.Equal(-1144.388, d2.DetailList2[0].LE.K, 3);
+            Assert.Equal(20.766, d2.DetailList2[0].LE.B, 3);
             // 50, 52, 54 kN *1000*1.35/4998.49 = 13.5, 14.0, 14.6; mean 42.1/3 -> 14.0; 140.0 % of 10
             var g = d3.DetailList3[1];
             Set(g, "LimitLoad1", 50, "LimitLoad2", 52, "LimitLoad3", 54);
@@ -168,6 +176,11 @@ namespace Entry.Tests
             Assert.Equal(662m, e.PFineAggrUsage);
             Assert.Equal(1228m, e.PCoarseAggrUsage);
             Assert.Equal(3.61m, e.PCoarseAggrRadio);
+            // flexural group: 1000*0.85*450/1000000 = 0.3825 per kN: 3.83, 4.21, 4.59; mean 12.63/3 = 4.21
+            var f = B(new Test050403DetailEntry1 { SpecSizeFold = "100×100×400" });
+            e.DetailEntry1 = new List<Test050403DetailEntry1> { f };
+            Set(f, "LimitLoad1", 10, "LimitLoad2", 11, "LimitLoad3", 12);
+            Assert.Equal(4.21m, f.AvgFoldStrth);
         }
 
         [Fact]
@@ -372,6 +385,10 @@ namespace Entry.Tests
             // t*100/(0.2*3000): 1.67 -> 2, 2, 2.5 -> 3; 3 lies 1 from the median 2 (over 0.3): median 2
             Assert.Equal(3m, e.DetailList3[2].PBleeRate);
             Assert.Equal(2m, e.PAvgBleeRate);
+            // density (m2-m1)*1000/V to 10: 17.5/7.5 -> 2333 -> 2330, 17.7/7.5 -> 2360; mean 2345 -> 2350
+            e.AddNewRow1();
+            Set(B(e.DetailEntry1[0]), "PmTube1", 7.5m, "PmConcretelTube1", 25m, "PVtube1", 7.5m, "PmTube2", 7.5m, "PmConcretelTube2", 25.2m, "PVtube2", 7.5m);
+            Assert.Equal(2350m, e.DetailEntry1[0].PdAprtAvg);
         }
 
         [Fact]
