@@ -8,7 +8,7 @@ namespace Entry.TestBase.Test08
     /// 软化点（环球法）实体
     /// </summary>
     [Serializable]
-    public class Test080101Entry : Entry.TestBase.BaseEntry
+    public class Test080101Entry : Entry.BaseEntry
     {
         public Test080101Entry()
         {

@@ -7,7 +7,7 @@ namespace Entry.TestBase.Test08
     /// 薄膜加热蒸发后沥青减少的质量实体
     /// </summary>
     [Serializable]
-    public class Test080401Entry : Entry.TestBase.BaseEntry
+    public class Test080401Entry : Entry.BaseEntry
     {
         private const string WAvgMessage1 = "两次质量损失结果超差，请重新试验";
 

@@ -461,7 +461,7 @@ namespace Entry.TestBase.Test08
         {
             // At MAX_DETAIL the request is silently ignored: no row is added and no refresh is
             // raised.
-            if (this.DetailEntry.Count >= this.MAX_DETAIL)
+            if (this.DetailEntry.Count >= MAX_DETAIL)
             {
             }
             else

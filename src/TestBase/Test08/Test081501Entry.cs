@@ -8,7 +8,7 @@ namespace Entry.TestBase.Test08
     /// 针入度试验实体
     /// </summary>
     [Serializable]
-    public class Test081501Entry : Entry.TestBase.BaseEntry
+    public class Test081501Entry : Entry.BaseEntry
     {
         private decimal? avgSolu;
 

@@ -9,7 +9,7 @@ namespace Entry.TestBase.Test08
     /// 分散性试验实体
     /// </summary>
     [Serializable]
-    public class Test081801Entry : Entry.TestBase.BaseEntry
+    public class Test081801Entry : Entry.BaseEntry
     {
         private string _rotormodel;
         private string _rotorspeed;
