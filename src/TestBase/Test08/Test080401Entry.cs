@@ -355,7 +355,7 @@ namespace Entry.TestBase.Test08
             return result;
         }
         /// <summary>
-        /// Allowed spread is 0.04 absolute when the average is at most 0.4, otherwise 8% of
+        /// Allowed spread is 0.04 absolute when |average| is at most 0.4, otherwise 8% of
         /// |average|. For an average of 0.5 the limit is 0.04, and for 1.0 it is 0.08.
         /// </summary>
         public bool IsOverDiff(decimal? w1, decimal? w2, decimal? wavg)
@@ -370,7 +370,7 @@ namespace Entry.TestBase.Test08
             // a single reading never counts as over the limit.
             temp3 = Math.Abs(Convert.ToDecimal(w1 - w2));
 
-            if (wavg <= Convert.ToDecimal(0.4))
+            if (Math.Abs(wavg.Value) <= Convert.ToDecimal(0.4))
             {
                 if (temp3 > Convert.ToDecimal(0.04))
                 {
