@@ -73,11 +73,16 @@ namespace Entry.TestBase.Test09
 
         public void RemoveNullRow()
         {
-            // Iterates a copy so rows could be removed from DetailEntry without breaking the
-            // enumeration.
+            // Iterates a copy so rows can be removed from DetailEntry without breaking the
+            // enumeration. A row is empty when its key columns are blank and no sieve value is set.
             var tempList = this.DetailEntry.ToList();
             foreach (var item in tempList)
             {
+                if (string.IsNullOrEmpty(item.key.Col1) && string.IsNullOrEmpty(item.key.Col2) && string.IsNullOrEmpty(item.key.Col3)
+                    && item.GetType().GetProperties().Where(p => p.PropertyType == typeof(Decimal?)).All(p => p.GetValue(item) == null))
+                {
+                    this.DetailEntry.Remove(item);
+                }
             }
 
             this.RefreshData?.Invoke();
