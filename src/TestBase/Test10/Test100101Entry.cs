@@ -129,8 +129,6 @@ namespace Entry.TestBase.Test10
             this.GroupSize = 2;
             //获得数据来源表
             this.InitDataSource();
-            //获得当前组表
-            this.InitCurrent();     
 
             // The area table must be filled before any diameter is set, or every lookup falls to
             // the formula.
@@ -224,22 +222,22 @@ namespace Entry.TestBase.Test10
         {
             // Table of nominal areas per bar diameter; each key must appear once, as Add throws on
             // a duplicate.
-            rdic.Add(6m, 0.2827m);
-            rdic.Add(6.5m, 0.3318m);
-            rdic.Add(8m, 0.5027m);
-            rdic.Add(10m, 0.7854m);            
-            rdic.Add(12m, 1.131m);
-            rdic.Add(14m, 1.539m);
-            rdic.Add(16m, 2.011m);
-            rdic.Add(18m, 2.545m);
-            rdic.Add(20m, 3.142m);
-            rdic.Add(22m, 3.801m);
-            rdic.Add(25m, 4.909m);
-            rdic.Add(28m, 6.158m);
-            rdic.Add(32m, 8.042m);
-            rdic.Add(36m, 10.18m);
-            rdic.Add(40m, 12.57m);
-            rdic.Add(50m, 19.64m);
+            rdic.Add(6m, 28.27m);
+            rdic.Add(6.5m, 33.18m);
+            rdic.Add(8m, 50.27m);
+            rdic.Add(10m, 78.54m);            
+            rdic.Add(12m, 113.1m);
+            rdic.Add(14m, 153.9m);
+            rdic.Add(16m, 201.1m);
+            rdic.Add(18m, 254.5m);
+            rdic.Add(20m, 314.2m);
+            rdic.Add(22m, 380.1m);
+            rdic.Add(25m, 490.9m);
+            rdic.Add(28m, 615.8m);
+            rdic.Add(32m, 804.2m);
+            rdic.Add(36m, 1018m);
+            rdic.Add(40m, 1257m);
+            rdic.Add(50m, 1964m);
         }
         //判断detailEntry是否需要添加到DataSource
         public  bool IsNeedAdd(Test100101DetailEntry detailEntry)
@@ -292,8 +290,7 @@ namespace Entry.TestBase.Test10
                 {
                     decimal t = (decimal)PD;
                     // Diameters not in the table fall back to pi*d*d/4 rounded to 2 places, so
-                    // d=30 gives 706.86, not the scaled unit the table uses (d=20 gives 3.142);
-                    // callers must enter a tabled diameter for consistent units.
+                    // d=30 gives 706.86 mm², in the same unit as the table (d=20 gives 314.2).
                     PArea = DataConvert.RoundNumeric((t * (decimal)PD / 4 * Convert.ToDecimal(Math.PI)), 2);
                 }
                 
@@ -784,9 +781,8 @@ namespace Entry.TestBase.Test10
         /// </summary>
         private Func<decimal,decimal,decimal>GetYieldStrth=(arg1,arg2)=>
         {
-            // Load times 1000 over area; with load in kN and the table areas (e.g. 3.142 for d=20)
-            // this gives strength in the load-per-area units scaled by 1000, so 100 kN on 3.142
-            // gives 31827 before rounding.
+            // Load in kN times 1000 over area in mm² gives MPa, so 100 kN on 314.2 (d=20) gives
+            // 318.27 before rounding.
             return arg1*1000/arg2;
         };
 

@@ -260,8 +260,6 @@ namespace Entry.TestBase.Test10
             this.GroupSize = 3;
             //加载数据集
             this.InitDataSource();
-            //初始默认
-            this.InitCurrent();
             // Must run once only: Dictionary.Add throws on a duplicate key.
             SetDictionary(rdic);
         }

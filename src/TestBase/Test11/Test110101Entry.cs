@@ -128,8 +128,8 @@ namespace Entry.TestBase.Test11
 
 
         /// <summary>
-        /// Specification, Area1 and Area2 changes are handled here; every call ends by refreshing
-        /// the grid.
+        /// Specification, diameter, Area1 and Area2 changes are handled here; every call ends by
+        /// refreshing the grid.
         /// </summary>
         public override void OnValueChangedCals(string propertyName)
         {
@@ -151,6 +151,16 @@ namespace Entry.TestBase.Test11
                         SetDItems(SpcfModeleAndDAreas.FindAll(o => o.SpcfModel == SpcfModel).Select(o => o.D).ToList());
                     }
                     
+                }
+                // A chosen diameter takes its nominal area from the table of the specification; a
+                // diameter the table lacks clears the area.
+                if (propertyName == "D1")
+                {
+                    Area1 = SpcfModeleAndDAreas.Find(o => o.SpcfModel == SpcfModel && o.D == D1)?.Area;
+                }
+                if (propertyName == "D2")
+                {
+                    Area2 = SpcfModeleAndDAreas.Find(o => o.SpcfModel == SpcfModel && o.D == D2)?.Area;
                 }
                 if (propertyName == "Area1")
                 {
