@@ -153,6 +153,25 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test090202_ModifiedAsphaltRseFromAbsorption()
+        {
+            var e = Bind(new Test090202Entry(() => { }, () => { }));
+            e.AddNewRow1();
+            e.AddNewRow1();
+            foreach (var r in e.DetailEntry1) Bind(r);
+            e.DetailEntry1[0].PMineralRatio = 60; e.DetailEntry1[0].PdRelativeBulk = 2.70m; e.DetailEntry1[0].PdRelativeAprt = 2.75m;
+            e.DetailEntry1[1].PMineralRatio = 40; e.DetailEntry1[1].PdRelativeBulk = 2.70m; e.DetailEntry1[1].PdRelativeAprt = 2.75m;
+            e.SetAsphType(Test090202Entry.AsphTypeValue);
+            // Wx = (1/2.700-1/2.750)*100 = 0.6734; C = 0.033*0.6734² - 0.2936*0.6734 + 0.9339 = 0.7512;
+            // Rse = 0.7512*2.750 + 0.2488*2.700 = 2.7376 -> 2.738.
+            Assert.Equal(2.738m, e.PRse);
+            e.PdRelativeAsph = 1.030m;
+            e.POilStoneOrAsph = 5.0m;
+            // Content 5: 100/(95/2.738 + 5/1.030) = 100/39.551 = 2.528.
+            Assert.Equal(2.528m, e.PdMaxRelativeTheo);
+        }
+
+        [Fact]
         public void Test090301_VacuumMaxTheoreticalDensity()
         {
             var e = new Test090301Entry(() => { }, () => { });

@@ -823,9 +823,9 @@ namespace Entry.TestBase.Test09
                 {
                     if (PRsb!=0)
                     {
-                        // Modified path: Wx = (1/γsb − 1/γsa)·100, C = 0.0033Wx² − 0.2936Wx +
+                        // Modified path: Wx = (1/γsb − 1/γsa)·100, C = 0.033Wx² − 0.2936Wx +
                         // 0.9339, and γse = C·γsa + (1−C)·γsb. Example: γsb 2.700 and γsa 2.750
-                        // give Wx ≈ 0.673 and C ≈ 0.738.
+                        // give Wx ≈ 0.673 and C ≈ 0.751.
                         var Wx = GetWx(PRsb.Value, PRsa.Value);
 
                         var C = GetC(Wx);
@@ -921,7 +921,7 @@ namespace Entry.TestBase.Test09
 
         Func<decimal, decimal> GetC = (arg1) =>
         {
-            return 0.0033m * arg1 * arg1 - 0.2936m * arg1 + 0.9339m;
+            return 0.033m * arg1 * arg1 - 0.2936m * arg1 + 0.9339m;
         };
 
         Func<decimal, decimal, decimal, decimal> GetRse = (arg1, arg2, arg3) =>
