@@ -130,6 +130,22 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test090201_WaxMethodTakesWaxDensityFromEntry()
+        {
+            var e = NewMarshall();
+            e.PdMethod = 2;
+            e.PdRelativeWax = 0.9m;
+            var r = e.DetailEntry2[0];
+            // 1200/((1210-700) - (1210-1200)/0.9) = 1200/498.89 = 2.405.
+            r.PmSpecInAir = 1200; r.PmSpecWaxInAir = 1210; r.PmSpecInWater = 700;
+            Assert.Equal(2.405m, r.PdActual);
+            // Any other method clears the wax density on the entry and its rows.
+            e.PdMethod = 1;
+            Assert.Null(e.PdRelativeWax);
+            Assert.Null(r.PdRelativeWax);
+        }
+
+        [Fact]
         public void Test090202_ImmersionStabilityRatio()
         {
             var e = Bind(new Test090202Entry(() => { }, () => { }));

@@ -1,7 +1,7 @@
 namespace Entry.TestBase.Enums
 {
     /// <summary>
-    /// 毛体积密度测定方法（蜡封法）：0 空中称重加蜡，1 空中称重、蜡封后水中称重，2 空中、水中及蜡封分别称重
+    /// 试件毛体积相对密度的计算方法（明细行 PdMethod 的取值）
     /// </summary>
     public enum ActualMethodEnum
     {
