@@ -130,6 +130,22 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test090201_WaxMethodTakesWaxDensityFromEntry()
+        {
+            var e = NewMarshall();
+            e.PdMethod = 2;
+            e.PdRelativeWax = 0.9m;
+            var r = e.DetailEntry2[0];
+            // 1200/((1210-700) - (1210-1200)/0.9) = 1200/498.89 = 2.405.
+            r.PmSpecInAir = 1200; r.PmSpecWaxInAir = 1210; r.PmSpecInWater = 700;
+            Assert.Equal(2.405m, r.PdActual);
+            // Any other method clears the wax density on the entry and its rows.
+            e.PdMethod = 1;
+            Assert.Null(e.PdRelativeWax);
+            Assert.Null(r.PdRelativeWax);
+        }
+
+        [Fact]
         public void Test090202_ImmersionStabilityRatio()
         {
             var e = Bind(new Test090202Entry(() => { }, () => { }));
@@ -150,6 +166,25 @@ namespace Entry.Tests
             r1.PmSpecInAir = 1200; r1.PmSpecInWater = 1210; r1.PmSpecWaxInAir = 700;
             Assert.Equal(2.353m, r1.PdActualRelative);
             Assert.Equal(4.0m, r1.PVv);
+        }
+
+        [Fact]
+        public void Test090202_ModifiedAsphaltRseFromAbsorption()
+        {
+            var e = Bind(new Test090202Entry(() => { }, () => { }));
+            e.AddNewRow1();
+            e.AddNewRow1();
+            foreach (var r in e.DetailEntry1) Bind(r);
+            e.DetailEntry1[0].PMineralRatio = 60; e.DetailEntry1[0].PdRelativeBulk = 2.70m; e.DetailEntry1[0].PdRelativeAprt = 2.75m;
+            e.DetailEntry1[1].PMineralRatio = 40; e.DetailEntry1[1].PdRelativeBulk = 2.70m; e.DetailEntry1[1].PdRelativeAprt = 2.75m;
+            e.SetAsphType(Test090202Entry.AsphTypeValue);
+            // Wx = (1/2.700-1/2.750)*100 = 0.6734; C = 0.033*0.6734² - 0.2936*0.6734 + 0.9339 = 0.7512;
+            // Rse = 0.7512*2.750 + 0.2488*2.700 = 2.7376 -> 2.738.
+            Assert.Equal(2.738m, e.PRse);
+            e.PdRelativeAsph = 1.030m;
+            e.POilStoneOrAsph = 5.0m;
+            // Content 5: 100/(95/2.738 + 5/1.030) = 100/39.551 = 2.528.
+            Assert.Equal(2.528m, e.PdMaxRelativeTheo);
         }
 
         [Fact]
