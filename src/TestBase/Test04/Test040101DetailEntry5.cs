@@ -707,9 +707,9 @@ namespace Entry.TestBase.Test04
                 {
                     ClearFoldLoad();
                 }
-                // Fold strength is the load times 1.5 * 1000 / 64000, rounded to one decimal. For
-                // example, a load of 3.2 gives 3.2 * 1.5 * 1000 / 64000 = 0.075, which rounds to
-                // 0.1. A null load clears the strength rather than leaving a stale value.
+                // Fold strength is 1.5 × load (kN) × 1000 × span 100 / 40³, rounded to one decimal.
+                // For example, a load of 3.2 gives 3.2 * 150 * 1000 / 64000 = 7.5. A null load
+                // clears the strength rather than leaving a stale value.
                 if (propertyName == "PFoldLoad1")
                 {
                     if (PFoldLoad1 == null)
@@ -871,12 +871,12 @@ namespace Entry.TestBase.Test04
             }
         }
         /// <summary>
-        /// The result is in the same units as the load times 1000 / 64000 * 1.5. For example, a
-        /// load of 3 gives 3 * 1.5 * 1000 / 64000 = 0.0703125.
+        /// Rf = 1.5 × F × L / b³ with F in kN, L = 100 mm and b = 40 mm. For example, a load of 3
+        /// gives 3 * 150 * 1000 / 64000 = 7.03125.
         /// </summary>
         Func<decimal, decimal> GetFoldStrth = (fl) =>
         {
-            return 1.5M * fl * 1000M / 64000M;
+            return 150M * fl * 1000M / 64000M;
         };
         /// <summary>
         /// For example, 40 gives 40 * 1000 / 1600 = 25.
