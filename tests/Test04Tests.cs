@@ -359,5 +359,126 @@ namespace Entry.Tests
             Assert.Null(r.PmAvgAbrasionUnitArea);
             Assert.False(string.IsNullOrEmpty(entry.OverProofInfo));
         }
+
+        // The form builds the mix-design entry with its rows, then calls SetDatailEvent(true) and binds every part.
+        private static Test050401Entry NewMixDesign()
+        {
+            var entry = new Test050401Entry(() => { }, i => { });
+            var d1 = entry.DetailEntry1;
+            var d2 = entry.DetailEntry2;
+            for (int i = 0; i < 3; i++)
+            {
+                d1.AddNewRowD4();
+                d2.AddNewRowD6();
+            }
+            d1.AddNewRowD5();
+            d1.AddNewRowD5();
+            d2.AddNewRowD5();
+            d2.AddNewRowD5();
+            entry.SetDatailEvent(true);
+            Bind(entry.SampleEntry, d1, d2);
+            Bind(d1.D4List.ToArray());
+            Bind(d1.D5List.ToArray());
+            Bind(d2.D5List.ToArray());
+            return entry;
+        }
+
+        [Fact]
+        public void Test050401_VolumeMethodMixFromStrengthLine()
+        {
+            var entry = NewMixDesign();
+            var d1 = entry.DetailEntry1;
+            var s = entry.SampleEntry;
+            d1.PS = 5;
+            // 30 + 1.645 * 5 = 38.225 -> 38.2
+            entry.PConcreteDesignStrth = 30;
+            // 碎石: A 0.53, B 0.20; W/C = 0.53 * 49.3 / (38.2 + 0.53 * 0.2 * 49.3) = 26.129 / 43.4258 = 0.60
+            s.PCoarseAggrType = "碎石";
+            s.PCementCmprStrth = 49.3m;
+            s.PdCement = 3100;
+            s.PdAprtCoarseAggr = 2700;
+            s.PdAprtFineAggr = 2650;
+            d1.PMethod = true;
+            d1.PdAprtOrAirCont = 1;
+            d1.PWaterUsage = 180;
+            d1.PSandRate = 35;
+            Assert.Equal(38.2m, d1.PrepStrth);
+            Assert.Equal(0.60m, d1.SelectWaterCementRatio);
+            Assert.Equal(2700m, d1.dAprtCoarseAggr);
+            Assert.Equal(2650m, d1.dAprtFineAggr);
+            // cement 180 / 0.60 = 300; volume 1 - 0.18 - 300/3100 - 0.01 = 0.713226;
+            // fine = 0.713226 * 2650 * 2700 / (2650 * (100/35 - 1) + 2700) = 5103130.6 / 7621.43 = 669.6 -> 670 (670/2650 + 1244/2700 = 0.7135 m³)
+            // coarse = 670 * 65 / 35 = 1244.3 -> 1244
+            Assert.Equal(300m, d1.CementUsage);
+            Assert.Equal(670m, d1.FineAggrUsage);
+            Assert.Equal(1244m, d1.CoarseAggrUsage);
+            // trial rows: ratio -0.05 / +0.05 and sand rate -1 / +1 around the base mix
+            Assert.Equal(0.55m, d1.D4List[0].WaterCementRatio);
+            Assert.Equal(36m, d1.D4List[2].SandRate);
+            // the lab sets the trial ratios 0.5, 0.625, 0.8 (C/W 2, 1.6, 1.25) and gets 45, 37, 30 MPa: strength = 20 * C/W + 5
+            decimal[] wc = { 0.5m, 0.625m, 0.8m }, f28 = { 45, 37, 30 };
+            for (int i = 0; i < 3; i++)
+            {
+                d1.D4List[i].PWaterCementRatio = wc[i];
+                d1.D4List[i].CmprStrth28Actual = f28[i];
+            }
+            entry.SetChart(true);
+            var r0 = d1.D5List[0];
+            var r1 = d1.D5List[1];
+            // W/C = 20 / (38.2 - 5) = 0.6024 -> 0.60; water 180, cement 300, fine 670, coarse 1244; copied to the second row
+            Assert.Equal(0.60m, r0.WaterCementRatio);
+            Assert.Equal(300m, r0.Cement);
+            Assert.Equal(1244m, r0.CoarseAggr);
+            Assert.Equal(670m, r1.FineAggr);
+            Assert.Equal(180m, r1.Water);
+            // base trial mix density 2400 calculated, 2500 measured: differs by more than 2 %, factor 2500/2400
+            // water 187.5 -> 188, cement 312.5 -> 313, fine 697.9 -> 698, coarse 1295.8 -> 1296; the copied row keeps its values
+            d1.D4List[1].PdDesign = 2400;
+            d1.D4List[1].PdActual = 2500;
+            Assert.Equal(2500m, r0.PdActual);
+            Assert.Equal(188m, r0.Water);
+            Assert.Equal(313m, r0.Cement);
+            Assert.Equal(698m, r0.FineAggr);
+            Assert.Equal(1296m, r0.CoarseAggr);
+            Assert.Equal(300m, r1.Cement);
+        }
+
+        [Fact]
+        public void Test050401_MassMethodRowGivesRatiosToCement()
+        {
+            var entry = NewMixDesign();
+            var d2 = entry.DetailEntry2;
+            var s = entry.SampleEntry;
+            d2.PS = 5;
+            entry.PConcreteDesignStrth = 30;
+            entry.PSpecSize = "150";
+            s.PCoarseAggrType = "碎石";
+            s.PCementCmprStrth = 49.3m;
+            s.PdAprtFineAggr = 2650;
+            s.PAdmixtureReduceWater = 15;
+            // water = 205 * (1 - 15/100) = 174.25 -> 174; cement 174 / 0.60 = 290
+            d2.PUnitUsage = 205;
+            // fine = 35 % * (2400 - 174 - 290) = 677.6 -> 678; coarse = 2400 - 174 - 290 - 678 = 1258
+            d2.PdAprtOrAirCont = 2400;
+            d2.PSandRate = 35;
+            s.PAdmixtureUsage3 = 1.5m;
+            Assert.Equal(2650m, d2.dAprtFineAggr);
+            Assert.Null(d2.dAprtCoarseAggr);
+            var r0 = d2.D5List[0];
+            var r1 = d2.D5List[1];
+            Assert.Equal(0.60m, r0.PWaterCementRatio);
+            Assert.Equal(174m, r0.Water);
+            Assert.Equal(290m, r0.Cement);
+            Assert.Equal(678m, r0.FineAggr);
+            Assert.Equal(1258m, r0.CoarseAggr);
+            // second row per cement: 1.00 : 678/290 = 2.34 : 1258/290 = 4.34 : 174/290 = 0.60; admixture 1.5 % -> 0.015
+            Assert.Equal(1.00m, r1.Cement);
+            Assert.Equal(2.34m, r1.FineAggr);
+            Assert.Equal(4.34m, r1.CoarseAggr);
+            Assert.Equal(0.60m, r1.Water);
+            Assert.Equal(0.015m, r1.Admixture3);
+            Assert.Equal(30m, d2.D6List[0].ConcreteDesignStrth);
+            Assert.Equal("150", d2.D6List[2].SpecSize);
+        }
     }
 }
