@@ -151,6 +151,100 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test021703_WaterContentHydrophilyAndConeRows()
+        {
+            var entry = new Test021703Entry(() => { }, () => { }, () => { });
+            entry.AddNewRow3();
+            entry.AddNewRow4();
+            entry.AddNewRow5();
+            entry.AddNewRow5();
+            var w = entry.DetailEntry3[0];
+            var h = entry.DetailEntry4[0];
+            var c = entry.DetailEntry5;
+            Bind(w, h, c[0], c[1]);
+            // (70 - 65) * 100 / (65 - 20) = 11.11 -> 11.1; only one trial: the average is that trial
+            w.PmContainer1 = 20;
+            w.PmSmplContainer1 = 70;
+            w.PmDrySmplContainer1 = 65;
+            Assert.Equal(11.1m, w.PwAvg);
+            // 6.3 / 7.0 = 0.90 and 6.6 / 6.0 = 1.10: average 1.00
+            h.PVprecInWater1 = 6.3m;
+            h.PVprecInKerosene1 = 7.0m;
+            h.PVprecInWater2 = 6.6m;
+            h.PVprecInKerosene2 = 6.0m;
+            Assert.Equal(1.00m, h.PAvgHydrCoef);
+            Assert.Equal("该矿粉对水的亲和力等于对沥青的亲和力", h.PHydr);
+            // depths 10.0 and 10.4 -> 10.2; water 45.6 - 43.1 = 2.5 over soil 43.1 - 20 = 23.1 -> 10.8; 2.6 / 23.4 -> 11.1
+            // 10.8 and 11.1 differ by 0.3 <= 1 (5 to 40 band): (10.8 + 11.1) / 2 = 10.95 -> 11.0
+            c[0].Ph1 = 10.0m;
+            c[0].Ph2 = 10.4m;
+            c[0].Pm1_1st = 20;
+            c[0].Pm2_1st = 45.6m;
+            c[0].Pm3_1st = 43.1m;
+            c[0].Pm1_2nd = 20;
+            c[0].Pm2_2nd = 46.0m;
+            c[0].Pm3_2nd = 43.4m;
+            Assert.Equal(10.2m, c[0].PhAvg);
+            Assert.Equal(11.0m, c[0].wAvg);
+            // depths 0.6 apart: the mean stays and the message is set
+            c[1].Ph1 = 15.0m;
+            c[1].Ph2 = 15.6m;
+            Assert.Equal(15.3m, c[1].PhAvg);
+            Assert.Equal("入土深度允许平行误差为0.5mm", entry.OverProofInfo);
+            // 2.8 / 23.1 = 12.1 against 10.8: 1.3 > 1, no average
+            c[1].Pm1_1st = 20;
+            c[1].Pm2_1st = 45.6m;
+            c[1].Pm3_1st = 43.1m;
+            c[1].Pm1_2nd = 20;
+            c[1].Pm2_2nd = 45.9m;
+            c[1].Pm3_2nd = 43.1m;
+            Assert.Null(c[1].wAvg);
+            Assert.Equal("两个含水率的平行差值超限，请重新试验！", entry.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test040101_ConsistencySettingTimeAndSoundnessRows()
+        {
+            var entry = new Test040101Entry(() => { }, () => { }, v => { });
+            entry.AddNewRow2();
+            entry.AddNewRow3();
+            entry.AddNewRow4();
+            var n = entry.DetailEntry2[0];
+            var t = entry.DetailEntry3[0];
+            var sd = entry.DetailEntry4[0];
+            Bind(n, t, sd);
+            // standard method, bar 6 mm from the plate (5 to 7): 125 / 500 * 100 = 25.0
+            n.PTestMethod = "标准法";
+            n.PmSmpl = 500;
+            n.PmWater = 125;
+            n.PDistBar_Board = 6;
+            Assert.Equal(25.0m, n.PNormCstc);
+            // 8 mm is outside 5 to 7: no result, message on the entry
+            n.PDistBar_Board = 8;
+            Assert.Null(n.PNormCstc);
+            Assert.False(string.IsNullOrEmpty(entry.OverProofInfo));
+            // begin 22:30, initial set 01:15 next day = 165 min, final set 04:00 = 330 min
+            t.PBeginTimeHour = 22;
+            t.PBeginTimeMinute = 30;
+            t.PInitSettingTimeHour = 1;
+            t.PInitSettingTimeMinute = 15;
+            t.PFinalSettingTimeHour = 4;
+            t.PFinalSettingTimeMinute = 0;
+            Assert.Equal(165, t.PInitSettingTime);
+            Assert.Equal(330, t.PFinalSettingTime);
+            // Le Chatelier: C - A = 3.5 and 1.0, average 2.25 -> 2.3 <= 5 and difference 2.5 <= 4: 合格
+            sd.PDistA1 = 10.0m;
+            sd.PDistC1 = 13.5m;
+            sd.PDistA2 = 10.0m;
+            sd.PDistC2 = 11.0m;
+            Assert.Equal(2.3m, sd.PAvgDiffC_A);
+            Assert.Equal("合格", sd.PCementSoun);
+            // C1 15.5: 5.5 and 1.0 differ by 4.5 > 4: 不合格
+            sd.PDistC1 = 15.5m;
+            Assert.Equal("不合格", sd.PCementSoun);
+        }
+
+        [Fact]
         public void Test040102_MortarGroupsAverageFoldAndCompression()
         {
             var entry = new Test040102Entry(() => { }, () => { }, v => { });
