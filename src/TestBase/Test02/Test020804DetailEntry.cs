@@ -2,14 +2,6 @@ using System;
 using Utlity;
 namespace Entry.TestBase.Test02
 {
-    //UI
-    public delegate void Test020804EntrySetStr(string str);
-    //UI
-    public delegate void Test020804EntryRefreshData();
-    //UI
-    public delegate void Test020804EntryRoundModeChanged();
-    //UI
-    public delegate void Test020804EntryShowAvgMessage();
  
     [Serializable]
     public class Test020804DetailEntry:BaseEntry

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Entry.TestBase.Test02;
+using Xunit;
+
+namespace Entry.Tests
+{
+    public class Test02Tests
+    {
+        // A bound form subscribes PropertyChanged, which is what lets OnPropertyChanged run OnValueChangedCals.
+        static T B<T>(T e) where T : BaseEntry
+        {
+            e.PropertyChanged += (s, a) => { };
+            return e;
+        }
+
+        static List<T> Rows<T>(int n) where T : BaseEntry, new()
+        {
+            return Enumerable.Range(0, n).Select(i => B(new T())).ToList();
+        }
+
+        [Fact]
+        public void Test020101_SieveRowsAccumulateResidue()
+        {
+            var e = B(new Test020101Entry());
+            var rows = Rows<Test020101DetailEntry>(7);
+            string[] size = { "4.75", "2.36", "筛底", "筛分后总量(g)", "损耗(g)", "损耗率(%)", "损耗后总量(g)" };
+            for (int i = 0; i < 7; i++) rows[i].SieveHoleSize = size[i];
+            e.DataList = rows;
+            e.BCalc = true;
+            e.mDrySmpl1 = 500m;
+            e.mDrySmpl2 = 500m;
+            rows[0].mSieveResi = 50m; rows[0].mSieveResi2 = 60m;
+            rows[1].mSieveResi = 200m; rows[1].mSieveResi2 = 190m;
+            rows[2].mSieveResi = 249m; rows[2].mSieveResi2 = 248.5m;
+            // totals 499.0 / 498.5; loss 1.0 g = 0.2 %, 1.5 g = 0.3 % (not over 0.3)
+            Assert.Equal(499.0m, rows[3].mSieveResi);
+            Assert.Equal(1.5m, rows[4].mSieveResi2);
+            Assert.Equal(0.2m, rows[5].mSieveResi);
+            Assert.Equal(0.3m, rows[5].mSieveResi2);
+            Assert.Equal("", e.OverProofInfo);
+            // 50*100/499 = 10.0, 60*100/498.5 = 12.0; 200*100/499 = 40.1 -> acc 50.1, 190*100/498.5 = 38.1 -> acc 50.1
+            Assert.Equal(10.0m, rows[0].SubSieveResi);
+            Assert.Equal(50.1m, rows[1].AccSieveResi2);
+            // passing 90.0 / 88.0 -> 89.0; 49.9 / 49.9 -> 49.9
+            Assert.Equal(89.0m, rows[0].AvgPassRate);
+            Assert.Equal(49.9m, rows[1].AvgPassRate);
+        }
+
+        [Fact]
+        public void Test020102_SieveRowsGiveFinenessModulus()
+        {
+            var e = B(new Test020102Entry());
+            string[] size = { "4.75", "2.36", "1.18", "0.6", "0.3", "0.15", "筛底", "筛分后总量(g)" };
+            var rows = Rows<Test020102DetailEntry>(8);
+            for (int i = 0; i < 8; i++) rows[i].SieveHoleSize = size[i];
+            e.DataList = rows;
+            e.BCalc = true;
+            e.mDrySmpl1 = 500m;
+            e.mDrySmpl2 = 500m;
+            decimal[] m1 = { 25, 75, 100, 100, 100, 75, 25 }, m2 = { 20, 80, 100, 100, 100, 70, 30 };
+            for (int i = 0; i < 7; i++)
+            {
+                rows[i].mSieveResi = m1[i];
+                rows[i].mSieveResi2 = m2[i];
+            }
+            // acc 1: 5,20,40,60,80,95 -> (20+40+60+80+95-5*5)/(100-5) = 270/95 = 2.84
+            // acc 2: 4,20,40,60,80,94 -> (20+40+60+80+94-5*4)/(100-4) = 274/96 = 2.85; mean 2.845 -> 2.85
+            Assert.Equal(500m, rows[7].mSieveResi);
+            Assert.Equal(95m, rows[5].AccSieveResi);
+            Assert.Equal(2.84m, e.FineModulus1);
+            Assert.Equal(2.85m, e.FineModulus2);
+            Assert.Equal(2.85m, e.AvgFineModulus);
+            // passing of 2.36: 80 / 80 -> 80.0
+            Assert.Equal(80m, rows[1].AvgPassRate);
+        }
+
+        [Fact]
+        public void Test020201_NeedleFlakyContentAveraged()
+        {
+            var e = B(new Test020201Entry(() => { }));
+            var rows = Rows<Test020201DetailEntry>(2);
+            e.DataList = rows;
+            rows[0].mSmpl1 = 1000m; rows[0].mNeedleFlakyGrain1 = 123.4m;
+            rows[0].mSmpl2 = 1000m; rows[0].mNeedleFlakyGrain2 = 130m;
+            rows[1].mSmpl1 = 500m; rows[1].mNeedleFlakyGrain1 = 50m;
+            rows[1].mSmpl2 = 500m; rows[1].mNeedleFlakyGrain2 = 52.5m;
+            // 123.4*100/1000 = 12.3, 13.0 -> (12.3+13.0)/2 = 12.65 -> 12.7; 10.0, 10.5 -> 10.3 (10.25 away from zero)
+            Assert.Equal(12.3m, rows[0].NeedleFlakyGrainCont1);
+            Assert.Equal(12.7m, rows[0].AvgNeedleFlakyGrainCont);
+            Assert.Equal(10.3m, rows[1].AvgNeedleFlakyGrainCont);
+        }
+
+        [Fact]
+        public void Test020201_OverToleranceWithholdsAverageUntilThirdResult()
+        {
+            var e = B(new Test020201Entry(() => { }));
+            e.TestMethod = true;
+            var rows = Rows<Test020201DetailEntry>(2);
+            e.DataList = rows;
+            rows[0].mSmpl1 = 100m; rows[0].mNeedleFlakyGrain1 = 10m;
+            rows[0].mSmpl2 = 100m; rows[0].mNeedleFlakyGrain2 = 12.5m;
+            // |10-12.5| = 2.5 > 0.2 * 11.25 = 2.25: over tolerance, no third result yet
+            Assert.Null(rows[0].AvgNeedleFlakyGrainCont);
+            Assert.Equal("两次结果超差，请追加一次试验！", e.OverProofInfo);
+            rows[0].mSmpl3 = 100m; rows[0].mNeedleFlakyGrain3 = 11m;
+            // (10 + 12.5 + 11) / 3 = 11.17 -> 11.2
+            Assert.Equal(11.2m, rows[0].AvgNeedleFlakyGrainCont);
+            Assert.Equal("", e.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test020301_CrushingValueAverageAndConversion()
+        {
+            var e = B(new Test020301Entry());
+            e.mBefore1 = 3000m; e.mAfter1 = 600m;
+            e.mBefore2 = 3000m; e.mAfter2 = 630m;
+            // 600*100/3000 = 20.0, 21.0 -> 20.5
+            Assert.Equal(20.0m, e.Crush1);
+            Assert.Equal(20.5m, e.AvgCrush);
+            Assert.Null(e.AvgCrushConv);
+            e.IsConv = true;
+            // 20.5 * 0.816 - 5 = 11.728 -> 11.7
+            Assert.Equal(11.7m, e.AvgCrushConv);
+        }
+    }
+}
