@@ -124,5 +124,101 @@ namespace Entry.Tests
             // 20.5 * 0.816 - 5 = 11.728 -> 11.7
             Assert.Equal(11.7m, e.AvgCrushConv);
         }
+
+        [Fact]
+        public void Test020302_CrushPerFractionTakesLargestAverage()
+        {
+            var e = new Test020302Entry(() => { });
+            e.AddNewRow();
+            e.AddNewRow();
+            var r = e.DetailEntry.Select(B).ToList();
+            r[0].PmPass1 = 12m; r[0].PmSieveResi1 = 88m;
+            r[0].PmPass2 = 13m; r[0].PmSieveResi2 = 87m;
+            r[1].PmPass1 = 20m; r[1].PmSieveResi1 = 80m;
+            // 12*100/(12+88) = 12, 13 -> mean 12.5 -> 13; second fraction 20; Crush = max = 20
+            Assert.Equal(12m, r[0].PCrush1);
+            Assert.Equal(13m, r[0].PAvgCrush);
+            Assert.Equal(20m, r[1].PAvgCrush);
+            Assert.Equal(20m, e.Crush);
+        }
+
+        [Fact]
+        public void Test020401_WashLossRowsAveraged()
+        {
+            var e = B(new Test020401Entry());
+            var r = Rows<Test020401DetailEntry>(2);
+            e.DataList = r;
+            r[0].mSmpl1 = 200m; r[0].mSmpl2 = 300m; r[0].mAfter = 480m;
+            r[1].mSmpl1 = 250m; r[1].mSmpl3 = 250m; r[1].mAfter = 485m;
+            // before 500.0; (500-480)*100/500 = 4.0 and 3.0 -> 3.5
+            Assert.Equal(500m, r[0].mBefore);
+            Assert.Equal(4.0m, r[0].LossRate);
+            Assert.Equal(3.5m, e.AvgLossRate);
+            r[1].mAfter = 495m;
+            // 1.0 vs 4.0 differ by more than 2: no average
+            Assert.Null(e.AvgLossRate);
+            Assert.Equal("两次结果差值>2%，请重新试验！", e.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test020501_PolishedStoneValueFromSampleAndReference()
+        {
+            var e = B(new Test020501Entry(() => { }, () => { }));
+            for (int i = 0; i < 4; i++)
+            {
+                e.AddNewRow();
+                e.AddNewRow2();
+            }
+            decimal[][] s = { new[] { 47m, 48, 49, 48, 48 }, new[] { 48m, 49, 50, 49, 49 }, new[] { 47m, 47, 48, 48, 50 }, new[] { 49m, 49, 49, 49, 49 } };
+            for (int i = 0; i < 4; i++)
+            {
+                var a = B(e.DetailEntry[i]);
+                var b = B(e.DetailEntry2[i]);
+                a.PPolish1 = s[i][0]; a.PPolish2 = s[i][1]; a.PPolish3 = s[i][2]; a.PPolish4 = s[i][3]; a.PPolish5 = s[i][4];
+                b.PPolish1 = s[i][0] + 8; b.PPolish2 = s[i][1] + 8; b.PPolish3 = s[i][2] + 8; b.PPolish4 = s[i][3] + 8; b.PPolish5 = s[i][4] + 8;
+            }
+            // rows 48.0, 49.0, 48.0, 49.0 -> PSVbra 48.5; reference 56.5; PSV = 56.5 + 49 - 48.5 = 57
+            Assert.Equal(49.0m, e.DetailEntry[1].PAvgPolish);
+            Assert.Equal(48.5m, e.PPSVbra);
+            Assert.Equal(56.5m, e.PPSVra);
+            Assert.Equal(57m, e.PPSV);
+            e.DetailEntry[0].PPolish1 = 52m;
+            // spread 52-48 = 4 > 3: the row average and PSVbra clear
+            Assert.Null(e.DetailEntry[0].PAvgPolish);
+            Assert.Null(e.PPSV);
+        }
+
+        [Fact]
+        public void Test020601_ClayContentAveragedWithinHalfPercent()
+        {
+            var e = B(new Test020601Entry());
+            var r = Rows<Test020601DetailEntry>(2);
+            e.DataList = r;
+            r[0].mBefore1 = 500m; r[0].mAfter1 = 490m; r[0].mBefore2 = 500m; r[0].mAfter2 = 488m;
+            // (500-490)*100/500 = 2.0, 2.4 -> 2.2
+            Assert.Equal(2.0m, r[0].MudCont1);
+            Assert.Equal(2.2m, r[0].AvgMudCont);
+            r[1].mBefore1 = 500m; r[1].mAfter1 = 495m; r[1].mBefore2 = 500m; r[1].mAfter2 = 492m;
+            // 1.0 and 1.6 differ by 0.6 > 0.5: no average, message reaches the entry
+            Assert.Null(r[1].AvgMudCont);
+            Assert.Equal("两次实验结果之差>0.5%，请重新试验！", e.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test020701_SandEquivalentAndMoisture()
+        {
+            var e = B(new Test020701Entry());
+            e.mContainer1 = 20m; e.mSmplContainer1 = 130m; e.mDrySmplContainer1 = 120m;
+            e.mContainer2 = 20m; e.mSmplContainer2 = 125m; e.mDrySmplContainer2 = 120m;
+            e.hFlocSedi1 = 100m; e.hAggrSedi1 = 85m;
+            e.hFlocSedi2 = 100m; e.hAggrSedi2 = 86m;
+            // w1 = (130-120)*100/(120-20) = 10.0, wet 120*110/100 = 132.0; w2 = 5.0; mean 7.5
+            Assert.Equal(10.0m, e.w1);
+            Assert.Equal(132.0m, e.mWetSmpl1);
+            Assert.Equal(7.5m, e.wAvg);
+            // 85*100/100 = 85, 86 -> 85.5 -> 86
+            Assert.Equal(85m, e.SandEqui1);
+            Assert.Equal(86m, e.AvgSandEqui);
+        }
     }
 }
