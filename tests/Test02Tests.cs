@@ -220,5 +220,94 @@ namespace Entry.Tests
             Assert.Equal(85m, e.SandEqui1);
             Assert.Equal(86m, e.AvgSandEqui);
         }
+
+        // Water at 20 °C: density 0.99822, temperature correction 0.005 (CorrectCache010102).
+        [Fact]
+        public void Test020801_BasketDensitiesAndAbsorption()
+        {
+            bool? mode = null;
+            var e = new Test020801Entry(() => { }, () => { }, m => mode = m);
+            e.AddNewRow();
+            var r = e.DetailEntry[0];
+            r.PTwater1 = 20m; r.PmAggrDry1 = 1000m; r.PmAggrSurfDry1 = 1010m; r.PmAggrInWater1 = 630m;
+            r.PTwater2 = 20m; r.PmAggrDry2 = 1000m; r.PmAggrSurfDry2 = 1012m; r.PmAggrInWater2 = 632m;
+            // apparent 1000/(1000-630) = 2.703, 1000/368 = 2.717 -> 2.710; bulk 1000/380 = 2.632
+            // surface-dry 1010/380 = 2.658; absorption 10*100/1000 = 1.00, 1.20 -> 1.10
+            Assert.Equal(2.703m, r.PdAprtRelative1);
+            Assert.Equal(2.710m, r.PdAprtRelativeAvg);
+            Assert.Equal(2.658m, r.PdSurfDryRelative1);
+            Assert.Equal(2.632m, r.PdBulkRelativeAvg);
+            Assert.Equal(1.10m, r.PAvgWaterAbsoRate);
+            // 2.703*0.99822 = 2.698, 2.717*0.99822 = 2.712 -> 2.705
+            Assert.Equal(2.698m, r.PdAprt1);
+            Assert.Equal(2.705m, r.PdAprtAvg);
+            e.PRoundMode = true;
+            // with the mode on the correction is subtracted: 2.717 - 0.005 = 2.712, 2.632 - 0.005 = 2.627
+            Assert.Equal(true, mode);
+            Assert.Equal(2.712m, r.PdAprt2);
+            Assert.Equal(2.627m, r.PdBulkAvg);
+        }
+
+        [Fact]
+        public void Test020802_ConeDensitiesAndMoisture()
+        {
+            var e = new Test020802Entry(() => { }, () => { }, m => { });
+            e.AddNewRow();
+            var r = e.DetailEntry[0];
+            r.PTwater1 = 20m; r.PmAggrDry1 = 495m; r.PmAggrSurfDry1 = 500m; r.PmWaterBottleGlass1 = 700m; r.PmWaterBottleGlassSmpl1 = 1011m; r.PmAggrWet1 = 510m;
+            r.PTwater2 = 20m; r.PmAggrDry2 = 496m; r.PmAggrSurfDry2 = 500m; r.PmWaterBottleGlass2 = 700m; r.PmWaterBottleGlassSmpl2 = 1012m;
+            // apparent 495/(495+700-1011) = 2.690, 496/184 = 2.696 -> 2.693; bulk 496/188 = 2.638
+            Assert.Equal(2.693m, r.PdAprtRelativeAvg);
+            Assert.Equal(2.638m, r.PdBulkRelative2);
+            // 2.690*0.99822 = 2.685, 2.696*0.99822 = 2.691 -> 2.688
+            Assert.Equal(2.685m, r.PdAprt1);
+            Assert.Equal(2.688m, r.PdAprtAvg);
+            // absorption on dry mass 5*100/495 = 1.0, 4*100/496 = 0.8 -> 0.9; moisture 15*100/495 = 3.0
+            Assert.Equal(0.9m, r.PAvgWaterAbsoRate);
+            Assert.Equal(3.0m, r.Pw1);
+            e.PWaterAbsoRateMode = true;
+            // on surface-dry mass: 5*100/500 = 1.0
+            Assert.Equal(1.0m, r.PWaterAbsoRate1);
+        }
+
+        [Fact]
+        public void Test020803_FlaskDensitiesLessTemperatureCorrection()
+        {
+            var e = new Test020803Entry(() => { }, () => { });
+            e.AddNewRow();
+            var r = e.DetailEntry[0];
+            r.PTwater1 = 20m; r.PmDrySmpl1 = 300m; r.PmSmpl1 = 303m; r.PmWaterBottle1 = 700m; r.PmSmplWaterBottle1 = 888m;
+            r.PTwater2 = 20m; r.PmDrySmpl2 = 300m; r.PmSmpl2 = 303.3m; r.PmWaterBottle2 = 700m; r.PmSmplWaterBottle2 = 888m;
+            // apparent 300/(300+700-888) = 2.679 both; bulk 300/115 = 2.609, 300/115.3 = 2.602 -> 2.6055 -> 2.606
+            Assert.Equal(0.005m, r.PCoefCorrect1);
+            Assert.Equal(2.679m, r.PdAprtRelativeAvg);
+            Assert.Equal(2.606m, r.PdBulkRelativeAvg);
+            // 2.679 - 0.005 = 2.674
+            Assert.Equal(2.674m, r.PdAprt1);
+            // absorption 3*100/300 = 1.00, 3.3*100/300 = 1.10; on the saturated mass 3*100/303 = 0.99
+            Assert.Equal(1.10m, r.PWaterAbsoRate2);
+            Assert.Equal(0.99m, r.PDryWaterAbsoRate1);
+        }
+
+        [Fact]
+        public void Test020804_ApparentDensityTwoRowsAndSpread()
+        {
+            var e = new Test020804Entry(() => { }, () => { }, m => { });
+            e.AddNewRow();
+            e.AddNewRow();
+            var r = e.DetailEntry[0];
+            r.PTwater1 = 20m; r.PmDrySmpl1 = 300m; r.PmWaterBottle1 = 700m; r.PmWaterBottleSmpl1 = 888m;
+            r.PTwater2 = 20m; r.PmDrySmpl2 = 301m; r.PmWaterBottle2 = 700m; r.PmWaterBottleSmpl2 = 889m;
+            // 300/112 = 2.679, 301/112 = 2.6875 -> 2.688; *0.99822 -> 2.674, 2.683 -> 2.6785 -> 2.679
+            Assert.Equal(2.688m, r.PdAprtRelative2);
+            Assert.Equal(2.674m, r.PdAprt1);
+            Assert.Equal(2.679m, r.PdAprtAvg);
+            var r2 = e.DetailEntry[1];
+            r2.PTwater1 = 20m; r2.PmDrySmpl1 = 300m; r2.PmWaterBottle1 = 700m; r2.PmWaterBottleSmpl1 = 888m;
+            r2.PTwater2 = 20m; r2.PmDrySmpl2 = 300m; r2.PmWaterBottle2 = 700m; r2.PmWaterBottleSmpl2 = 889m;
+            // 300/111 = 2.703 -> 2.698 vs 2.674: 0.024 > 0.01, no average, message reaches the entry
+            Assert.Null(r2.PdAprtAvg);
+            Assert.Equal("两次表观密度试验结果差值＞0.01，请重新试验！", e.OverProofInfo);
+        }
     }
 }
