@@ -221,7 +221,7 @@ namespace Entry.Tests
             Assert.Equal(86m, e.AvgSandEqui);
         }
 
-        // Water at 20 °C: density 0.99822, temperature correction 0.005 (CorrectCache010102).
+        // Water at 20 °C: density 0.99820, temperature correction 0.005 (CorrectCache010102).
         [Fact]
         public void Test020801_BasketDensitiesAndAbsorption()
         {
@@ -238,7 +238,7 @@ namespace Entry.Tests
             Assert.Equal(2.658m, r.PdSurfDryRelative1);
             Assert.Equal(2.632m, r.PdBulkRelativeAvg);
             Assert.Equal(1.10m, r.PAvgWaterAbsoRate);
-            // 2.703*0.99822 = 2.698, 2.717*0.99822 = 2.712 -> 2.705
+            // 2.703*0.99820 = 2.698, 2.717*0.99820 = 2.712 -> 2.705
             Assert.Equal(2.698m, r.PdAprt1);
             Assert.Equal(2.705m, r.PdAprtAvg);
             e.PRoundMode = true;
@@ -259,7 +259,7 @@ namespace Entry.Tests
             // apparent 495/(495+700-1011) = 2.690, 496/184 = 2.696 -> 2.693; bulk 496/188 = 2.638
             Assert.Equal(2.693m, r.PdAprtRelativeAvg);
             Assert.Equal(2.638m, r.PdBulkRelative2);
-            // 2.690*0.99822 = 2.685, 2.696*0.99822 = 2.691 -> 2.688
+            // 2.690*0.99820 = 2.685, 2.696*0.99820 = 2.691 -> 2.688
             Assert.Equal(2.685m, r.PdAprt1);
             Assert.Equal(2.688m, r.PdAprtAvg);
             // absorption on dry mass 5*100/495 = 1.0, 4*100/496 = 0.8 -> 0.9; moisture 15*100/495 = 3.0
@@ -298,7 +298,7 @@ namespace Entry.Tests
             var r = e.DetailEntry[0];
             r.PTwater1 = 20m; r.PmDrySmpl1 = 300m; r.PmWaterBottle1 = 700m; r.PmWaterBottleSmpl1 = 888m;
             r.PTwater2 = 20m; r.PmDrySmpl2 = 301m; r.PmWaterBottle2 = 700m; r.PmWaterBottleSmpl2 = 889m;
-            // 300/112 = 2.679, 301/112 = 2.6875 -> 2.688; *0.99822 -> 2.674, 2.683 -> 2.6785 -> 2.679
+            // 300/112 = 2.679, 301/112 = 2.6875 -> 2.688; *0.99820 -> 2.674, 2.683 -> 2.6785 -> 2.679
             Assert.Equal(2.688m, r.PdAprtRelative2);
             Assert.Equal(2.674m, r.PdAprt1);
             Assert.Equal(2.679m, r.PdAprtAvg);
