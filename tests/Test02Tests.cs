@@ -309,5 +309,61 @@ namespace Entry.Tests
             Assert.Null(r2.PdAprtAvg);
             Assert.Equal("两次表观密度试验结果差值＞0.01，请重新试验！", e.OverProofInfo);
         }
+
+        [Fact]
+        public void Test020805_BulkDensitiesAndVoids()
+        {
+            var e = B(new Test020805Entry());
+            var tube = B(new Test020805DetailEntry_1());
+            var d1 = B(new Test020805DetailEntry_2());
+            var d2 = B(new Test020805DetailEntry_3());
+            var d3 = B(new Test020805DetailEntry_4());
+            var exp = B(new Test020805DetailEntry_5());
+            e.TubeList = new List<Test020805DetailEntry_1> { tube };
+            e.D1List = new List<Test020805DetailEntry_2> { d1 };
+            e.D2List = new List<Test020805DetailEntry_3> { d2 };
+            e.D3List = new List<Test020805DetailEntry_4> { d3 };
+            e.ExpList = new List<Test020805DetailEntry_5> { exp };
+            tube.T1 = 20m; tube.mTube1 = 2m; tube.mTubeWater1 = 12m;
+            tube.T2 = 20m; tube.mTube2 = 2m; tube.mTubeWater2 = 12.1m;
+            // (12-2)/0.99820 = 10.0, 10.1/0.99820 = 10.1 -> 10.05 -> 10.1
+            Assert.Equal(10.0m, tube.Vtube1);
+            Assert.Equal(10.1m, e.VtubeAvg);
+            d1.mTube1 = 2m; d1.Vtube1 = 10m; d1.mTubeSmpl1 = 17m; d1.mTube2 = 2m; d1.Vtube2 = 10m; d1.mTubeSmpl2 = 17.2m;
+            d2.mTube1 = 2m; d2.Vtube1 = 10m; d2.mTubeSmpl1 = 18m; d2.mTube2 = 2m; d2.Vtube2 = 10m; d2.mTubeSmpl2 = 18.2m;
+            d3.mTube1 = 2m; d3.Vtube1 = 10m; d3.mTubeSmpl1 = 18.5m; d3.mTube2 = 2m; d3.Vtube2 = 10m; d3.mTubeSmpl2 = 18.7m;
+            // 15/10 = 1.50, 1.52 -> 1.51; 1.60, 1.62 -> 1.61; 1.65, 1.67 -> 1.66
+            Assert.Equal(1.51m, e.dAvg1);
+            Assert.Equal(1.61m, e.dAvg2);
+            Assert.Equal(1.66m, e.dAvg3);
+            exp.dAprt1 = 2.70m; exp.dAprt2 = 2.70m; exp.dBulk1 = 2.65m; exp.dBulk2 = 2.65m;
+            // (1 - 1.61/2.70)*100 = 40.4; (1 - 1.66/2.65)*100 = 37.4
+            Assert.Equal(40.4m, e.VvVibrateAvg);
+            Assert.Equal(37.4m, e.VvTampAvg);
+        }
+
+        [Fact]
+        public void Test020806_LooseAndCompactedDensityAndVoids()
+        {
+            var e = B(new Test020806Entry());
+            var tube = B(new Test020806DetailEntry_1());
+            var d = B(new Test020806DetailEntry_2());
+            var vv = B(new Test020806DetailEntry_3());
+            e.TubeList = new List<Test020806DetailEntry_1> { tube };
+            e.DList = new List<Test020806DetailEntry_2> { d };
+            e.VvList = new List<Test020806DetailEntry_3> { vv };
+            tube.mTubeGlass1 = 200m; tube.mTubeGlassWater1 = 1200m; tube.mTubeGlass2 = 200m; tube.mTubeGlassWater2 = 1201m;
+            // 1000.0, 1001.0 -> 1000.5
+            Assert.Equal(1000.5m, e.VtubeAvg);
+            d.mTube1 = 500m; d.Vtube1 = 1000m; d.mTubeStackSand1 = 2000m; d.mTubeCompSand1 = 2200m;
+            d.mTube2 = 500m; d.Vtube2 = 1000m; d.mTubeStackSand2 = 2010m; d.mTubeCompSand2 = 2210m;
+            // 1500/1000 = 1.500, 1.510 -> 1.505; 1.700, 1.710 -> 1.705
+            Assert.Equal(1.505m, e.dStackAvg);
+            Assert.Equal(1.705m, e.dCompAvg);
+            vv.dAprtSand1 = 2.65m; vv.dAprtSand2 = 2.65m;
+            // (1 - 1.505/2.65)*100 = 43.2; (1 - 1.705/2.65)*100 = 35.7
+            Assert.Equal(43.2m, e.VvStackAvg);
+            Assert.Equal(35.7m, e.VvCompAvg);
+        }
     }
 }
