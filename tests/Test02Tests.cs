@@ -365,5 +365,107 @@ namespace Entry.Tests
             Assert.Equal(43.2m, e.VvStackAvg);
             Assert.Equal(35.7m, e.VvCompAvg);
         }
+
+        [Fact]
+        public void Test020901_AbrasionLossWeightedByMass()
+        {
+            var e = new Test020901Entry(() => { });
+            e.AddNewRow();
+            e.AddNewRow();
+            e.DetailEntry[0].PmBefroe = 5000m; e.DetailEntry[0].PmAfter = 4000m;
+            e.DetailEntry[1].PmBefroe = 2500m; e.DetailEntry[1].PmAfter = 2200m;
+            // loss 1000 -> 20 %, 300 -> 12 %; (5000*20 + 2500*12)/7500 = 17.3 -> 17
+            Assert.Equal(1000m, e.DetailEntry[0].PmLoss);
+            Assert.Equal(12m, e.DetailEntry[1].PLossRate);
+            Assert.Equal(17m, e.TotalLossRate);
+        }
+
+        [Fact]
+        public void Test020902_SecondVariantLossWeightedByMass()
+        {
+            var e = new Test020902Entry(() => { });
+            e.AddNewRow();
+            e.AddNewRow();
+            e.DetailEntry[0].PmBefroe = 5000m; e.DetailEntry[0].PmAfter = 4100m;
+            e.DetailEntry[1].PmBefroe = 5000m; e.DetailEntry[1].PmAfter = 4300m;
+            // 900*100/5000 = 18, 14; (5000*18 + 5000*14)/10000 = 16
+            Assert.Equal(18m, e.DetailEntry[0].PLossRate);
+            Assert.Equal(16m, e.TotalLossRate);
+        }
+
+        [Fact]
+        public void Test021101_ClayLumpsFromSummedCylinders()
+        {
+            var e = new Test021101Entry(() => { });
+            e.AddNewRow();
+            e.AddNewRow();
+            e.DetailEntry[0].PmBefore = 1000m; e.DetailEntry[0].PmAfter = 995m;
+            e.DetailEntry[1].PmBefore = 1500m; e.DetailEntry[1].PmAfter = 1496m;
+            // sums 2500.0 and 2491.0; (2500-2491)*100/2500 = 0.36 -> 0.4
+            Assert.Equal(2500m, e.PmBefore);
+            Assert.Equal(2491m, e.PmAfter);
+            Assert.Equal(0.4m, e.PGrainCont);
+        }
+
+        [Fact]
+        public void Test021201_AngularityMethodsAAndB()
+        {
+            int changed = 0;
+            var e = new Test021201Entry(() => { }, () => changed++);
+            e.AddNewRow();
+            e.AddNewRow();
+            var a = e.DetailEntry.Select(B).ToList();
+            a[0].PmContainer = 50m; a[0].PmContainerWater = 250m; a[0].PmContaineAggr = 350m; a[0].PdBulkRelative = 2.5m;
+            a[1].PmContainer = 50m; a[1].PmContainerWater = 250m; a[1].PmContaineAggr = 360m; a[1].PdBulkRelative = 2.5m;
+            // loose 300/200 = 1.5 -> (1 - 1.5/2.5)*100 = 40.0; 310/200 = 1.55 -> 1.6 -> 36.0; mean 38.0
+            Assert.Equal(40.0m, a[0].PAngularity);
+            Assert.Equal(1.6m, a[1].PdLooseRelative);
+            Assert.Equal(38.0m, e.AvgAngularity);
+            Assert.Equal(38.0m, a[1].AvgAngularity);
+            e.TestMethod = true;
+            e.AddNewRow2();
+            e.AddNewRow2();
+            e.DetailEntry2[0].PtSmplAll = 30m;
+            e.DetailEntry2[1].PtSmplAll = 31m;
+            // method B: mean flow time (30 + 31)/2 = 30.5
+            Assert.Equal(1, changed);
+            Assert.Equal(30.5m, e.AvgAngularity);
+        }
+
+        [Fact]
+        public void Test021401_ClayContentAndClayLumps()
+        {
+            var e = new Test021401Entry(() => { }, () => { });
+            e.AddNewRow();
+            e.AddNewRow2();
+            var c = B(e.DetailEntry[0]);
+            var l = B(e.DetailEntry2[0]);
+            c.PmBefore1 = 500m; c.PmAfter1 = 490m; c.PmBefore2 = 500m; c.PmAfter2 = 489m;
+            // (500-490)*100/500 = 2.0, 2.2 -> 2.1
+            Assert.Equal(2.1m, c.PAvgMudGrainCont);
+            l.PmSieveResi1 = 200m; l.PmDry1 = 199m; l.PmSieveResi2 = 200m; l.PmDry2 = 199.2m;
+            // 1*100/200 = 0.5, 0.4 -> 0.45 -> 0.5
+            Assert.Equal(0.5m, l.PAvgMudBlockCont);
+            l.PmDry2 = 199.6m;
+            // 0.5 vs 0.2 differ by more than 0.1
+            Assert.Null(l.PAvgMudBlockCont);
+            Assert.Equal("两次泥块含量结果超差，请重新试验！", e.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test021402_ClayLumpsTwoRows()
+        {
+            var e = new Test021402Entry(() => { }, () => { });
+            e.AddNewRow();
+            e.AddNewRow();
+            var r = e.DetailEntry.Select(B).ToList();
+            r[0].PmBefore1 = 200m; r[0].PmAfter1 = 192m; r[0].PmBefore2 = 200m; r[0].PmAfter2 = 191.5m;
+            // 8*100/200 = 4.0, 4.3 -> 4.15 -> 4.2
+            Assert.Equal(4.2m, r[0].PAvgMudBlockCont);
+            r[1].PmBefore1 = 200m; r[1].PmAfter1 = 192m; r[1].PmBefore2 = 200m; r[1].PmAfter2 = 191m;
+            // 4.0 and 4.5 differ by 0.5 > 0.4
+            Assert.Null(r[1].PAvgMudBlockCont);
+            Assert.Equal("两次试验结果之差＞0.4%，请重新试验！", e.OverProofInfo);
+        }
     }
 }
