@@ -467,5 +467,142 @@ namespace Entry.Tests
             Assert.Null(r[1].PAvgMudBlockCont);
             Assert.Equal("两次试验结果之差＞0.4%，请重新试验！", e.OverProofInfo);
         }
+
+        [Fact]
+        public void Test021601_MethyleneBlueValueAndQuickTest()
+        {
+            var e = new Test021601Entry(() => { });
+            e.AddNewRow();
+            var r = B(e.DetailEntry[0]);
+            r.PmSmpl = 200m; r.PVSmpl = 25m;
+            // 25*10/200 = 1.25 -> 1.3
+            Assert.Equal(1.3m, r.PMethyleneBlue);
+            r.PisChromaticHalo = "是";
+            Assert.Equal("合格", r.PMBFastResult);
+            r.PisChromaticHalo = "否";
+            Assert.Equal("不合格", r.PMBFastResult);
+        }
+
+        [Fact]
+        public void Test021801_ImpactValueAveraged()
+        {
+            var e = new Test021801Entry();
+            e.AddNewRow();
+            var r = B(e.DetailEntry[0]);
+            r.PmSmpl1 = 300m; r.PmSmplAfter1 = 60m; r.PmSmpl2 = 300m; r.PmSmplAfter2 = 63m;
+            // 60*100/300 = 20.0, 21.0 -> 20.5
+            Assert.Equal(20.0m, r.PPctImpact1);
+            Assert.Equal(20.5m, r.PAvgPctImpact);
+        }
+
+        [Fact]
+        public void Test021901_ParticleClassContentOverTwoRows()
+        {
+            var e = B(new Test021901Entry(() => { }, () => { }));
+            e.AddNewRow();
+            e.AddNewRow();
+            var r = e.DetailEntry.Select(B).ToList();
+            r[0].PmSatisfy1 = 60m; r[0].PmCantJustify1 = 20m; r[0].PmNotSatisfy1 = 20m;
+            r[0].PmSatisfy2 = 56m; r[0].PmCantJustify2 = 30m; r[0].PmNotSatisfy2 = 14m;
+            r[1].PmSatisfy1 = 50m; r[1].PmCantJustify1 = 20m; r[1].PmNotSatisfy1 = 30m;
+            r[1].PmSatisfy2 = 52m; r[1].PmCantJustify2 = 20m; r[1].PmNotSatisfy2 = 28m;
+            // (60 + 20/2)*100/100 = 70.00, (56 + 15) = 71.00 -> 70.50; 60.00, 62.00 -> 61.00; (70.50 + 61.00)/2 = 65.75
+            Assert.Equal(70.00m, r[0].PGravelCont1);
+            Assert.Equal(70.50m, r[0].PAvgGravelCont);
+            Assert.Equal(65.75m, e.PAvgGravelCont);
+        }
+
+        [Fact]
+        public void Test022001_AdsorptionRatioAveraged()
+        {
+            var e = new Test022001Entry();
+            e.AddNewRow();
+            e.AddNewRow();
+            var r = e.DetailList.Select(B).ToList();
+            r[0].PConcStd1 = 1.00m; r[0].PConcAfterAggr1 = 0.80m; r[0].PConcAfterCaCO3_1 = 0.60m;
+            r[0].PConcStd2 = 1.00m; r[0].PConcAfterAggr2 = 0.79m; r[0].PConcAfterCaCO3_2 = 0.60m;
+            // (1.00-0.80)/(1.00-0.60) = 0.50, 0.21/0.40 = 0.525 -> 0.53; mean 0.515 -> 0.52
+            Assert.Equal(0.50m, r[0].PAlka1);
+            Assert.Equal(0.52m, r[0].PAvgAlka);
+            r[1].PConcStd1 = 1.00m; r[1].PConcAfterAggr1 = 0.70m; r[1].PConcAfterCaCO3_1 = 0.50m;
+            // 0.30/0.50 = 0.60
+            Assert.Equal(0.60m, r[1].PAvgAlka);
+        }
+
+        [Fact]
+        public void Test022101_HarmfulSubstances()
+        {
+            string msg = null;
+            var e = new Test022101Entry(() => { });
+            e.AddNewRow1(); e.AddNewRow2(); e.AddNewRow3(); e.AddNewRow4();
+            var o = B(e.DetailList1[0]);
+            o.PColorCompare1 = "浅";
+            o.PColorCompare2 = "深"; o.PStrthRatio7_2 = "不低于95%"; o.PStrthRatio28_2 = "不低于95%";
+            // lighter than the standard passes; darker passes only with both strength ratios at least 95 %
+            Assert.Equal("合格", o.PAvgOrganicCont);
+            o.PStrthRatio28_2 = "低于95%";
+            Assert.Equal("不合格", o.PAvgOrganicCont);
+            var m = B(e.DetailList2[0]);
+            m.PmDrySmpl1 = 20m; m.PmMica1 = 0.3m; m.PmDrySmpl2 = 20m; m.PmMica2 = 0.32m;
+            // 0.3*100/20 = 1.5, 1.6 -> 1.55 -> 1.6
+            Assert.Equal(1.6m, m.PAvgMicaCont);
+            var l = B(e.DetailList3[0]);
+            l.PmSmpl1 = 100m; l.PmBeaker1 = 50m; l.PmLightSubsBeaker1 = 50.5m;
+            l.PmSmpl2 = 100m; l.PmBeaker2 = 50m; l.PmLightSubsBeaker2 = 50.7m;
+            // 0.5*100/100 = 0.5, 0.7 -> 0.6
+            Assert.Equal(0.6m, l.PAvgLightSubsCont);
+            var s = B(e.DetailList4[0]);
+            s.PmCruc1 = 20m; s.PmCrucAsh1 = 20.2m; s.PmCruc2 = 20m; s.PmCrucAsh2 = 20.22m;
+            // 0.2*0.343*100/40 = 0.17150 -> 0.17, 0.18865 -> 0.19; mean 0.18
+            Assert.Equal(0.17m, s.PSO3Cont1);
+            Assert.Equal(0.18m, s.PAvgSO3Cont);
+            s.PmCrucAsh2 = 20.4m;
+            // 0.34 - 0.17 > 0.15: no average, message reaches the entry
+            Assert.Null(s.PAvgSO3Cont);
+            Assert.Equal("两次试验结果之差＞0.15%，请重新试验！", e.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test022201_SwellRateFromDensitiesAndMoisture()
+        {
+            var e = new Test022201Entry();
+            e.AddNewRow1(); e.AddNewRow2(); e.AddNewRow3();
+            var d1 = B(e.DetailList1[0]);
+            var d2 = B(e.DetailList2[0]);
+            var w = B(e.DetailList3[0]);
+            d1.PmTube1 = 500m; d1.PVtube1 = 1000m; d1.PmTubeStackSand1 = 2100m;
+            d1.PmTube2 = 500m; d1.PVtube2 = 1000m; d1.PmTubeStackSand2 = 2110m;
+            d2.PmTube1 = 500m; d2.PVtube1 = 1000m; d2.PmTubeStackSand1 = 1900m;
+            d2.PmTube2 = 500m; d2.PVtube2 = 1000m; d2.PmTubeStackSand2 = 1910m;
+            w.PmContainer1 = 20m; w.PmNotDrySmplContainer1 = 130m; w.PmDrySmplContainer1 = 120m;
+            w.PmContainer2 = 20m; w.PmNotDrySmplContainer2 = 131m; w.PmDrySmplContainer2 = 120m;
+            // d 1.600/1.610 and 1.400/1.410, w 10.0/11.0
+            // 1.600*110/1.400 - 100 = 25.7 -> 26; 1.610*111/1.410 - 100 = 26.7 -> 27; mean 26.5 -> 27
+            Assert.Equal(10.0m, w.Pw1);
+            Assert.Equal(26m, e.PExpaRate1);
+            Assert.Equal(27m, e.PExpaRate2);
+            Assert.Equal(27m, e.PAvgExpaRate);
+        }
+
+        [Fact]
+        public void Test022301_LinearAndVolumetricExpansion()
+        {
+            var e = new Test022301Entry();
+            e.AddNewRow1();
+            e.AddNewRow2();
+            var l = B(e.DetailList1[0]);
+            l.PLinit1 = 10m; l.PLfinal1 = 10.25m;
+            l.PLinit2 = 10m; l.PLfinal2 = 10.3m;
+            l.PLinit3 = 10m; l.PLfinal3 = 10.2m;
+            // 0.25*100/125 = 0.20, 0.24, 0.16 -> 0.20
+            Assert.Equal(0.24m, l.PExpaRate2);
+            Assert.Equal(0.20m, l.PAvgExpaRate);
+            var v = B(e.DetailList2[0]);
+            v.PVbefore1 = 100m; v.PVafter1 = 102m;
+            v.PVbefore2 = 100m; v.PVafter2 = 103m;
+            v.PVbefore3 = 100m; v.PVafter3 = 101.5m;
+            // 2.00, 3.00, 1.50 -> 6.5/3 = 2.17
+            Assert.Equal(2.17m, v.PAvgExpaRate);
+        }
     }
 }
