@@ -604,5 +604,75 @@ namespace Entry.Tests
             // 2.00, 3.00, 1.50 -> 6.5/3 = 2.17
             Assert.Equal(2.17m, v.PAvgExpaRate);
         }
+
+        [Fact]
+        public void Test020101_WashingMethodTakesWashedMassAsBase()
+        {
+            var e = B(new Test020101Entry());
+            var rows = Rows<Test020101DetailEntry>(7);
+            string[] size = { "4.75", "2.36", "筛底", "筛分后总量(g)", "损耗(g)", "损耗率(%)", "损耗后总量(g)" };
+            for (int i = 0; i < 7; i++) rows[i].SieveHoleSize = size[i];
+            e.DataList = rows;
+            e.BCalc = true;
+            e.TestMethod = true;
+            e.mBefore1 = 520m;
+            e.mAfter1 = 500m;
+            // the washed mass becomes the dry mass; wash loss (520-500)*100/520 = 3.85
+            Assert.Equal(500m, e.mDrySmpl1);
+            Assert.Equal(3.85m, e.PassRate1);
+            rows[0].mSieveResi = 50m; rows[1].mSieveResi = 200m; rows[2].mSieveResi = 247m;
+            // total 497.0, loss 3.0 = 0.6 % > 0.3; base 520 - 3.0 = 517.0; 50*100/517 = 9.7; total 497*100/517 = 96.1
+            Assert.Equal(517m, rows[6].mSieveResi);
+            Assert.Equal(9.7m, rows[0].SubSieveResi);
+            Assert.Equal(96.1m, rows[3].SubSieveResi);
+            Assert.Equal("损耗率超过0.3%，请重新试验！", e.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test020102_PromptWithdrawsAverageWhenModuliDiffer()
+        {
+            var e = B(new Test020102Entry());
+            string[] size = { "4.75", "2.36", "1.18", "0.6", "0.3", "0.15", "筛底", "筛分后总量(g)" };
+            var rows = Rows<Test020102DetailEntry>(8);
+            for (int i = 0; i < 8; i++) rows[i].SieveHoleSize = size[i];
+            e.DataList = rows;
+            e.BCalc = true;
+            e.IsPrompt = true;
+            e.mDrySmpl1 = 500m;
+            e.mDrySmpl2 = 500m;
+            decimal[] m1 = { 25, 75, 100, 100, 100, 75, 25 }, m2 = { 10, 40, 100, 100, 120, 100, 30 };
+            for (int i = 0; i < 7; i++)
+            {
+                rows[i].mSieveResi = m1[i];
+                rows[i].mSieveResi2 = m2[i];
+            }
+            // 2.84 and (10+30+50+74+94-5*2)/98 = 2.53 differ by more than 0.2
+            Assert.Equal(2.53m, e.FineModulus2);
+            Assert.Null(e.AvgFineModulus);
+            Assert.Equal("两次试验的细度模数之差大于0.2，请重新试验!", e.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test020301_AverageSkipsMissingRuns()
+        {
+            var e = B(new Test020301Entry());
+            e.mBefore1 = 3000m; e.mAfter1 = 600m;
+            e.mBefore3 = 3000m; e.mAfter3 = 660m;
+            // 20.0 and 22.0, run 2 missing -> 21.0
+            Assert.Equal(21.0m, e.AvgCrush);
+        }
+
+        [Fact]
+        public void Test020801_AbsorptionSpreadClearsAverageWithMessage()
+        {
+            var e = new Test020801Entry(() => { }, () => { }, m => { });
+            e.AddNewRow();
+            var r = e.DetailEntry[0];
+            r.PmAggrDry1 = 1000m; r.PmAggrSurfDry1 = 1010m; r.PmAggrInWater1 = 630m;
+            r.PmAggrDry2 = 1000m; r.PmAggrSurfDry2 = 1013m; r.PmAggrInWater2 = 632m;
+            // 1.00 and 1.30 differ by more than 0.2
+            Assert.Null(r.PAvgWaterAbsoRate);
+            Assert.Equal("两次吸水率试验结果之差＞0.2%，请重新试验！", e.OverProofInfo);
+        }
     }
 }
