@@ -8,7 +8,7 @@ namespace Entry.TestBase.Test07
     /// 氯化物含量明细表实体
     /// </summary>
     [Serializable]
-    public class Test070403DetailEntry : Entry.TestBase.BaseEntry
+    public class Test070403DetailEntry : Entry.BaseEntry
     {
 
         #region 属性实体

@@ -1,6 +1,5 @@
 namespace Entry.TestBase.Test07
 {
     public delegate void Test070601EntryRefreshData();
-    public delegate void Test070601EntrySetStr(string value);
     public delegate void Test070601EntryShowAvgMessage();
 }
