@@ -260,7 +260,6 @@ namespace Entry.TestBase.Test07
             this.RefreshMsg = refreshMsg;
             // Current rows are created before TestSerialID or Vtube is set here, so they start
             // with nulls until those setters propagate values.
-            this.InitCurrent();
             this.InitDataSource();
         }
 
