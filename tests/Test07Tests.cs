@@ -116,8 +116,10 @@ namespace Entry.Tests
             e.AddNewRow();
             e.AddNewRow();
             e.AddNewRow();
+            e.PDesignStrth = 3.0m;
+            e.PRoadGrade = "高速公路、一级公路";
             var r = e.DetailEntry;
-            // area of a 100 mm specimen: 3.14159265358979*100*100/4 = 7853.98
+            // each load reassesses the group; area of a 100 mm specimen: 3.14159265358979*100*100/4 = 7853.98
             r[0].Pp = 30000m; // 3.8197 -> 3.8
             r[1].Pp = 33000m; // 4.2017 -> 4.2
             r[2].Pp = 36000m; // 4.5837 -> 4.6
@@ -125,9 +127,6 @@ namespace Entry.Tests
             r[0].Pm2 = 1000.12m;
             // medium specimens keep two places: 50.255 -> 50.26
             Assert.Equal(50.26m, r[0].Pm4);
-            e.PDesignStrth = 3.0m;
-            e.PRoadGrade = "高速公路、一级公路";
-            e.AutoAssess();
             // mean 12.6/3 = 4.2; S = sqrt((0.16+0+0.16)/2) = 0.40; Cv = 0.4/4.2*100 = 9.52
             Assert.Equal(new decimal?[] { 4.6m, 3.8m, 4.2m, 0.40m, 9.52m }, new[] { e.PMaxValue, e.PMinValue, e.PAvgValue, e.PS, e.PCv });
             // Rc0.95 = 4.2 - 1.645*0.4 = 3.542 -> 3.5; Rd/(1-ZaCv) = 3.0/(1-1.645*0.0952) = 3.557 -> 3.6
@@ -143,12 +142,11 @@ namespace Entry.Tests
             e.AddNewRow();
             e.AddNewRow();
             e.PSpecType = "小试件";
+            e.PDesignStrth = 2.0m;
+            e.PRoadGrade = "其他公路";
             // 50 mm: area 1963.50; 2000 -> 1.0186 -> 1.0, 4000 -> 2.0372 -> 2.0
             e.DetailEntry[0].Pp = 2000m;
             e.DetailEntry[1].Pp = 4000m;
-            e.PDesignStrth = 2.0m;
-            e.PRoadGrade = "其他公路";
-            e.AutoAssess();
             // mean 1.5, S 0.71, Cv 47.33 > 6; Rd/(1-1.282*0.4733) = 2.0/0.3932 = 5.09 -> 5.1 > 1.5
             Assert.Equal(47.33m, e.PCv);
             Assert.Equal(5.1m, e.PCalcRd);

@@ -574,14 +574,17 @@ namespace Entry.TestBase.Test07
             // The new row number is the count plus one, so numbers can repeat after RemoveNullRow
             // removes rows in the middle.
             int index = DetailEntry.Count + 1;
-            DetailEntry.Add(new Test070201DetailEntry()
+            Test070201DetailEntry entry = new Test070201DetailEntry()
             {
                 TestSerialID = this.TestSerialID,
                 TestSerial = index,
                 SpecType = this.SpecType,
                 RefreshData = this.RefreshData
 
-            });
+            };
+            // A new load on the row reassesses the group.
+            entry.AutoAvg += AutoAssess;
+            DetailEntry.Add(entry);
             if (this.RefreshData != null)
             {
                 this.RefreshData();
