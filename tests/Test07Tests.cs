@@ -157,7 +157,17 @@ namespace Entry.Tests
         public void Test070301_DoseReadOffCalibrationCurve()
         {
             int? asked = null;
-            var e = new Test070301Entry(() => { }, id => asked = id);
+            Test070301Entry e = null;
+            // choosing a stored curve: the form loads its points (EDTA = 1.5*dose + 1 for curve 8)
+            var stored = Enumerable.Range(0, 5).Select(i => new Test070301DetailEntry2 { BinderDose = 2 * i, AvgV3 = 3 * i + 1 }).ToList();
+            e = new Test070301Entry(() => { }, id =>
+            {
+                asked = id;
+                if (id == 8)
+                {
+                    e.DetailEntry2 = stored;
+                }
+            });
             e.DetailEntry = new List<Test070301DetailEntry> { new Test070301DetailEntry { TestData1ID = 7, CurveName = "C7" } };
             e.SelectCurve.PTestData1ID = 7;
             Assert.Equal(7, asked);
@@ -192,6 +202,11 @@ namespace Entry.Tests
             e.AutoAssess();
             // mean 4.5; S = sqrt((1+1)/1) = 1.414 -> 1.41; Cv = 1.41/4.5*100 = 31.33
             Assert.Equal(new decimal?[] { 2, 5.5m, 3.5m, 4.5m, 1.41m, 31.33m }, new decimal?[] { e.PTestNum, e.PMaxValue, e.PMinValue, e.PAvgValue, e.PS, e.PCv });
+            e.DetailEntry.Add(new Test070301DetailEntry { TestData1ID = 8, CurveName = "C8" });
+            e.SelectCurve.PTestData1ID = 8;
+            // (9.0-1)/1.5 = 5.33 -> 5.3 and (13.0-1)/1.5 = 8.0
+            Assert.Equal("C8", e.SelectCurve.CurveName);
+            Assert.Equal(new decimal?[] { 5.3m, 8.0m }, s.Select(x => x.PBinderDose));
         }
 
         [Fact]
