@@ -359,11 +359,11 @@ namespace Entry.TestBase.Test14
             }
             else if (this.PGuarRatio == GUARD_RATIO_VALUE_95)
             {
-                type = GuarRatioType.Ninetyfive;
+                type = GuarRatioType.NinetyFive;
             }
             else if (this.PGuarRatio == GUARD_RATIO_VALUE_99)
             {
-                type = GuarRatioType.Ninetynine;
+                type = GuarRatioType.NinetyNine;
             }
 
             // Depends on PAvgValue and PS already being set; called from the assurance-level

@@ -175,13 +175,13 @@ namespace Entry.TestBase.Test14
             switch (GuarRatio)
             {
                 case GUARD_RATIO_VALUE_90:
-                    return GuarRatioType.P90;
+                    return GuarRatioType.Ninety;
                 case GUARD_RATIO_VALUE_95:
-                    return GuarRatioType.P95;
+                    return GuarRatioType.NinetyFive;
                 case GUARD_RATIO_VALUE_99:
-                    return GuarRatioType.P99;
+                    return GuarRatioType.NinetyNine;
                 default:
-                    return GuarRatioType.NO;
+                    return GuarRatioType.None;
             }
         }
     }

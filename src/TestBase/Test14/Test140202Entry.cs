@@ -149,16 +149,16 @@ namespace Entry.TestBase.Test14
             switch (this.GuarRatio)
             {
                 case GUARD_RATIO_VALUE_90:
-                    return GuarRatioType.c90;
+                    return GuarRatioType.Ninety;
 
                 case GUARD_RATIO_VALUE_95:
-                    return GuarRatioType.c95;
+                    return GuarRatioType.NinetyFive;
 
                 case GUARD_RATIO_VALUE_99:
-                    return GuarRatioType.c99;
+                    return GuarRatioType.NinetyNine;
 
                 default:
-                    return GuarRatioType.other;
+                    return GuarRatioType.None;
             }
         }
     }

@@ -270,7 +270,7 @@ namespace Entry.TestBase.Test14
                 case GUARD_RATIO_VALUE_99:
                     return GuarRatioType.NinetyNine;
                 default:
-                    return GuarRatioType.NoExist;
+                    return GuarRatioType.None;
             }
         }
     }

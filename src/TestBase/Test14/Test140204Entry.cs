@@ -465,13 +465,13 @@ namespace Entry.TestBase.Test14
             switch (GuarRatio)
             {
                 case GUARD_RATIO_VALUE_90:
-                    return Utlity.GuarRatioType.GR90;
+                    return Utlity.GuarRatioType.Ninety;
                 case GUARD_RATIO_VALUE_95:
-                    return Utlity.GuarRatioType.GR95;
+                    return Utlity.GuarRatioType.NinetyFive;
                 case GUARD_RATIO_VALUE_99:
-                    return Utlity.GuarRatioType.GR99;
+                    return Utlity.GuarRatioType.NinetyNine;
                 default:
-                    return Utlity.GuarRatioType.NONE;
+                    return Utlity.GuarRatioType.None;
             }
         }
 

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+
+namespace Utlity
+{
+    /// <summary>
+    /// 摆式仪测定路面摩擦系数的温度修正：BPN20 = BPNT + ΔBPN
+    /// </summary>
+    public class CorrectCache140701
+    {
+        /// <summary>
+        /// 温度修正值 ΔBPN，公路路基路面现场测试规程 T 0964 表 T 0964-1（路面温度 0～40 ℃）
+        /// </summary>
+        private static readonly Dictionary<int, int> TCorrectBPN = new Dictionary<int, int>
+        {
+            { 0, -6 }, { 5, -4 }, { 10, -3 }, { 15, -1 }, { 20, 0 },
+            { 25, 2 }, { 30, 3 }, { 35, 5 }, { 40, 7 },
+        };
+
+        /// <summary>
+        /// 路面温度 t 的修正值 ΔBPN；表中没有的温度返回 null
+        /// </summary>
+        public int? GetTCorrectBPN(int t)
+        {
+            int value;
+            if (TCorrectBPN.TryGetValue(t, out value))
+            {
+                return value;
+            }
+            return null;
+        }
+    }
+}
