@@ -41,8 +41,8 @@ namespace Entry.TestBase.Test14
         /// </summary>
         public Test141001DetailEntry_4()
         {          
-            // The list is empty at this point, so this loop never subscribes anything; rows added
-            // later are not wired to RefreshData.
+            // The list is empty at this point, so this loop never subscribes anything; SetDetails
+            // wires the rows it adds to RefreshData.
             detailList = new List<Test141001DetailList_4>();
             foreach(Test141001DetailList_4 item in detailList)
             {
@@ -70,6 +70,7 @@ namespace Entry.TestBase.Test14
                 {
                     Test141001DetailList_4 item = new Test141001DetailList_4();
                     item.TestSerial = (i + 1);
+                    item.RefreshData += RefreshData;
                     DetailList.Add(item);
                 }
                 // Setting Stake does not fire the row's RefreshData, because that event is raised

@@ -69,7 +69,7 @@ namespace Entry.TestBase.Test14
         /// </summary>
         private Func<decimal, decimal, decimal, decimal, decimal> GetTotalEffect = (arg1, arg2, arg3, arg4) =>
         {
-            return (Math.Abs(arg1 - arg3) + Math.Abs(arg2 - arg4)) / 2;
+            return (Math.Abs(arg1 - arg2) + Math.Abs(arg3 - arg4)) / 2;
         };
 
         public Test140401Entry()

@@ -66,6 +66,7 @@ namespace Entry.TestBase.Test14
                     Test141001DetailList_1 detail = new Test141001DetailList_1();
                     // Serials are 1-based and follow the list position.
                     detail.TestSerial = i + 1;
+                    detail.RefreshData += RefreshData;
                     DetailList.Add(detail);
                 }
                 DetailList[i].Stake = stageList[i];

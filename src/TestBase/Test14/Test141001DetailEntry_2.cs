@@ -20,8 +20,8 @@ namespace Entry.TestBase.Test14
 
         public Test141001DetailEntry_2()
         {
-            // The list has just been created and is empty, so the loop below never runs. Rows only
-            // receive the callback if it is attached to them separately.
+            // The list has just been created and is empty, so the loop below never runs. Rows
+            // receive the callback when SetDetails adds them.
             this.detailList = new List<Test141001DetailList_2>();
             foreach (Test141001DetailList_2 item in detailList)
             {
@@ -73,6 +73,7 @@ namespace Entry.TestBase.Test14
                 {
                     Test141001DetailList_2 test = new Test141001DetailList_2();
                     test.TestSerial = i+1;
+                    test.RefreshData += this.RefreshData;
                     DetailList.Add(test);
                 }
                 // Existing rows keep their heights. Only the stake name changes, so a reordered

@@ -42,7 +42,8 @@ namespace Entry.TestBase.Test14
         {
             detailList = new List<Test141001DetailList_3>();
 
-            // The list was just created empty, so this loop never subscribes anything.
+            // The list was just created empty, so this loop never subscribes anything; SetDetails
+            // subscribes the rows it adds.
             foreach (Test141001DetailList_3 item in detailList)
             {
                 item.RefreshData += RefreshData;
@@ -71,6 +72,7 @@ namespace Entry.TestBase.Test14
                 {
                     Test141001DetailList_3 item1 = new Test141001DetailList_3();
                     item1.TestSerial = i + 1;
+                    item1.RefreshData += RefreshData;
                     DetailList.Add(item1);
                 }
                 DetailList[i].Stake = stageList[i];
