@@ -14,7 +14,7 @@ namespace Entry.TestBase.Test14
     {
         /// <summary>
         /// These strings must match the GuarRatio text exactly, with no spaces, or SetGuarRatioType
-        /// falls back to NO.
+        /// falls back to None.
         /// </summary>
         private const string GUARD_RATIO_VALUE_90 = "90%";
         private const string GUARD_RATIO_VALUE_95 = "95%";
@@ -158,7 +158,7 @@ namespace Entry.TestBase.Test14
                 var testCv = TestCalculate.AutoCv(compreList);
                 Cv = testCv == null || S == null ? null : DataConvert.RoundNumeric(testCv.Value, 2);
                 // The sample count and guarantee-rate type are passed alongside the mean and
-                // deviation; an unrecognised rate text maps to NO.
+                // deviation; an unrecognised rate text maps to None.
                 GuarRatioType guarRatioType = SetGuarRatioType();
                 var testRepr = TestCalculate.AutoRepr(AvgValue, compreList.Count, guarRatioType, S);
                 ReprValue = testRepr == null ? null : DataConvert.RoundNumeric(testRepr.Value, 2);

@@ -20,7 +20,7 @@ namespace Entry.TestBase.Test14
 
         /// <summary>
         /// These strings must match the GuarRatio values exactly. Any other text, including "95"
-        /// without the % sign, falls to GuarRatioType.other.
+        /// without the % sign, falls to GuarRatioType.None.
         /// </summary>
         private const string GUARD_RATIO_VALUE_90 = "90%";
         private const string GUARD_RATIO_VALUE_95 = "95%";

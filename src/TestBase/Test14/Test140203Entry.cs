@@ -28,7 +28,7 @@ namespace Entry.TestBase.Test14
     {
         /// <summary>
         /// GuarRatio is compared against these exact strings; any other text, including null, maps
-        /// to GuarRatioType.NoExist.
+        /// to GuarRatioType.None.
         /// </summary>
         private const string GUARD_RATIO_VALUE_90 = "90%";
         private const string GUARD_RATIO_VALUE_95 = "95%";

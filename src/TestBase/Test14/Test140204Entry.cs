@@ -14,7 +14,7 @@ namespace Entry.TestBase.Test14
     {
         /// <summary>
         /// These strings must match what the guarantee-ratio selector stores in GuarRatio exactly.
-        /// Any other text maps to GuarRatioType.NONE.
+        /// Any other text maps to GuarRatioType.None.
         /// </summary>
         private const string GUARD_RATIO_VALUE_90 = "90%";
         private const string GUARD_RATIO_VALUE_95 = "95%";
