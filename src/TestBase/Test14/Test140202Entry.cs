@@ -20,7 +20,7 @@ namespace Entry.TestBase.Test14
 
         /// <summary>
         /// These strings must match the GuarRatio values exactly. Any other text, including "95"
-        /// without the % sign, falls to GuarRatioType.other.
+        /// without the % sign, falls to GuarRatioType.None.
         /// </summary>
         private const string GUARD_RATIO_VALUE_90 = "90%";
         private const string GUARD_RATIO_VALUE_95 = "95%";
@@ -149,16 +149,16 @@ namespace Entry.TestBase.Test14
             switch (this.GuarRatio)
             {
                 case GUARD_RATIO_VALUE_90:
-                    return GuarRatioType.c90;
+                    return GuarRatioType.Ninety;
 
                 case GUARD_RATIO_VALUE_95:
-                    return GuarRatioType.c95;
+                    return GuarRatioType.NinetyFive;
 
                 case GUARD_RATIO_VALUE_99:
-                    return GuarRatioType.c99;
+                    return GuarRatioType.NinetyNine;
 
                 default:
-                    return GuarRatioType.other;
+                    return GuarRatioType.None;
             }
         }
     }

@@ -28,7 +28,7 @@ namespace Entry.TestBase.Test14
     {
         /// <summary>
         /// GuarRatio is compared against these exact strings; any other text, including null, maps
-        /// to GuarRatioType.NoExist.
+        /// to GuarRatioType.None.
         /// </summary>
         private const string GUARD_RATIO_VALUE_90 = "90%";
         private const string GUARD_RATIO_VALUE_95 = "95%";
@@ -270,7 +270,7 @@ namespace Entry.TestBase.Test14
                 case GUARD_RATIO_VALUE_99:
                     return GuarRatioType.NinetyNine;
                 default:
-                    return GuarRatioType.NoExist;
+                    return GuarRatioType.None;
             }
         }
     }

@@ -14,7 +14,7 @@ namespace Entry.TestBase.Test14
     {
         /// <summary>
         /// These strings must match what the guarantee-ratio selector stores in GuarRatio exactly.
-        /// Any other text maps to GuarRatioType.NONE.
+        /// Any other text maps to GuarRatioType.None.
         /// </summary>
         private const string GUARD_RATIO_VALUE_90 = "90%";
         private const string GUARD_RATIO_VALUE_95 = "95%";
@@ -465,13 +465,13 @@ namespace Entry.TestBase.Test14
             switch (GuarRatio)
             {
                 case GUARD_RATIO_VALUE_90:
-                    return Utlity.GuarRatioType.GR90;
+                    return Utlity.GuarRatioType.Ninety;
                 case GUARD_RATIO_VALUE_95:
-                    return Utlity.GuarRatioType.GR95;
+                    return Utlity.GuarRatioType.NinetyFive;
                 case GUARD_RATIO_VALUE_99:
-                    return Utlity.GuarRatioType.GR99;
+                    return Utlity.GuarRatioType.NinetyNine;
                 default:
-                    return Utlity.GuarRatioType.NONE;
+                    return Utlity.GuarRatioType.None;
             }
         }
 
