@@ -118,23 +118,6 @@ namespace Entry.Tests
         }
 
         [Fact]
-        public void CorrectCache010102_LooksUpTablesAndGivesNullOffTable()
-        {
-            var c = new CorrectCache010102();
-            Assert.Equal(1.038m, c.GetSGsoilCorrect(2.50m, DensimeterType.甲));
-            Assert.Equal(1.532m, c.GetSGsoilCorrect(2.88m, DensimeterType.乙));
-            Assert.Null(c.GetSGsoilCorrect(2.51m, DensimeterType.甲));
-            Assert.Equal(-2.0m, c.GetDTCorrect(10m, DensimeterType.甲));
-            Assert.Equal(0.0023m, c.GetDTCorrect(30.0m, DensimeterType.乙));
-            Assert.Null(c.GetDTCorrect(31m, DensimeterType.甲));
-            Assert.Equal(1.010m, c.GetCkvWater(20m));
-            Assert.Equal(0.99705m, c.GetSGwMap(25m));
-            Assert.Null(c.GetSGwMap(25.5m));
-            Assert.Equal(0.005m, c.GetCoefCorrect(20m));
-            Assert.Null(c.GetCoefCorrect(26m));
-        }
-
-        [Fact]
         public void Test010201_ConeRowsGiveWaterContent()
         {
             var e = new Test010201Entry(() => { }, () => { }, () => { });

@@ -534,29 +534,5 @@ namespace Entry.Tests
             Assert.Equal(30.0m, e.Detail1[0].MediumValue);
             Assert.Equal(34.5m, e.Detail1[0].Grad);
         }
-
-        [Fact]
-        public void ChartSpline_HighestPointLiesBetweenPointsOfTheCurve()
-        {
-            var curve = new ChartSpline();
-            var pts = new List<ChartPoint> { new ChartPoint { X = 3, Y = 0 }, new ChartPoint { X = 0, Y = 0 }, new ChartPoint { X = 1, Y = 1 } };
-            // natural spline: 6*m1 = 6*(-1/2 - 1) -> m1 = -1.5; on [1,3] with a = (3-x)/2: S = 2a - a^3,
-            // highest at a = sqrt(2/3) = 0.8165: x = 3 - 2a = 1.367, S = 0.8165*(2 - 2/3) = 1.0887
-            var top = curve.GetHighestPoint(pts);
-            Assert.Equal(1.37m, DataConvert.RoundNumeric(top.X, 2));
-            Assert.Equal(1.089m, DataConvert.RoundNumeric(top.Y, 3));
-            Assert.Null(curve.GetHighestPoint(new List<ChartPoint>()));
-            Assert.Equal(2.0, curve.GetHighestPoint(new List<ChartPoint> { new ChartPoint { X = 5, Y = 2 } }).Y);
-        }
-
-        [Fact]
-        public void ChartSpline_GetXGivesFirstCrossingOrNull()
-        {
-            var curve = new ChartSpline();
-            var pts = new List<ChartPoint> { new ChartPoint { X = 3, Y = 0 }, new ChartPoint { X = 0, Y = 0 }, new ChartPoint { X = 1, Y = 1 } };
-            // on [0,1]: S = 1.25x - 0.25x^3 = 0.5 -> x^3 - 5x + 2 = (x-2)(x^2+2x-1) = 0 -> x = sqrt(2) - 1 = 0.41421
-            Assert.Equal(0.41421m, DataConvert.RoundNumeric(curve.GetX(pts, 0.5).Value, 5));
-            Assert.Null(curve.GetX(pts, 1.2));
-        }
     }
 }

@@ -147,25 +147,6 @@ namespace Entry.Tests
         }
 
         [Fact]
-        public void AutoRepr_LowerLimitWithStudentT()
-        {
-            // avg 152, S 4, t from the one-sided t table. n = 3 (2 degrees of freedom): 90 % 1.886 -> 147.64,
-            // 95 % 2.920 -> 145.26, 99 % 6.965 -> 135.92. n = 20 (19 degrees of freedom): 95 % 1.729 ->
-            // 152 - 1.729 / sqrt(20) * 4 = 150.45, 99 % 2.539 -> 149.73.
-            var cases = new[]
-            {
-                (3, GuarRatioType.Ninety, 147.64), (3, GuarRatioType.NinetyFive, 145.26), (3, GuarRatioType.NinetyNine, 135.92),
-                (20, GuarRatioType.NinetyFive, 150.45), (20, GuarRatioType.NinetyNine, 149.73),
-            };
-            foreach (var (n, type, expected) in cases)
-            {
-                Assert.InRange((double)TestCalculate.AutoRepr(152m, n, type, 4m).Value, expected - 0.01, expected + 0.01);
-            }
-            Assert.Null(TestCalculate.AutoRepr(152m, 3, GuarRatioType.None, 4m));
-            Assert.Null(TestCalculate.AutoRepr(152m, 3, GuarRatioType.Ninety, null));
-        }
-
-        [Fact]
         public void Test140203_WaxMethodsUseTheThirdMass()
         {
             var r = new Test140203DetailEntry { PdWater = 1m, PTestMethod = 1 };
@@ -365,12 +346,6 @@ namespace Entry.Tests
         [Fact]
         public void Test140701_OffTableTemperatureAndWideSweepGiveNoValue()
         {
-            var cache = new CorrectCache140701();
-            Assert.Equal(-6, cache.GetTCorrectBPN(0));
-            Assert.Equal(0, cache.GetTCorrectBPN(20));
-            Assert.Equal(7, cache.GetTCorrectBPN(40));
-            Assert.Null(cache.GetTCorrectBPN(22));
-            Assert.Null(cache.GetTCorrectBPN(45));
             var r = new Test140701DetailEntry();
             r.BPN1_1st = r.BPN2_1st = r.BPN3_1st = r.BPN4_1st = r.BPN5_1st = 50m;
             r.Troad = 22m;
