@@ -213,16 +213,15 @@ namespace Entry.TestBase.Test04
                 cement = DataConvert.RoundNumeric(water.Value / _watercementratio.Value, 0);
             }
             // Volume method of JGJ 55 with α = 1 (no air-entraining agent): the volume left after
-            // water and cement is split by the sand rate over the apparent densities, as in
-            // Test050401DetailEntry1.GetFineAggrUsage2.
+            // water and cement is split by the sand rate over the apparent densities.
             decimal? fine = null;
             decimal? coarse = null;
             if (water != null && cement != null && _dcement != null && _dcement.Value != 0 && _daprtfineaggr != null
                 && _daprtcoarseaggr != null && _sandrate != null && _sandrate.Value != 0
                 && _daprtfineaggr.Value * (100 / _sandrate.Value - 1) + _daprtcoarseaggr.Value != 0)
             {
-                fine = DataConvert.RoundNumeric((1 - water.Value / 1000 - cement.Value / _dcement.Value - 0.01M)
-                    * _daprtfineaggr.Value * _daprtcoarseaggr.Value / (_daprtfineaggr.Value * (100 / _sandrate.Value - 1) + _daprtcoarseaggr.Value), 0);
+                fine = DataConvert.RoundNumeric(Test050401DetailEntry1.GetFineAggrUsage2(water.Value, cement.Value, _dcement.Value, 1,
+                    _daprtfineaggr.Value, _daprtcoarseaggr.Value, _sandrate.Value), 0);
                 coarse = DataConvert.RoundNumeric(fine.Value * (100 - _sandrate.Value) / _sandrate.Value, 0);
             }
             // JGJ 55 density correction: when the measured density differs from the calculated one

@@ -18,7 +18,7 @@ namespace Entry.TestBase.Test04
         #region 函数对象
         private Func<decimal, decimal, decimal> GetPrepStrth1 = (arg1, arg2) => { return arg1 + 1.645M * arg2; };
         private Func<decimal, decimal, decimal, decimal, decimal> GetCalcWaterCementRatio = (arg1, arg2, arg3, arg4) => { return arg1 * arg2 / (arg3 + arg1 * arg4 * arg2); };
-        private decimal GetFineAggrUsage2(decimal arg1, decimal arg2, decimal arg3, decimal arg4, decimal arg5, decimal arg6, decimal arg7) { return (1 - arg1 / 1000 - arg2 / arg3 - 0.01M * arg4) * arg5 * arg6 / (arg5 * (100 / arg7 - 1) + arg6); }
+        internal static decimal GetFineAggrUsage2(decimal arg1, decimal arg2, decimal arg3, decimal arg4, decimal arg5, decimal arg6, decimal arg7) { return (1 - arg1 / 1000 - arg2 / arg3 - 0.01M * arg4) * arg5 * arg6 / (arg5 * (100 / arg7 - 1) + arg6); }
         private Func<decimal, decimal> GetPrepStrth2 = (arg1) => { return arg1 * 1.15M; };
         private Func<decimal, decimal, decimal> GetCalculateCmprStrth = (arg1, arg2) => { return arg1 * arg2; };
         private Func<decimal, decimal, decimal> GetCementUsage = (arg1, arg2) => { return arg1 / arg2; };
