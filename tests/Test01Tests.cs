@@ -42,6 +42,16 @@ namespace Entry.Tests
             Assert.Equal(470m, rows[1].mLt);
             Assert.Equal(94m, rows[1].PctLt);
             Assert.Equal(98m, rows[0].PctLt);
+            // fine sieves (HoleID 6 up) take the passing mass from the sub-sample: residues 30 and
+            // 30+50 = 80 of 100 g give 70.0 and 20.0, PctLt 70.00 and 20.00, PctTotal 70/100*50 = 35.00 and 10.00
+            var fine = new[] { Bind(new Test010101DetailEntry { HoleID = 6 }), Bind(new Test010101DetailEntry { HoleID = 7 }) };
+            rows.AddRange(fine);
+            e.DataList = rows;
+            fine[0].mRsdlPart = 30m;
+            fine[1].mRsdlPart = 50m;
+            Assert.Equal(new decimal?[] { 70m, 20m }, fine.Select(r => r.mLt));
+            Assert.Equal(new decimal?[] { 70m, 20m }, fine.Select(r => r.PctLt));
+            Assert.Equal(new decimal?[] { 35m, 10m }, fine.Select(r => r.PctTotal));
             // the form hands in Cu and Cc read off the grading curve; kept to 2 places
             e.CalcModulus(12.3456, 1.2345);
             Assert.Equal(12.35m, e.Cu);
@@ -92,6 +102,19 @@ namespace Entry.Tests
             // 1 min 0.042602 -> 0.0426, 5 min 0.019052 -> 0.0191
             Assert.Equal(0.0426m, r1.PDgrain);
             Assert.Equal(0.0191m, r5.PDgrain);
+            // type 乙 reads specific gravity: R = 1.0205 + 0 + 0.0010 - 0.0001 = 1.0214 and 1.0177 (4 places);
+            // PctLt = 100/50*1.588*(R-1)*1000*0.99802 = 67.83 -> 67.8 and 56.10 -> 56.1
+            e.PDensimeterType = "乙种密度计";
+            e.PmDensimeterSmpl = 50m;
+            foreach (var p in new[] { new { Row = r1, D = 1.0205m }, new { Row = r5, D = 1.0168m } })
+            {
+                p.Row.PMeniCorrect = 0.0010m;
+                p.Row.PDpstCorrect = 0.0001m;
+                p.Row.PDensimeter = p.D;
+            }
+            Assert.Equal(1.588m, e.PSGsoilCorrect);
+            Assert.Equal(new decimal?[] { 1.0214m, 1.0177m }, new[] { r1.PR, r5.PR });
+            Assert.Equal(new decimal?[] { 67.8m, 56.1m }, new[] { r1.PPctLt, r5.PPctLt });
         }
 
         [Fact]

@@ -231,6 +231,11 @@ namespace Entry.Tests
             Assert.Equal(2.91m, row.PdNature);
             Assert.Equal(2.85m, row.PdDry);
             Assert.Equal(2.85m, entry.PdDryAvg);
+            // Correcting the sealed mass in air: (265 - 160) / 1 - (265 - 250) / 0.9 = 88.33;
+            // 255 / 88.33 = 2.887 -> 2.89, 250 / 88.33 = 2.830 -> 2.83.
+            row.PmSatu = 265m;
+            Assert.Equal(2.89m, row.PdNature);
+            Assert.Equal(2.83m, row.PdDry);
         }
 
         [Fact]

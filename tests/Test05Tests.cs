@@ -176,6 +176,13 @@ namespace Entry.Tests
             Assert.Equal(662m, e.PFineAggrUsage);
             Assert.Equal(1228m, e.PCoarseAggrUsage);
             Assert.Equal(3.61m, e.PCoarseAggrRadio);
+            // a 20 % water-reducing admixture acts once: calculated and design water stay 170,
+            // actual 170*0.8 = 136, cement 136/0.5 = 272
+            e.PAdmixtureReduceWater = 20;
+            Assert.Equal(170m, e.PCalcWaterUsage);
+            Assert.Equal(170m, e.PDesignWaterUsage);
+            Assert.Equal(136m, e.PActualWaterUsage);
+            Assert.Equal(272m, e.PCementUsage);
             // flexural group: 1000*0.85*450/1000000 = 0.3825 per kN: 3.83, 4.21, 4.59; mean 12.63/3 = 4.21
             var f = B(new Test050403DetailEntry1 { SpecSizeFold = "100×100×400" });
             e.DetailEntry1 = new List<Test050403DetailEntry1> { f };

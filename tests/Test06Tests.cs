@@ -72,14 +72,14 @@ namespace Entry.Tests
         public void Test060101_SolidsCO2AndAlkalinityRows()
         {
             var entry = NewEntry();
-            // Solids: 25.1357 - 25.1234 = 0.0123 g, * 10^7 / 100 = 1230.
+            // Solids in mg/L: 25.1907 - 25.1234 = 0.0673 g, * 10^6 / 200 = 336.5 -> 337.
             var s1 = Bind(entry.DetailEntry1[0]);
-            s1.PV = 100m;
+            s1.PV = 200m;
             s1.PmContainer = 25.1234m;
-            s1.PmContainerSolid = 25.1357m;
-            Assert.Equal(1230m, s1.PSolidCont);
-            // Without Na2CO3: 25.0100 - 25 = 0.01 -> 1000; the flag pushed from the entry switches
-            // to 25.0300 - 0.0150 - 25 = 0.015 -> 1500 and tells the form to show the columns.
+            s1.PmContainerSolid = 25.1907m;
+            Assert.Equal(337m, s1.PSolidCont);
+            // Without Na2CO3: 25.0100 - 25 = 0.01 -> 100; the flag pushed from the entry switches
+            // to 25.0300 - 0.0150 - 25 = 0.015 -> 150 and tells the form to show the columns.
             bool? shown = null;
             entry.SetColumns = b => shown = b;
             var s2 = Bind(entry.DetailEntry2[0]);
@@ -88,10 +88,10 @@ namespace Entry.Tests
             s2.PmContainerSolid = 25.0100m;
             s2.PmNaCO3 = 0.0150m;
             s2.PmContainerSolidNaCO3 = 25.0300m;
-            Assert.Equal(1000m, s2.PSolidCont);
+            Assert.Equal(100m, s2.PSolidCont);
             entry.PIsContain = true;
             Assert.True(shown);
-            Assert.Equal(1500m, s2.PSolidCont);
+            Assert.Equal(150m, s2.PSolidCont);
             // Free CO2: 0.01 * |1 - 3| * 44 * 1000 / 100 = 8.8; aggressive CO2 uses 22: 4.4.
             Titrate(entry.DetailEntry3[0], 0.01m, 1m, 3m, 100m);
             Titrate(entry.DetailEntry4[0], 0.01m, 3m, 1m, 100m);

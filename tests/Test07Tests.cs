@@ -296,25 +296,26 @@ namespace Entry.Tests
             e.AddNewRow2();
             var m = Bind(e.DetailEntry[0]);
             var c = Bind(e.DetailEntry2[0]);
-            m.PmNa2CO3Fst = 0.1060m;
+            m.PmNa2CO3Fst = 0.5600m;
             m.PV1Fst = 2.35m;
             m.PV2Fst = 12.80m;
-            m.PmNa2CO3Snd = 0.1060m;
+            m.PmNa2CO3Snd = 1.0610m;
             m.PV1Snd = 0.30m;
             m.PV2Snd = 20.30m;
-            // 12.80-2.35 = 10.45 -> 10.5 (half away from zero); 0.1060/(10.5*0.0053) = 1.90476 -> 1.9048
+            // 12.80-2.35 = 10.45 -> 10.5 (half away from zero); 1 mL of 1 mol/L HCl: 0.053 g Na2CO3,
+            // 0.5600/(10.5*0.053) = 1.006289 -> 1.0063
             Assert.Equal(10.5m, m.PVFst);
-            Assert.Equal(1.9048m, m.PMolarityFst);
-            // 0.1060/(20.0*0.0053) = 1.0000; mean 2.9048/2 = 1.4524
-            Assert.Equal(1.4524m, c.PAvgMolarity);
-            c.PmLimeFst = 0.5m;
+            Assert.Equal(1.0063m, m.PMolarityFst);
+            // 1.0610/(20.0*0.053) = 1.000943 -> 1.0009; mean 2.0072/2 = 1.0036
+            Assert.Equal(1.0036m, c.PAvgMolarity);
+            c.PmLimeFst = 0.35m;
             c.PV3Fst = 3.1m;
             c.PV4Fst = 12.4m;
-            c.PmLimeSnd = 0.5m;
+            c.PmLimeSnd = 0.35m;
             c.PV3Snd = 3.0m;
             c.PV4Snd = 12.4m;
-            // 9.3*1.4524*0.028/0.5*100 = 75.64; 9.4*1.4524*0.028/0.5*100 = 76.45; mean 76.045 -> 76.05
-            Assert.Equal(new decimal?[] { 75.64m, 76.45m, 76.05m }, new[] { c.PPctCaMgFst, c.PPctCaMgSnd, c.PAvgPctCaMg });
+            // 9.3*1.0036*0.028/0.35*100 = 74.668 -> 74.67; 9.4*1.0036*0.028/0.35*100 = 75.471 -> 75.47; mean 75.07
+            Assert.Equal(new decimal?[] { 74.67m, 75.47m, 75.07m }, new[] { c.PPctCaMgFst, c.PPctCaMgSnd, c.PAvgPctCaMg });
         }
 
         [Fact]

@@ -104,6 +104,9 @@ namespace Entry.Tests
             entry.PCoefCorrect = 0.2m;
             Assert.Equal(35m, a.PBreakDpmt);
             Assert.Equal(10m, a.PFbreak);
+            // Deformation rate in percent: (60.3 - 63.5) / 63.5 * 100 = -5.04 -> -5.
+            a.PDistBefore = 63.5m; a.PDistAfter = 60.3m;
+            Assert.Equal(-5m, a.PDfmtRate);
             entry.AutoAccess();
             // Fbreak: mean 11, S = sqrt(2) = 1.41, Cv = 1.4142 / 11 * 100 = 12.86.
             Assert.Equal(11m, entry.PAvgFbreak);
@@ -209,11 +212,15 @@ namespace Entry.Tests
             entry.Current.ForEach(Bind);
             var a = entry.Current[0];
             var b = entry.Current[1];
-            // volume method: (V * Rt / A) * T = (2 * 1.000 / 4) * 3 = 1.50 and (2 * 1.050 / 4) * 3 = 1.575 -> 1.58.
-            a.PTwater = 20.0m; a.PV = 2m; a.PArea = 4m; a.PTestTime = 3m;
-            b.PTwater = 18.0m; b.PV = 2m; b.PArea = 4m; b.PTestTime = 3m;
-            Assert.Equal(1.5m, a.PSpeed20);
-            Assert.Equal(1.58m, b.PSpeed20);
+            // volume method: V * Rt / (A * t) = 1000 * 1.090 / (19.63 * 10.4) = 5.339 -> 5.34 at 16.5 °C,
+            // and 2 * 1.050 / (4 * 2) = 0.2625 -> 0.26 at 18.0 °C.
+            a.PTwater = 16.5m; a.PV = 1000m; a.PArea = 19.63m; a.PTestTime = 10.4m;
+            b.PTwater = 18.0m; b.PV = 2m; b.PArea = 4m; b.PTestTime = 2m;
+            Assert.Equal(5.34m, a.PSpeed20);
+            Assert.Equal(0.26m, b.PSpeed20);
+            // A zero time gives no speed.
+            a.PTestTime = 0m;
+            Assert.Null(a.PSpeed20);
             // The current-meter method uses speed * Rt: 0.5 * 1.050 = 0.525 -> 0.53.
             entry.PIsUseCurrentmeter = true;
             b.PSpeed = 0.5m;

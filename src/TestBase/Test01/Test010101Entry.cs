@@ -330,9 +330,7 @@ namespace Entry.TestBase.Test01
                             else
                                 OverProofInfo = string.Empty;
                             GetmRsdl();
-                            // In Both mode passing mass adds back the coarse portion under 2 mm;
-                            // mLt2Smpl 100, mRsdl 10, mTotal 500 and mLt2 450 give 540.0.
-                            detailEntry.mLt = DataConvert.RoundNumeric((decimal)mLt2Smpl - (decimal)detailEntry.mRsdl + (decimal)mTotal - (decimal)mLt2, 1);
+                            detailEntry.mLt = DataConvert.RoundNumeric((decimal)mLt2Smpl - (decimal)detailEntry.mRsdl, 1);
                             if (mLt2Smpl != 0)
                             {
                                 detailEntry.PctLt = DataConvert.RoundNumeric((decimal)detailEntry.mLt / (decimal)mLt2Smpl * 100, 2);

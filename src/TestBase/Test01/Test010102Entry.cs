@@ -425,9 +425,9 @@ namespace Entry.TestBase.Test01
             else
             {
                 // R = reading + temperature correction + meniscus correction - dispersant
-                // correction, rounded to 2 places. All four values must be present.
+                // correction, rounded to 2 places (type 乙: 4). All four values must be present.
                 entry.PR = this.GetRValue(entry.Densimeter.Value,
-                    entry.Tcorrect.Value, entry.MeniCorrect.Value, entry.DpstCorrect.Value).RoundNumeric(2);
+                    entry.Tcorrect.Value, entry.MeniCorrect.Value, entry.DpstCorrect.Value).RoundNumeric(this.DensimeterType == "乙种密度计" ? 4 : 2);
             }
         }
 

@@ -417,6 +417,7 @@ namespace Entry.TestBase.Test03
                             propertyName == "PdCleanWater" ||
                             propertyName == "PdWax" ||
                             propertyName == "PmBeforeDry" ||
+                            propertyName == "PmSatu" ||
                             propertyName == "PmSatuInWater" ||
                             propertyName == "PmAfterDry" ||
                             propertyName == "PTestMethod")

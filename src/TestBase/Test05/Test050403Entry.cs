@@ -584,8 +584,8 @@ namespace Entry.TestBase.Test05
                     this.PWaterCementRatio = null;
                 }
             }
-            // Water demand depends on the ratio in use, the sand rate, the slump and the
-            // water-reduction percentage.
+            // Water demand depends on the ratio in use, the sand rate and the slump; a new
+            // water-reduction percentage reaches the actual water through the design water.
             if (propertyName == "PUseWaterCementRatio" | propertyName == "PSandRate" || propertyName == "PSlump" || propertyName == "PAdmixtureReduceWater")
             {
                 // If any of the three inputs is missing, this clears both the calculated water and
@@ -621,12 +621,6 @@ namespace Entry.TestBase.Test05
                             {
                                 PCalcWaterUsage = null;
                             }
-                        }
-                        // The reduction is given as a percentage. Example: 170 with 20 gives 170 ×
-                        // 0.8 = 136.
-                        if (this.PAdmixtureReduceWater != null && PCalcWaterUsage != null)
-                        {
-                            this.PCalcWaterUsage = (this.PCalcWaterUsage.Value * (1 - this.PAdmixtureReduceWater.Value / 100)).RoundNumeric(0);
                         }
                         // The design water follows the calculated water and is cleared when the
                         // calculated water is null.

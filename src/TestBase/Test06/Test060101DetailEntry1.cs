@@ -5,7 +5,7 @@ namespace Entry.TestBase.Test06
 {
     /// <summary>
     /// One solids row. Solid mass is the container with solid minus the empty container, and
-    /// content is that mass scaled by 1000 * 10000 and divided by V.
+    /// content is that mass scaled by 1000 * 1000 and divided by V.
     /// </summary>
     [Serializable()]
     public class Test060101DetailEntry1 : BaseEntry
@@ -35,8 +35,8 @@ namespace Entry.TestBase.Test06
 
         Func<decimal, decimal, decimal> GetSolidCont = (arg1, arg2) =>
         {
-            // Example: mSolid 0.0123 with V 100 gives 0.0123 * 10,000,000 / 100 = 1230.
-            return arg1 * 1000 * 10000 / arg2;
+            // Example: mSolid 0.0123 with V 100 gives 0.0123 * 1,000,000 / 100 = 123.
+            return arg1 * 1000 * 1000 / arg2;
         };
 
 

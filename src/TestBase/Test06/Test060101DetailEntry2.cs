@@ -451,9 +451,9 @@ namespace Entry.TestBase.Test06
         /// </summary>
         private Func<decimal, decimal, decimal> GetSolidCont = (arg1, arg2) =>
         {
-            // Computes arg1 × 10,000,000 / arg2. For example mSolid 2.5 and V 500 give 2.5 ×
-            // 10,000,000 / 500 = 50,000.
-            return arg1 * 1000 * 10000 / arg2;
+            // Computes arg1 × 1,000,000 / arg2. For example mSolid 2.5 and V 500 give 2.5 ×
+            // 1,000,000 / 500 = 5,000.
+            return arg1 * 1000 * 1000 / arg2;
         };
         #endregion
 

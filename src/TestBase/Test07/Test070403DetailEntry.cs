@@ -340,7 +340,7 @@ namespace Entry.TestBase.Test07
                 {
                     // The product test only rules out a zero volume, which would make the divisor
                     // zero.
-                    if (PmNa2CO3Fst != null && PVFst != null && PVFst * Convert.ToDecimal(0.0053) != 0)
+                    if (PmNa2CO3Fst != null && PVFst != null && PVFst * Convert.ToDecimal(0.053) != 0)
                     {
                         PMolarityFst = Utlity.DataConvert.RoundNumeric(GetMolarityFst(PmNa2CO3Fst.Value, PVFst.Value), 4);
                     }
@@ -352,7 +352,7 @@ namespace Entry.TestBase.Test07
                 if (propertyName == "PmNa2CO3Snd"
                     || propertyName == "PVSnd")
                 {
-                    if (PmNa2CO3Snd != null && PVSnd != null && PVSnd * Convert.ToDecimal(0.0053) != 0)
+                    if (PmNa2CO3Snd != null && PVSnd != null && PVSnd * Convert.ToDecimal(0.053) != 0)
                     {
                         // The second run uses the same formula as the first.
                         PMolaritySnd = Utlity.DataConvert.RoundNumeric(GetMolarityFst(PmNa2CO3Snd.Value, PVSnd.Value), 4);
@@ -410,9 +410,9 @@ namespace Entry.TestBase.Test07
         //MolarityFst
         public static Func<decimal, decimal, decimal> GetMolarityFst = new Func<decimal, decimal, decimal>((arg1, arg2) =>
         {
-            // Molarity = m / (V × 0.0053). For m = 0.1060 and V = 20.0 this gives 0.1060 / 0.106 =
+            // Molarity = m / (V × 0.053). For m = 1.0600 and V = 20.0 this gives 1.0600 / 1.06 =
             // 1.0000.
-            return arg1 / (arg2 * Convert.ToDecimal(0.0053));
+            return arg1 / (arg2 * Convert.ToDecimal(0.053));
         });
     }
 }

@@ -252,9 +252,9 @@ namespace Entry.TestBase.Test13
         /// </summary>
         public Func<decimal, decimal, decimal> GetDfmtRate = (arg1, arg2) =>
         {
-            // Relative change against the before-distance; arg2 must be nonzero, which the caller
-            // checks.
-            return (arg1 - arg2) / arg2;
+            // Relative change against the before-distance, in percent; arg2 must be nonzero, which
+            // the caller checks.
+            return (arg1 - arg2) / arg2 * 100;
         };
         #endregion
     }

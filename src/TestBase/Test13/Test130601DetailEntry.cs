@@ -176,8 +176,8 @@ namespace Entry.TestBase.Test13
         /// </summary>
         public Func<decimal, decimal, decimal, decimal, decimal> GetSpeed20Fst = (arg1, arg2, arg3, arg4) =>
         {
-            // Example: V=2, Rt=0.9, A=4, T=3 gives (2 * 0.9 / 4) * 3 = 1.35; A must be nonzero.
-            return (arg1 * arg2 / arg3) * arg4;
+            // Example: V=2, Rt=0.9, A=4, T=3 gives (2 * 0.9 / 4) / 3 = 0.15; A and T must be nonzero.
+            return (arg1 * arg2 / arg3) / arg4;
         };
         /// <summary>
         /// 测点流速
@@ -236,9 +236,9 @@ namespace Entry.TestBase.Test13
                     // from the other mode is not overwritten here.
                     if (PIsUseCurrentmeter == false)
                     {
-                        // PArea is the divisor in GetSpeed20Fst, so zero is rejected along with
-                        // the nulls.
-                        if (PV != null && PRt != null && PArea != null && PTestTime != null && PArea != 0)
+                        // PArea and PTestTime are the divisors in GetSpeed20Fst, so zero is rejected
+                        // along with the nulls.
+                        if (PV != null && PRt != null && PArea != null && PTestTime != null && PArea != 0 && PTestTime != 0)
                             PSpeed20 = DataConvert.RoundNumeric(GetSpeed20Fst(PV.Value, PRt.Value, PArea.Value, PTestTime.Value), 2);
                         else
                             PSpeed20 = null;
