@@ -274,6 +274,10 @@ namespace Entry.Tests
             // point 2: 2000/997 = 2.006 -> 2.01; w = 6/36*100 = 16.7; 2.01/1.167 = 1.722 -> 1.72
             Assert.Equal(16.7m, r[1].PwAvg);
             Assert.Equal(1.72m, r[1].PdDry);
+            // w2 = 8/36*100 = 22.2 against 16.7: out of tolerance, no mean, the warning reaches the entry
+            r[1].Pm2_2nd = 65m;
+            Assert.Null(r[1].PwAvg);
+            Assert.Equal("两个含水率的平行差值超限，请重新试验！", e.OverProofInfo);
         }
 
         [Fact]

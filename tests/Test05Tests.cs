@@ -218,6 +218,13 @@ namespace Entry.Tests
             Assert.Equal(42.0m, rows[0].Grad);
             Assert.Equal(95.0m, rows[1].MediumValue);
             Assert.Equal(92.0m, rows[1].Grad);
+            // typing table 2 recomputes the blend: share 0.5 gives 30*0.5 + 50*0.6 = 45.0 and
+            // 80*0.5 + 100*0.6 = 100.0; then 60 for material 2 on sieve 3: 15.0 + 36.0 = 51.0
+            e.Detail2[0].PctMtrl = 0.5m;
+            Assert.Equal(45.0m, rows[0].Grad);
+            Assert.Equal(100.0m, rows[1].Grad);
+            e.Detail2[1].AccSieveResi3 = 60;
+            Assert.Equal(51.0m, rows[0].Grad);
         }
 
         [Fact]

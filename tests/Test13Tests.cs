@@ -207,7 +207,8 @@ namespace Entry.Tests
         [Fact]
         public void Test130601_RowsAndGroupPaging()
         {
-            var entry = new Test130601Entry(() => { }, () => { });
+            int refreshed = 0;
+            var entry = new Test130601Entry(() => refreshed++, () => { });
             Bind(entry);
             entry.Current.ForEach(Bind);
             var a = entry.Current[0];
@@ -218,6 +219,8 @@ namespace Entry.Tests
             b.PTwater = 18.0m; b.PV = 2m; b.PArea = 4m; b.PTestTime = 2m;
             Assert.Equal(5.34m, a.PSpeed20);
             Assert.Equal(0.26m, b.PSpeed20);
+            // each row's change reaches the form's refresh
+            Assert.True(refreshed > 0);
             // A zero time gives no speed.
             a.PTestTime = 0m;
             Assert.Null(a.PSpeed20);

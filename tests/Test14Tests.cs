@@ -329,18 +329,19 @@ namespace Entry.Tests
             a.BPN1_1st = 55m; a.BPN2_1st = 56m; a.BPN3_1st = 57m; a.BPN4_1st = 58m; a.BPN5_1st = 57m;
             a.BPN1_2nd = a.BPN2_2nd = a.BPN3_2nd = a.BPN4_2nd = a.BPN5_2nd = 60m;
             b.BPN1_1st = b.BPN2_1st = b.BPN3_1st = b.BPN4_1st = b.BPN5_1st = 50m;
-            // T 0964-1: 10 °C -3, 30 °C +3. a: sweeps 56.6 -> 57 and 60: 54 and 57, mean 55.5 -> 56; b: 50 + 3 = 53.
+            // T 0964-1: 10 °C -3; 23 °C between 20 °C 0 and 25 °C +2: 0 + 2 * 3 / 5 = 1.2 -> 1.
+            // a: sweeps 56.6 -> 57 and 60: 54 and 57, mean 55.5 -> 56; b: 50 + 1 = 51.
             a.Troad = 10m;
-            b.Troad = 30m;
+            b.Troad = 23m;
             Assert.Equal(59m, a.AvgBPN);
             Assert.Equal(54m, a.BPN20_1st);
             Assert.Equal(56m, a.AvgBPN20);
-            Assert.Equal(53m, b.AvgBPN20);
+            Assert.Equal(51m, b.AvgBPN20);
             e.AutoAcess();
-            // mean 54.5 -> 55; S = 3 / sqrt(2) = 2.12; Cv = 2.1213 / 54.5 * 100 = 3.89.
-            Assert.Equal(55m, e.AvgValue);
-            Assert.Equal(2.12m, e.S);
-            Assert.Equal(3.89m, e.Cv);
+            // mean 53.5 -> 54; S = 5 / sqrt(2) = 3.54; Cv = 3.5355 / 53.5 * 100 = 6.61.
+            Assert.Equal(54m, e.AvgValue);
+            Assert.Equal(3.54m, e.S);
+            Assert.Equal(6.61m, e.Cv);
         }
 
         [Fact]
@@ -348,7 +349,8 @@ namespace Entry.Tests
         {
             var r = new Test140701DetailEntry();
             r.BPN1_1st = r.BPN2_1st = r.BPN3_1st = r.BPN4_1st = r.BPN5_1st = 50m;
-            r.Troad = 22m;
+            // T 0964-1 ends at 40 °C.
+            r.Troad = 42m;
             Assert.Equal(50m, r.AvgBPN1st);
             Assert.Null(r.BPN20_1st);
             // A span of 59 - 55 = 4 exceeds 3: the sweep is voided and flagged.

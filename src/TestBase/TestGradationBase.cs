@@ -110,6 +110,7 @@ namespace Entry.TestBase
             set
             {
                 detail2 = value;
+                InitDetail2();
             }
         }
         /// <summary>
@@ -117,6 +118,10 @@ namespace Entry.TestBase
         /// </summary>
         private void InitDetail2()
         {
+            foreach (TestGradDetailEntry_2 detail in detail2)
+            {
+                detail.BindData = BindData2;
+            }
         }
 
         private void RefDetail1()
@@ -166,9 +171,15 @@ namespace Entry.TestBase
                 }
             }
         }
+        /// <summary>
+        /// 表二改变时重算表一各筛孔的合成级配
+        /// </summary>
         private void BindData2()
         {
-
+            foreach (TestGradDetailEntry_1 detail in detail1)
+            {
+                BindData1(detail);
+            }
         }
 
         public override void OnValueChangedCals(string propertyName)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Utlity
@@ -17,7 +18,8 @@ namespace Utlity
         };
 
         /// <summary>
-        /// 路面温度 t 的修正值 ΔBPN；表中没有的温度返回 null
+        /// 路面温度 t 的修正值 ΔBPN；表中两行之间按线性内插取整数（23 ℃：0 + 2 × 3 / 5 = 1.2，取 1），
+        /// 0～40 ℃ 以外返回 null
         /// </summary>
         public int? GetTCorrectBPN(int t)
         {
@@ -25,6 +27,12 @@ namespace Utlity
             if (TCorrectBPN.TryGetValue(t, out value))
             {
                 return value;
+            }
+            int t0 = (int)Math.Floor(t / 5m) * 5;
+            int v0, v1;
+            if (TCorrectBPN.TryGetValue(t0, out v0) && TCorrectBPN.TryGetValue(t0 + 5, out v1))
+            {
+                return (int)DataConvert.RoundNumeric(v0 + (v1 - v0) * (t - t0) / 5m, 0).Value;
             }
             return null;
         }

@@ -770,10 +770,7 @@ namespace Entry.TestBase.Test01
             set
             {
                 _overProofInfo = value;
-                // Routed through OnValueChangedCals rather than the local OnPropertyChanged, so
-                // the branch there that raises SetMsg runs only if that method forwards the name
-                // to it.
-                OnValueChangedCals("OverProofInfo");
+                OnPropertyChanged("OverProofInfo");
             }
         }
         #endregion

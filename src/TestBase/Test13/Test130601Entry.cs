@@ -13,7 +13,7 @@ namespace Entry.TestBase.Test13
     {
         /// <summary>
         /// Sets up a limited group sheet of at most GROUP_COUNT groups, each holding DETAIL_COUNT
-        /// detail rows, then builds the data source from those limits.
+        /// detail rows.
         /// </summary>
         public Test130601Entry()
             : base()
@@ -21,18 +21,18 @@ namespace Entry.TestBase.Test13
             this.IsLimitedGroup = true;
             this.MaxGroup = GROUP_COUNT;
             this.GroupSize = DETAIL_COUNT;
-            this.InitDataSource();
         }
 
         /// <summary>
-        /// Callbacks are stored after the base setup runs, so InitCurrent, which runs during that
-        /// setup, subscribes detail rows to RefreshData before it is assigned here.
+        /// The data source is built after the callbacks are stored, because InitCurrent subscribes
+        /// each new row to RefreshData as it is at that moment.
         /// </summary>
         public Test130601Entry(Action refreshData, Action setColumns)
             : this()
         {
             this.RefreshData = refreshData;
             this.SetColumns = setColumns;
+            this.InitDataSource();
         }
 
         /// <summary>
