@@ -207,6 +207,13 @@ namespace Entry.Tests
             // (9.0-1)/1.5 = 5.33 -> 5.3 and (13.0-1)/1.5 = 8.0
             Assert.Equal("C8", e.SelectCurve.CurveName);
             Assert.Equal(new decimal?[] { 5.3m, 8.0m }, s.Select(x => x.PBinderDose));
+            // before the next station: a named curve row stays, a blank one goes
+            e.DetailEntry = new List<Test070301DetailEntry>();
+            e.AddNewRowE1();
+            e.AddNewRowE1();
+            e.DetailEntry[0].PCurveName = "C9";
+            e.RemoveNullRow();
+            Assert.Equal("C9", Assert.Single(e.DetailEntry).CurveName);
         }
 
         [Fact]
@@ -365,6 +372,11 @@ namespace Entry.Tests
             // mean 3315, difference 30 <= 2% of 3315 = 66.3
             Assert.Equal(new decimal?[] { 3300, 3330, 3315 }, new[] { b.PSS1, b.PSS2, b.PSSavg });
             Assert.Equal(string.Empty, e.OverProofInfo);
+            // a fineness row typed and then cleared counts as blank again; the filled rows stay
+            f[2].Pm1 = null;
+            f[2].Pm0075 = null;
+            e.RemoveNullRow();
+            Assert.Equal(new decimal?[] { 10.00m, 12.00m }, e.DetailEntry.Select(x => x.PPct0075));
         }
 
         [Fact]

@@ -53,6 +53,10 @@ namespace Entry.Tests
             Assert.Equal(4.62m, e.POptiOilStoneOrAsph);
             Assert.Equal(new decimal?[] { 4, 6, 15, 40, 8, 14, 65, 75 },
                 new[] { e.PVv1, e.PVv2, e.PFlow1, e.PFlow2, e.PStab, e.PVMA, e.PVFA1, e.PVFA2 });
+            // Before the next station the blank specimen row goes and the typed one stays.
+            e.DetailEntry[0].POilStoneOrAsph = 4.5m;
+            e.RemoveNullRow();
+            Assert.Equal(4.5m, Assert.Single(e.DetailEntry).OilStoneOrAsph);
         }
 
         [Fact]
@@ -110,6 +114,10 @@ namespace Entry.Tests
             Assert.Equal(0.28m, r1.PMarshallModulus);
             Assert.Equal(new decimal?[] { 2.401m, 4.0m, 15.6m, 74.3m, 8.75m, 31.0m },
                 new[] { e.PdAvgActual, e.PAvgVv, e.PAvgVMA, e.PAvgVFA, e.PAvgStab, e.PAvgFlow });
+            // A blank mineral row is dropped before the next station; the typed ones stay.
+            e.AddNewRow();
+            e.RemoveNullRow();
+            Assert.Equal(new decimal?[] { 60, 40 }, e.DetailEntry.Select(x => x.MineralRatio));
         }
 
         [Fact]
@@ -206,6 +214,9 @@ namespace Entry.Tests
             r.PmContainerInWater2 = 1110;
             Assert.Null(r.PdAvgMaxTheo);
             Assert.Equal("两次试验结果之差＞0.011g/cm³，请重新试验！", e.OverProofInfo);
+            // The weighed row is kept when blank rows are removed.
+            e.RemoveNullRow();
+            Assert.Same(r, Assert.Single(e.DetailEntry));
         }
 
         [Fact]
@@ -248,6 +259,10 @@ namespace Entry.Tests
             // Vv = (1 - 2.4/2.5)*100 = 4.0 with the density pushed from the entry.
             e.DetailEntry[0].PdBulkRelative = 2.4m;
             Assert.Equal(4.0m, e.DetailEntry[0].PVv);
+            // A fourth, blank row is dropped before the next station.
+            e.AddNewRow();
+            e.RemoveNullRow();
+            Assert.Equal(new decimal?[] { 1260, 1050, 1575 }, e.DetailEntry.Select(x => x.DynaStab));
         }
 
         [Fact]
@@ -304,6 +319,11 @@ namespace Entry.Tests
             // Averages: (4.50+5.00)/2 = 4.75; (4.71+5.26)/2 = 4.985 -> 4.99.
             Assert.Equal(4.75m, e.AvgAsphCont);
             Assert.Equal(4.99m, e.AvgOilStoneRatio);
+            // Row 2 typed and then cleared counts as blank again and goes; row 1 stays.
+            r2.PmSpecBefore = null;
+            r2.PmSpecAfter = null;
+            e.RemoveNullRow();
+            Assert.Same(r1, Assert.Single(e.DetailEntry));
         }
 
         [Fact]
@@ -338,6 +358,10 @@ namespace Entry.Tests
             e.DetailEntry[1].PmSieveResi1 = 200; e.DetailEntry[1].PmSieveResi2 = 210;
             Assert.Equal(new decimal?[] { 10.5m, 10.5m, 89.5m }, new[] { e.DetailEntry[0].PAvgPctSieveResi, e.DetailEntry[0].PAccPctSieveResi, e.DetailEntry[0].PPctPass });
             Assert.Equal(new decimal?[] { 20.5m, 31.0m, 69.0m }, new[] { e.DetailEntry[1].PAvgPctSieveResi, e.DetailEntry[1].PAccPctSieveResi, e.DetailEntry[1].PPctPass });
+            // A sieve row with no residue is dropped before the next station.
+            e.AddNewRow();
+            e.RemoveNullRow();
+            Assert.Equal(new decimal?[] { 10.5m, 20.5m }, e.DetailEntry.Select(x => x.AvgPctSieveResi));
         }
 
         [Fact]
@@ -377,6 +401,14 @@ namespace Entry.Tests
             Assert.Equal(1.02m, e.PAvgSpliTensStrth1);
             Assert.Equal(0.79m, e.PAvgSpliTensStrth2);
             Assert.Equal(77.45m, e.PSpliTensStrthRatio);
+            // Before the next station the two blank specimens and the blank mineral row go.
+            e.RemoveNullRow2();
+            Assert.Equal(new decimal?[] { 10000, 10500, 8000 }, e.DetailEntry2.Select(x => x.TestLoad));
+            e.AddNewRow();
+            e.AddNewRow();
+            e.DetailEntry[0].PMineralRatio = 100;
+            e.RemoveNullRow();
+            Assert.Equal(100m, Assert.Single(e.DetailEntry).MineralRatio);
         }
 
         [Fact]
@@ -390,6 +422,10 @@ namespace Entry.Tests
             e.DetailEntry[1].PmBeaker = 200; e.DetailEntry[1].PmBeakerMixture = 1200; e.DetailEntry[1].PmBeakerAdhe = 202.5m;
             Assert.Equal(0.30m, e.DetailEntry[0].PPctLoss);
             Assert.Equal(0.28m, e.AvgPctLoss);
+            // A third, blank row is dropped before the next station.
+            e.AddNewRow();
+            e.RemoveNullRow();
+            Assert.Equal(new decimal?[] { 0.30m, 0.25m }, e.DetailEntry.Select(x => x.PctLoss));
         }
 
         [Fact]
@@ -403,6 +439,12 @@ namespace Entry.Tests
             e.DetailEntry[1].PmSpec = 40; e.DetailEntry[1].PmResi = 39.5m;
             Assert.Equal(1.3m, e.DetailEntry[1].PPctLoss);
             Assert.Equal(1.7m, e.AvgPctLoss);
+            // A third row typed and then cleared is blank again and goes with RemoveNullRow.
+            e.AddNewRow();
+            e.DetailEntry[2].PmSpec = 30;
+            e.DetailEntry[2].PmSpec = null;
+            e.RemoveNullRow();
+            Assert.Equal(new decimal?[] { 2.0m, 1.3m }, e.DetailEntry.Select(x => x.PctLoss));
         }
 
         [Fact]
@@ -422,6 +464,9 @@ namespace Entry.Tests
             r.PTime2nd3 = 0;
             Assert.Null(r.PCperm3);
             Assert.Equal(225m, r.PCavgPerm);
+            // The blank first row is dropped before the next station.
+            e.RemoveNullRow();
+            Assert.Same(r, Assert.Single(e.DetailEntry));
         }
 
         [Fact]

@@ -97,8 +97,7 @@ namespace Entry.TestBase.Test07
         }
 
         /// <summary>
-        /// A new record starts flagged as null-entry. SetNoNull also sets the flag to true, so
-        /// nothing shown ever clears it.
+        /// A new record starts flagged as null-entry until CheckNull sees a curve name.
         /// </summary>
         public Test070301DetailEntry()
         {
@@ -149,6 +148,7 @@ namespace Entry.TestBase.Test07
 
         private void CheckNull()
         { 
+            IsNullEntry = string.IsNullOrEmpty(CurveName);
         }
 
         public void SetNoNull()

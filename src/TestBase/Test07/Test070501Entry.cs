@@ -1170,6 +1170,7 @@ namespace Entry.TestBase.Test07
         /// </summary>
         private void CheckNull()
         {
+            IsNullEntry = Pm1 == null && Pm0075 == null && Pm2 == null && Pm03 == null;
         }
         #endregion CheckNull
 

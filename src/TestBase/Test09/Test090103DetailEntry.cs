@@ -36,8 +36,7 @@ namespace Entry.TestBase.Test09
         }
 
         /// <summary>
-        /// True from construction onward. Only this class sets it, through the constructor and
-        /// SetNoNull.
+        /// True from construction until CheckNull sees a typed value; SetNoNull sets it back.
         /// </summary>
         public bool IsNullEntry { get; private set; }
 
@@ -128,13 +127,13 @@ namespace Entry.TestBase.Test09
         public decimal? POilStoneOrAsph
         {
             get { return _oilstoneorasph; }
-            set { _oilstoneorasph = value; }
+            set { _oilstoneorasph = value; OnDetailPropertyChanged("POilStoneOrAsph"); }
         }
 
         public DateTime? PMarshallTestDate
         {
             get { return _marshalltestdate; }
-            set { _marshalltestdate = value; }
+            set { _marshalltestdate = value; OnDetailPropertyChanged("PMarshallTestDate"); }
         }
 
         public string SMarshallTestDate
@@ -165,37 +164,37 @@ namespace Entry.TestBase.Test09
         public decimal? Pd
         {
             get { return _d; }
-            set { _d = value; }
+            set { _d = value; OnDetailPropertyChanged("Pd"); }
         }
 
         public decimal? PVv
         {
             get { return _vv; }
-            set { _vv = value; }
+            set { _vv = value; OnDetailPropertyChanged("PVv"); }
         }
 
         public decimal? PVFA
         {
             get { return _vfa; }
-            set { _vfa = value; }
+            set { _vfa = value; OnDetailPropertyChanged("PVFA"); }
         }
 
         public decimal? PStab
         {
             get { return _stab; }
-            set { _stab = value; }
+            set { _stab = value; OnDetailPropertyChanged("PStab"); }
         }
 
         public decimal? PFlow
         {
             get { return _flow; }
-            set { _flow = value; }
+            set { _flow = value; OnDetailPropertyChanged("PFlow"); }
         }
 
         public decimal? PVMA
         {
             get { return _vma; }
-            set { _vma = value; }
+            set { _vma = value; OnDetailPropertyChanged("PVMA"); }
         }
 
         public Test090103DetailEntry()
@@ -228,6 +227,7 @@ namespace Entry.TestBase.Test09
 
         private void CheckNull()
         {
+            IsNullEntry = OilStoneOrAsph == null && MarshallTestDate == null && d == null && Vv == null && VFA == null && Stab == null && Flow == null && VMA == null;
         }
 
         /// <summary>

@@ -136,8 +136,7 @@ namespace Entry.TestBase.Test09
             }
         }
         /// <summary>
-        /// A new row starts marked as empty; CheckNull does nothing, so nothing shown here ever
-        /// clears the flag.
+        /// A new row starts marked as empty until CheckNull sees a typed value.
         /// </summary>
         public Test090201DetailEntry() {
             this.IsNullEntry = true;
@@ -164,6 +163,7 @@ namespace Entry.TestBase.Test09
             }
         }
         public void CheckNull() {
+            this.IsNullEntry = string.IsNullOrEmpty(this.Mineral) && this.MineralRatio == null && this.dRelativeBulk == null && this.dRelativeAprt == null;
         }
         public void SetNoNull() {
             IsNullEntry = true; ;

@@ -46,7 +46,7 @@ namespace Entry.TestBase.Test09
         /// </summary>
         bool _isNullEntry;
         /// <summary>
-        /// Set to true by the constructor and by SetNoNull. Nothing shown ever sets it to false.
+        /// Set to true by the constructor and by SetNoNull; CheckNull sets it from the masses.
         /// </summary>
         public bool IsNullEntry
         {
@@ -748,6 +748,7 @@ namespace Entry.TestBase.Test09
 
         private void CheckNull()
         {  
+            IsNullEntry = mSmplInAir1 == null && mContainer1 == null && mContainerInWater1 == null && mSmplInAir2 == null && mContainer2 == null && mContainerInWater2 == null;
         }
         /// <summary>
         /// Despite its name, this sets IsNullEntry to true, the same value the constructor sets.

@@ -601,6 +601,7 @@ namespace Entry.TestBase.Test09
         /// </summary>
         private void CheckNull()
         {
+            isNullEntry = dBulkRelative == null && Cmachine == null && Cspec == null && Time1 == null && Time2 == null && Dfmt1 == null && Dfmt2 == null;
         }
 
         /// <summary>

@@ -464,6 +464,7 @@ namespace Entry.TestBase.Test09
 
         private void CheckNull()
         {
+            this.IsNullEntry = this.mSpecBefore == null && this.mSpecAfter == null && this.Ccorrect == null && this.C_Tcpst == null;
         }
 
         public void SetNoNull()

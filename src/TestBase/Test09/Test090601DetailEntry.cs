@@ -413,7 +413,7 @@ namespace Entry.TestBase.Test09
         /// 检查是否是空实体
         /// </summary>
         private void CheckNull()
-        { }
+        { IsNullEntry = mSieveResi1 == null && mSieveResi2 == null; }
 
         /// <summary>
         /// 设置非空实体

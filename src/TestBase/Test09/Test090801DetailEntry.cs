@@ -116,8 +116,7 @@ namespace Entry.TestBase.Test09
 
         public Test090801DetailEntry()
         {
-            // Every new row starts flagged as null; SetNoNull also sets true, so nothing shown
-            // here ever clears the flag.
+            // Every new row starts flagged as null until CheckNull sees a typed value.
             IsNullEntry = true;
         }     
         private void OnDetailPropertyChanged(string propertyName)
@@ -147,7 +146,7 @@ namespace Entry.TestBase.Test09
         }
         private void CheckNull()
         {
-
+            IsNullEntry = string.IsNullOrEmpty(Mineral) && MineralRatio == null && dRelativeBulk == null && dRelativeAprt == null;
         }
         public void SetNoNull()
         {

@@ -660,6 +660,7 @@ namespace Entry.TestBase.Test09
 
         private void CheckNull()
         {
+            IsNullEntry = D == null && h1 == null && h2 == null && h3 == null && h4 == null && mSpecInAir == null && mSpecInWater == null && mSpecWaxInAir == null && TestLoad == null;
         }
 		public void SetNoNull()
 		{

@@ -196,7 +196,7 @@ namespace Entry.TestBase.Test09
         /// 检查是否是空实体
         /// </summary>
         private void CheckNull()
-        { }
+        { IsNullEntry = mBeaker == null && mBeakerMixture == null && mBeakerAdhe == null; }
 
         /// <summary>
         /// 设置非空实体

@@ -149,6 +149,7 @@ namespace Entry.TestBase.Test09
 
         private void CheckNull()
         {
+            this.IsNullEntry = this.mSpec == null && this.mResi == null;
         }
 
         public void SetNoNull()

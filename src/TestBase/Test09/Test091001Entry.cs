@@ -205,8 +205,6 @@ namespace Entry.TestBase.Test09
             // Iterates over a copy because rows are removed from the live list inside the loop.
             foreach (var item in this.DetailEntry.ToList())
             {
-                // Every row shown starts with IsNullEntry true and nothing shown clears it, so as
-                // written this removes every row.
                 if (item.IsNullEntry == true)
                 {                    
                     this.DetailEntry.Remove(item);

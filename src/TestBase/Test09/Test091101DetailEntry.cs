@@ -80,8 +80,7 @@ namespace Entry.TestBase.Test09
         /// </summary>
         public bool IsNullEntry
         {
-            // Set to true in the constructor and by SetNoNull; nothing shown ever sets it to
-            // false.
+            // Set to true in the constructor and by SetNoNull; CheckNull sets it from the readings.
             get;
             private set;
         }
@@ -676,7 +675,7 @@ namespace Entry.TestBase.Test09
         #endregion
 
         /// <summary>
-        /// A new row counts as empty until SetNoNull or other code changes the flag.
+        /// A new row counts as empty until CheckNull sees a reading.
         /// </summary>
         public Test091101DetailEntry()
         {
@@ -780,10 +779,13 @@ namespace Entry.TestBase.Test09
 
 
         /// <summary>
-        /// Called after every recalculation but has no body.
+        /// Called after every recalculation: the row is empty while all its readings are.
         /// </summary>
         private void CheckNull()
         {
+            IsNullEntry = Vwater1st1 == null && Time1st1 == null && Vwater2nd1 == null && Time2nd1 == null
+                && Vwater1st2 == null && Time1st2 == null && Vwater2nd2 == null && Time2nd2 == null
+                && Vwater1st3 == null && Time1st3 == null && Vwater2nd3 == null && Time2nd3 == null;
         }
 
         public void SetNoNull()
