@@ -94,9 +94,11 @@ namespace Entry.TestBase.Test01
             base.OnValueChangedCals(PropertyName);
             if ("mRsdlPart".Equals(PropertyName))
             {
-                // myCalc is called without a null check, so a change to mRsdlPart before a handler
-                // is attached throws NullReferenceException.
-                myCalc(this);
+                // myCalc is only called when a handler is attached.
+                if (myCalc != null)
+                {
+                    myCalc(this);
+                }
             }
         }
 
