@@ -187,8 +187,7 @@ namespace Entry.TestBase.Test01
         public decimal? PhRing
         {
             get { return _hring; }
-            // RefreshData must be assigned before any P-prefixed setter runs, because
-            // OnValueChangedCals invokes it without a null check.
+            // OnValueChangedCals invokes RefreshData only when it has been assigned.
             set { _hring = value; OnValueChangedCals("PhRing"); }
         }
         public decimal? PDring
@@ -311,7 +310,10 @@ namespace Entry.TestBase.Test01
                     PPctVshrink = null;
                 }
             }
-            RefreshData();
+            if (RefreshData != null)
+            {
+                RefreshData();
+            }
         }
 
         /// <summary>
