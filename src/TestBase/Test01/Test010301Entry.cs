@@ -559,10 +559,10 @@ namespace Entry.TestBase.Test01
         public int AddNewGroup()
         {
             int maxG = 1;
-            if (DataSource != null)
+            if (DataSource != null && DataSource.Keys.Any())
             {
-                // The next group number is one above the largest key, so gaps are not reused; Max
-                // throws if the dictionary is empty.
+                // The next group number is one above the largest key, so gaps are not reused; an
+                // empty dictionary starts at group 1.
                 maxG = DataSource.Keys.Max<int>() + 1;
             }
             // MaxGroup is not checked here, so groups beyond GROUP_COUNT can be added.
