@@ -476,7 +476,8 @@ namespace Entry.TestBase.Test01
                 // saved before switching, so edits to the previous group are kept.
                 if (value >= MinGroup2 && value <= MaxGroup2 && DataSource2.Keys.Contains(value))
                 {
-                    SaveCurrent2();
+                    if (DataSource2.Keys.Contains(groupSerial2))
+                        SaveCurrent2();
                     groupSerial2 = value;
                     SetCurrent2();
                 }
