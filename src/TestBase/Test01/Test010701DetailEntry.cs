@@ -308,7 +308,7 @@ namespace Entry.TestBase.Test01
         {
             if (PF != null || PP != null || PPRebdLoadLeft != null || PRebdLoadRight != null || PRebdUnLoadLeft != null || PRebdUnLoadRight != null)
             {
-                return true;
+                return false;
             }
             else
                 return true;
