@@ -232,27 +232,28 @@ namespace Entry.TestBase.Test02
                     // The fines fraction is the percentage lost on washing. For example, before
                     // 500 g and after 485 g gives (500-485)*100/500 = 3.00. A zero or missing
                     // before-mass gives null instead of dividing by zero.
-                    this._passrate1 = DataConvert.RoundNumeric((this._mbefore1.Value - this._mafter1.Value) * 100 / this._mbefore1.Value, 2);
+                    PassRate1 = DataConvert.RoundNumeric((this._mbefore1.Value - this._mafter1.Value) * 100 / this._mbefore1.Value, 2);
                 }
                 else
                 {
-                    this._passrate1 = null;
+                    PassRate1 = null;
                 }
             }
             if (propertyName == "mBefore2" || propertyName == "mAfter2")
             {
                 if (this._mbefore2.HasValue && this._mafter2.HasValue && this._mbefore2.Value != 0)
                 {
-                    this._passrate2 = DataConvert.RoundNumeric((this._mbefore2.Value - this._mafter2.Value) * 100 / this._mbefore2.Value, 2);
+                    PassRate2 = DataConvert.RoundNumeric((this._mbefore2.Value - this._mafter2.Value) * 100 / this._mbefore2.Value, 2);
                 }
                 else
                 {
-                    this._passrate2 = null;
+                    PassRate2 = null;
                 }
             }
-            // The average is recomputed on every property change, not only on mass changes. Fields
-            // are written directly, so no change notification is raised for these three values.
-            this._avgpassrate = GetAvgPassRate(_passrate1, _passrate2, 2);
+            // The average is recomputed on every property change but its own, through its property
+            // so that it raises its own notification.
+            if (propertyName != "AvgPassRate")
+                AvgPassRate = GetAvgPassRate(_passrate1, _passrate2, 2);
             if (propertyName == "SieveResult")
             {
                 // Switching the result mode flips the standard limits to their complements (100 -
@@ -481,7 +482,7 @@ namespace Entry.TestBase.Test02
 
                 // The loop covers only the sieve rows, leaving the four summary rows out of the
                 // cumulative and passing figures.
-                for (i = 0; i < iRows - 5; i++)
+                for (i = 0; i <= iRows - 5; i++)
                 {
                     //分计筛余百分率
                     if (_testmethod)
