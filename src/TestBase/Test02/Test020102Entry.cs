@@ -239,27 +239,28 @@ namespace Entry.TestBase.Test02
                 {
                     // Wash loss percentage: (before − after)·100/before, e.g. 500 and 480 give
                     // 4.00; a zero or missing mass gives null.
-                    _passrate1 = DataConvert.RoundNumeric((((decimal)mBefore1 - (decimal)mAfter1) * 100) / (decimal)mBefore1, 2);
+                    PassRate1 = DataConvert.RoundNumeric((((decimal)mBefore1 - (decimal)mAfter1) * 100) / (decimal)mBefore1, 2);
                 }
                 else
                 {
-                    _passrate1=null;
+                    PassRate1 = null;
                 }
             }
             if (propertyName == "mBefore2" || propertyName == "mAfter2")
             {
                 if (mBefore2 != null && mAfter2 != null && mBefore2 != 0)
                 {
-                    _passrate2 = DataConvert.RoundNumeric((((decimal)mBefore2 - (decimal)mAfter2) * 100) / (decimal)mBefore2, 2);
+                    PassRate2 = DataConvert.RoundNumeric((((decimal)mBefore2 - (decimal)mAfter2) * 100) / (decimal)mBefore2, 2);
                 }
                 else
                 {
-                    _passrate2=null;
+                    PassRate2 = null;
                 }
             }
-            // Written to the field directly, so the average changes without a notification of its
-            // own.
-            _avgpassrate = GetAvgPassRate(_passrate1, _passrate2,2);
+            // Set through its property so the average raises its own notification; skipped when
+            // the average itself changed.
+            if (propertyName != "AvgPassRate")
+                AvgPassRate = GetAvgPassRate(_passrate1, _passrate2,2);
             if (propertyName == "SieveResult")
             {
                 if (_sieveresult)
@@ -310,7 +311,7 @@ namespace Entry.TestBase.Test02
             decimal? nullobj;
 
             // Only rows with a sieve size count; the last of them is taken as the total row and
-            // the one before it is left out of the per-sieve loop below (index < count-2).
+            // the per-sieve loop below covers every row before it (index < count-1).
             count = datalist.Count(p => p.SieveHoleSize != null && p.SieveHoleSize != string.Empty);
             if (count == 0) return;
             // With count of 1, i starts at -1 and the do-while still runs once, which would index
@@ -341,7 +342,7 @@ namespace Entry.TestBase.Test02
                 }
                 i--;
             }while(i>= 0);
-            for (index = 0; index < (count-2); index++)
+            for (index = 0; index < (count-1); index++)
             {
                 // Under the wash method, residue percentages are taken against the mass before
                 // washing, otherwise against the dried sample mass; a zero or missing mass gives
