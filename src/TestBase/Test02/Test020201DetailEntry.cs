@@ -36,8 +36,8 @@ namespace Entry.TestBase.Test02
             set
             {
                 _msmpl1 = value;
-                // Each mass change hands the whole entry to thisCalc, which must be assigned
-                // before any edit made with IsInit false.
+                // Each mass change hands the whole entry to thisCalc, when it is assigned and
+                // IsInit is false.
                 ThisCalc();
             }
         }
@@ -168,7 +168,7 @@ namespace Entry.TestBase.Test02
 
         void ThisCalc()
         {
-            if (IsInit == false)
+            if (IsInit == false && thisCalc != null)
             {
                 thisCalc(this);
             }
