@@ -44,6 +44,15 @@ namespace Entry.TestBase.Test02
         }
         private void SetMsg(string value)
         {
+            // A row that still fails keeps its warning shown, whichever row was edited last.
+            foreach (var item in _datalist)
+            {
+                if (!string.IsNullOrEmpty(item.OverProofInfo))
+                {
+                    value = item.OverProofInfo;
+                    break;
+                }
+            }
             OverProofInfo = value;
             
         }
