@@ -146,10 +146,14 @@ namespace Entry.TestBase.Test02
         public string OverProofInfo
         {
             // Built fresh from the first detail row on every read, so the value passed to the
-            // setter is never returned; throws if the list is empty.
+            // setter is never returned; empty if the list is empty.
             get
             {
                 StringBuilder sb = new StringBuilder();
+                if (DetailEntry.Count == 0)
+                {
+                    return sb.ToString();
+                }
                 if (!String.IsNullOrEmpty(DetailEntry[0].MSG1))
                 {
                     // Messages are joined with CRLF, skipping empty ones, so no leading or doubled
