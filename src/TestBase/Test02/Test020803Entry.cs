@@ -40,10 +40,14 @@ namespace Entry.TestBase.Test02
         public String OverProofInfo
         {
             // Joins MSG1 and MSG2 of the first row with CRLF, skipping empty ones. Reading this
-            // with no rows throws, and the value passed to the setter is never returned.
+            // with no rows gives an empty string, and the value passed to the setter is never returned.
             get 
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                if (this.DetailEntry.Count == 0)
+                {
+                    return sb.ToString();
+                }
                 if (!string.IsNullOrEmpty(this.DetailEntry[0].MSG1))
                 {
                     if (sb.Length > 0)
