@@ -142,7 +142,7 @@ namespace Entry.TestBase.Test02
 
         public  void AddNewRow()
         {
-            if (detailEntry.Count > DETAIL_COUNT)
+            if (detailEntry.Count >= DETAIL_COUNT)
                 return;
             int newRowind = DetailEntry.Count + 1;
             // Each row carries the sheet's serial ID and a 1-based row number.
