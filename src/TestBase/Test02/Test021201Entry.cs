@@ -287,7 +287,7 @@ namespace Entry.TestBase.Test02
         #region Method
         /// <summary>
         /// Copies every property from a fresh instance onto this one, resetting all entered and
-        /// derived values. The three key properties are excluded so the row keeps its identity.
+        /// derived values. The key properties are excluded so the row keeps its identity.
         /// </summary>
         public void SetDetailNull()
         {
@@ -295,7 +295,7 @@ namespace Entry.TestBase.Test02
             EntityModelUtil.EntityToModel<Test021201DetailEntry, Test021201DetailEntry>(detail, this, new Func<PropertyInfo, PropertyInfo, bool>((p1, p2) =>
             {
                 //过滤掉（model,Entry类）没有的属性
-                if (p1.Name == "TestData1ID" || p1.Name == "TestSerialID" || p1.Name == "TestSerial") return false;
+                if (p1.Name == "TestData1ID" || p1.Name == "TestSerialID" || p1.Name == "TestSerial" || p1.Name == "PTestSerial") return false;
 
                 return p1.Name == p2.Name && p1.PropertyType == p2.PropertyType;
             }));
@@ -443,7 +443,7 @@ namespace Entry.TestBase.Test02
             EntityModelUtil.EntityToModel<Test021201DetailEntry2, Test021201DetailEntry2>(detail, this, new Func<PropertyInfo, PropertyInfo, bool>((p1, p2) =>
             {
                 //过滤掉（model,Entry类）没有的属性
-                if (p1.Name == "TestData2ID" || p1.Name == "TestSerialID" || p1.Name == "TestSerial") return false;
+                if (p1.Name == "TestData2ID" || p1.Name == "TestSerialID" || p1.Name == "TestSerial" || p1.Name == "PTestSerial") return false;
                 return p1.Name == p2.Name && p1.PropertyType == p2.PropertyType;
             }));
    
