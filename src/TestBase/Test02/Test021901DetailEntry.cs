@@ -217,7 +217,7 @@ namespace Entry.TestBase.Test02
                 if (propertyName == "PAvgGravelCont")
                 {
                     //完成
-                    AutoAvg();
+                    if (AutoAvg != null) AutoAvg();
                     return;
                 }
             }
