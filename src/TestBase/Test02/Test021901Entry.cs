@@ -100,11 +100,10 @@ namespace Entry.TestBase.Test02
         /// 自动计算颗粒平均含量
         /// </summary>
         private void AutoAvg() {
-            // This assumes both rows exist. With only one row added, indexing [1] throws.
-            List<decimal?> _list = new List<decimal?>(){
-                DetailEntry[0].AvgGravelCont,
-                DetailEntry[1].AvgGravelCont,
-            };
+            // Collects the averages of whichever rows have been added.
+            List<decimal?> _list = new List<decimal?>();
+            foreach (Test021901DetailEntry item in DetailEntry)
+                _list.Add(item.AvgGravelCont);
             // A null result, which the null check implies can happen, clears the average rather
             // than leaving a stale value.
             decimal? avg =TestCalculate.GetAve(_list);
