@@ -391,8 +391,8 @@ namespace Entry.TestBase.Test02
             if (propertyName == "PVafter1" || propertyName == "PVbefore1")
             {
                 // A rate is given only when the "after" volume is not smaller than the "before"
-                // volume; a shrinkage or a missing reading clears the rate.
-                if (PVafter1 != null && PVbefore1 != null && PVafter1 >= PVbefore1)
+                // volume; a shrinkage, a missing reading or a zero "before" clears the rate.
+                if (PVafter1 != null && PVbefore1 != null && PVbefore1 != 0 && PVafter1 >= PVbefore1)
                 {
                     var getExpaRate = GetExpaRate;
                     // Example: before 20.00, after 21.00 gives (21-20)*100/20 = 5.00, rounded to
@@ -407,7 +407,7 @@ namespace Entry.TestBase.Test02
 
             if (propertyName == "PVafter2" || propertyName == "PVbefore2")
             {
-                if (PVafter2 != null && PVbefore2 != null && PVafter2 >= PVbefore2)
+                if (PVafter2 != null && PVbefore2 != null && PVbefore2 != 0 && PVafter2 >= PVbefore2)
                 {
                     var getExpaRate = GetExpaRate;
                     PExpaRate2 = Utlity.DataConvert.RoundNumeric(getExpaRate(PVafter2.Value, PVbefore2.Value), 2);
@@ -420,7 +420,7 @@ namespace Entry.TestBase.Test02
 
             if (propertyName == "PVafter3" || propertyName == "PVbefore3")
             {
-                if (PVafter3 != null && PVbefore3 != null && PVafter3 >= PVbefore3)
+                if (PVafter3 != null && PVbefore3 != null && PVbefore3 != 0 && PVafter3 >= PVbefore3)
                 {
                     var getExpaRate = GetExpaRate;
                     PExpaRate3 = Utlity.DataConvert.RoundNumeric(getExpaRate(PVafter3.Value, PVbefore3.Value), 2);
@@ -459,8 +459,7 @@ namespace Entry.TestBase.Test02
 
         /// <summary>
         /// Arguments are (after, before); the rate is the percentage growth relative to the
-        /// "before" volume. A zero "before" that passes the check above would throw
-        /// DivideByZeroException.
+        /// "before" volume. The check above keeps a zero "before" out.
         /// </summary>
         private Func<decimal, decimal, decimal> GetExpaRate =
             (arg1, arg2) => { return (arg1 - arg2) * 100 / arg2; };
