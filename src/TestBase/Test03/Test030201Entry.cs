@@ -138,11 +138,12 @@ namespace Entry.TestBase.Test03
         private Func<decimal,decimal,decimal> GetCoefFreezeThawing = ( arg1,  arg2) => arg1 / arg2;
 
         /// <summary>
-        /// This indexes [0] and [1] directly, so it throws if it runs before both rows exist. A
+        /// This reads rows [0] and [1], and it clears the coefficient until both rows exist. A
         /// null average or a zero divisor clears the coefficient instead of dividing.
         /// </summary>
         private void AutoCoefFreezeThawing() {
-            if (DetailEntry2[0].AvgCmprStrth != null && DetailEntry2[1].AvgCmprStrth != null
+            if (DetailEntry2.Count > 1
+                && DetailEntry2[0].AvgCmprStrth != null && DetailEntry2[1].AvgCmprStrth != null
                 && DetailEntry2[1].AvgCmprStrth != 0) {
                 PCoefFreezeThawing = DataConvert.RoundNumeric(
                     GetCoefFreezeThawing(DetailEntry2[0].AvgCmprStrth.Value,
