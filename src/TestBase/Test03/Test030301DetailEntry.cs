@@ -307,9 +307,9 @@ namespace Entry.TestBase.Test03
         /// </summary>
         public decimal? PwRockAvg
         {
-            // This setter raises no change notification, unlike the other P properties, so writing
-            // the average never triggers further calculation.
-            set { _wrockavg = value; }
+            // This setter raises a change notification like the other P properties; OnValueChangedCals
+            // ignores it, so writing the average never triggers further calculation.
+            set { _wrockavg = value; OnPropertyChanged("PwRockAvg"); }
             get { return _wrockavg; }
         }
 
@@ -390,12 +390,11 @@ namespace Entry.TestBase.Test03
                 total += data.Value;
                 coutn++;
             }
-            // When no test has a value the average is cleared instead of being divided by zero. It
-            // is set through the plain property here, but the rounded value below goes through
-            // PwRockAvg; neither path notifies.
+            // When no test has a value the average is cleared instead of being divided by zero. Both
+            // the cleared and the rounded value go through PwRockAvg, which notifies.
             if (coutn == 0)
             {
-                this.wRockAvg = null;
+                PwRockAvg = null;
                 return;
             }
             PwRockAvg = DataConvert.RoundNumeric((total.Value / coutn), 1);
