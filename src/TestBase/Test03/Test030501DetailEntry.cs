@@ -575,6 +575,7 @@ namespace Entry.TestBase.Test03
                     else this.PdDry = null;
                     break;
                 case 2://蜡封法
+                    this.PdSatu = null;
                     GetdNature2();
                     break;
             }
