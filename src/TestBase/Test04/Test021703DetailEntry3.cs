@@ -153,9 +153,13 @@ namespace Entry.TestBase.Test04
         public decimal? PwAvg
         {
             get { return _wavg; }
-            // Unlike the other display properties this setter raises no change notification, so
-            // the average does not start a further recalculation.
-            set { _wavg = value; }
+            // Like the other display properties this setter raises a change notification; the
+            // average itself does not start a further recalculation.
+            set
+            {
+                this._wavg = value;
+                this.OnPropertyChanged(nameof(PwAvg));
+            }
         }
         #endregion
         #region 数据改变时触发计算公式
