@@ -215,7 +215,7 @@ namespace Entry.TestBase.Test04
                 }
                 // Toggling the water method switches between the depth-only formula and the 29 to
                 // 31 depth range check with mass ratio.
-                if (propertyName == "PConeDepth" || propertyName == "PWaterMethod")
+                if ((propertyName == "PConeDepth" || propertyName == "PWaterMethod") && PTestMethod == TESTMETHOD2)
                 {
                     if (PWaterMethod)
                     {
