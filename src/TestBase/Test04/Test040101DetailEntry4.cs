@@ -266,12 +266,12 @@ namespace Entry.TestBase.Test04
         }
 
         /// <summary>
-        /// Setting the overall verdict raises no notification, so it is purely an output.
+        /// Setting the overall verdict raises a notification so that bound views stay current.
         /// </summary>
         public string PCementSoun
         {
             get { return _cementsoun; }
-            set { _cementsoun = value; }
+            set { _cementsoun = value; OnPropertyChanged("PCementSoun"); }
         }
 
 
@@ -366,8 +366,8 @@ namespace Entry.TestBase.Test04
                     }
                 }
                 // A change to either per-specimen visual verdict recombines them into the overall
-                // verdict.
-                if (propertyName == "PCementSoun1" || propertyName == "PCementSoun2")
+                // verdict, unless the standard method is selected.
+                if ((propertyName == "PCementSoun1" || propertyName == "PCementSoun2") && TestMethod != TestMethod1)
                 {
                     AutoCementSoun2();
                 }
