@@ -253,15 +253,15 @@ namespace Entry.TestBase.Test04
                     return;
                 }
             }
-            // Six compressive readings, same 10% filter and two-survivor minimum as the flexural
-            // average.
+            // Six compressive readings, same 10% filter as the flexural average; two or more
+            // readings outside it require a retest.
             decimal avg = values.Sum().Value / values.Count;
             foreach (var item in values.ToList())
             {
                 if (Math.Abs(item.Value - avg) > avg * 0.1M)
                     values.Remove(item);
             }
-            if (values.Count() < 2)
+            if (values.Count() < 5)
             {
                 detail.AvgCmprStrth = null;
                 this.OverProofInfo = AVG_MSG52;
