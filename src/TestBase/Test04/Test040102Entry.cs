@@ -206,9 +206,9 @@ namespace Entry.TestBase.Test04
             }
         }
 
-            // Only two of six need to remain, so up to four can be dropped and an average is still
+            // Only one of six may be dropped; if two or more exceed the limit, no average is
             // given.
-            if (CmprStrthList.Count() >= 2)
+            if (CmprStrthList.Count() >= DETAIL_COUNT - 1)
             {
                 detail.AvgCmprStrth = DataConvert.RoundNumeric((decimal)CmprStrthList.Sum() / CmprStrthList.Count(), 1);
             }
