@@ -95,13 +95,13 @@ namespace Entry.TestBase.Test04
         }
 
         /// <summary>
-        /// Runs from each detail row's AutodAvg event. It expects at least two rows and throws
-        /// ArgumentOutOfRange if there are fewer.
+        /// Runs from each detail row's AutodAvg event. It expects at least two rows and clears
+        /// the average if there are fewer.
         /// </summary>
         void AutodAvg()
         {
             OverProofInfo = string.Empty;
-            if (DetailEntry[0].d != null && DetailEntry[1].d != null)
+            if (DetailEntry.Count >= DETAIL1_COUNT && DetailEntry[0].d != null && DetailEntry[1].d != null)
             {
                 decimal diff = Math.Abs(DetailEntry[0].d.Value - DetailEntry[1].d.Value);
                 // If the two trials differ by more than 20 the average is cleared and the retest
