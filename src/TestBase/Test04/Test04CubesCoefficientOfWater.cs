@@ -176,12 +176,12 @@ namespace Entry.TestBase.Test04
 
         /// <summary>
         /// Expects a sorted list of exactly three values, with the median at index 1. A list with
-        /// fewer than three values throws.
+        /// fewer than three values gives null.
         /// </summary>
         public decimal? GetAvg(List<decimal?> list)
         {
             decimal? avg = null;
-            if (!list[0].HasValue || !list[1].HasValue || !list[2].HasValue)
+            if (list.Count < 3 || !list[0].HasValue || !list[1].HasValue || !list[2].HasValue)
             {
                 return null;
             }
