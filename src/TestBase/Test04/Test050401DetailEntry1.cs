@@ -628,8 +628,16 @@ namespace Entry.TestBase.Test04
 
                 if (propertyName == "PSelectWaterCementRatio")
                 {
-                    AutoWaterUsage();
-                    AutoCementUsage();
+                    // As in the mass-method row, false keeps the water and derives the cement, and
+                    // true keeps the cement and derives the water.
+                    if (IsWaterOrCement)
+                    {
+                        AutoWaterUsage();
+                    }
+                    else
+                    {
+                        AutoCementUsage();
+                    }
                 }
 
                 if (propertyName == "PCementUsage")
@@ -663,7 +671,7 @@ namespace Entry.TestBase.Test04
                 {
                     AutoFineAggrUsage();
                 }
-                if (propertyName == "PSelectWaterCementRatio" || propertyName == "PMethod" || propertyName == "PSandRate" || propertyName == "PdAprtOrAirCont" || propertyName == "PWaterUsage" || propertyName == "PCementUsage" || propertyName == "PFineAggrUsage")
+                if (propertyName == "PSelectWaterCementRatio" || propertyName == "PMethod" || propertyName == "PSandRate" || propertyName == "PdAprtOrAirCont" || propertyName == "PWaterUsage" || propertyName == "PCementUsage" || propertyName == "PFineAggrUsage" || propertyName == "PdCement" || propertyName == "PdAprtCoarseAggr" || propertyName == "PdAprtFineAggr")
                 {
                     // Assigning PFineAggrUsage raises no notification. So the "PFineAggrUsage"
                     // name here only takes effect when it is passed in explicitly.
