@@ -127,8 +127,16 @@ namespace Entry.TestBase.Test05
                     if (_designstrth != null && _designstrth != string.Empty)
                     {
                         // Strips one leading character and parses the remainder. A one-character
-                        // value or a non-numeric remainder makes Convert.ToDecimal throw.
-                        dStrength = Convert.ToDecimal(_designstrth.Remove(0, 1));
+                        // value or a non-numeric remainder leaves the strength null.
+                        decimal parsed;
+                        if (_designstrth.Length > 1 && decimal.TryParse(_designstrth.Remove(0, 1), out parsed))
+                        {
+                            dStrength = parsed;
+                        }
+                        else
+                        {
+                            dStrength = null;
+                        }
                     }
                     else
                     {
