@@ -212,6 +212,13 @@ namespace Entry.TestBase.Test05
                     }
                 }
             }
+            else
+            {
+                entry.AvgCmprStrth = null;
+
+                //是否平均值改化
+                entry.AvgCmprStrthProp = null;
+            }
             // Percentage of the design strength. Example: mean 3.5 against a design of 3.0 gives
             // 116.7.
             if (this.dDesignStrth != null && entry.AvgCmprStrth != null && this.dDesignStrth != 0)
