@@ -1131,7 +1131,7 @@ namespace Entry.TestBase.Test05
                     // This guard keeps the division from throwing DivideByZeroException when the
                     // two mean deformations are equal. In that case the method falls through and
                     // returns null, so the specimen result is cleared and not set to a number.
-                    if ((d4 + d5) / 2M - (d6 + d7) / 2M != 0)
+                    if ((d4 + d5) / 2M - (d6 + d7) / 2M != 0 && d3 != 0)
                     {
                         // Square branch: the load difference is divided by the area, then scaled
                         // by 150 over the difference of the mean "a" and "0" deformation readings.
@@ -1142,7 +1142,7 @@ namespace Entry.TestBase.Test05
                 }
                 else if (calcSign == 2)
                 {
-                    if ((d4 + d5) / 2M - (d6 + d7) / 2M != 0)
+                    if ((d4 + d5) / 2M - (d6 + d7) / 2M != 0 && d3 != 0)
                     {
                         // Cylinder branch: d3 is the mean diameter from CommonCalc, so the load
                         // difference is divided by the circle area π·d²/4. For example, d1=300,
