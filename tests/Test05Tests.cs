@@ -183,11 +183,11 @@ namespace Entry.Tests
             Assert.Equal(170m, e.PDesignWaterUsage);
             Assert.Equal(136m, e.PActualWaterUsage);
             Assert.Equal(272m, e.PCementUsage);
-            // flexural group: 1000*0.85*450/1000000 = 0.3825 per kN: 3.83, 4.21, 4.59; mean 12.63/3 = 4.21
+            // flexural group, 100 mm prism on a 300 mm span: 1000*0.85*300/1000000 = 0.255 per kN: 2.55, 2.805 -> 2.81, 3.06; mean 8.42/3 = 2.81
             var f = B(new Test050403DetailEntry1 { SpecSizeFold = "100×100×400" });
             e.DetailEntry1 = new List<Test050403DetailEntry1> { f };
             Set(f, "LimitLoad1", 10, "LimitLoad2", 11, "LimitLoad3", 12);
-            Assert.Equal(4.21m, f.AvgFoldStrth);
+            Assert.Equal(2.81m, f.AvgFoldStrth);
         }
 
         [Fact]

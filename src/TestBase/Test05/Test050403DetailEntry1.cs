@@ -222,16 +222,18 @@ namespace Entry.TestBase.Test05
             {
                 decimal? compArea = null;
                 decimal? dCoef = null;
+                decimal span = 450;
 
                 if (this.SpecSizeFold != null)
                 {
-                    // A size not listed leaves compArea and dCoef null, and the casts below then
-                    // throw if a load is present.
+                    // A size not listed leaves compArea and dCoef null, and the results below are
+                    // then cleared.
                     switch (this.SpecSizeFold)
                     {
                         case "100×100×400":
                             compArea = 1000000;
                             dCoef = 0.85M;
+                            span = 300;
                             break;
                         case "150×150×600":
                             compArea = 3375000;
@@ -243,18 +245,18 @@ namespace Entry.TestBase.Test05
                             break;
                     }
 
-                    if (this.LimitLoad1 != null)
-                        this.FoldStrth1 = DataConvert.RoundNumeric((decimal)this.LimitLoad1 * 1000 * (decimal)dCoef * 450 / (decimal)compArea, 2);
+                    if (this.LimitLoad1 != null && compArea != null)
+                        this.FoldStrth1 = DataConvert.RoundNumeric((decimal)this.LimitLoad1 * 1000 * (decimal)dCoef * span / (decimal)compArea, 2);
                     else
                         this.FoldStrth1 = null;
 
-                    if (this.LimitLoad2 != null)
-                        this.FoldStrth2 = DataConvert.RoundNumeric((decimal)this.LimitLoad2 * 1000 * (decimal)dCoef * 450 / (decimal)compArea, 2);
+                    if (this.LimitLoad2 != null && compArea != null)
+                        this.FoldStrth2 = DataConvert.RoundNumeric((decimal)this.LimitLoad2 * 1000 * (decimal)dCoef * span / (decimal)compArea, 2);
                     else
                         this.FoldStrth2 = null;
 
-                    if (this.LimitLoad3 != null)
-                        this.FoldStrth3 = DataConvert.RoundNumeric((decimal)this.LimitLoad3 * 1000 * (decimal)dCoef * 450 / (decimal)compArea, 2);
+                    if (this.LimitLoad3 != null && compArea != null)
+                        this.FoldStrth3 = DataConvert.RoundNumeric((decimal)this.LimitLoad3 * 1000 * (decimal)dCoef * span / (decimal)compArea, 2);
                     else
                         this.FoldStrth3 = null;
 
