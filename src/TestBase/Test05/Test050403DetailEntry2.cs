@@ -173,7 +173,7 @@ namespace Entry.TestBase.Test05
                         yasuijiaozheng = Convert.ToDecimal(1.05);
                     }
 
-                    if (LimitLoad1 != null)
+                    if (LimitLoad1 != null && ss != null)
                     {
                         // Strength in MPa is load in kN × 1000 / area in mm² × size factor. For a
                         // 100 mm cube with a load of 350 kN: 350 × 1000 × 0.95 / 10000 = 33.25,
@@ -185,7 +185,7 @@ namespace Entry.TestBase.Test05
                         CmprStrth1 = null;
                     }
 
-                    if (LimitLoad2 != null)
+                    if (LimitLoad2 != null && ss != null)
                     {
                         CmprStrth2 = DataConvert.RoundNumeric((decimal)(LimitLoad2 *1000*yasuijiaozheng/ss),1);
                     }
@@ -194,7 +194,7 @@ namespace Entry.TestBase.Test05
                         CmprStrth2 = null;
                     }
 
-                    if (LimitLoad3 != null)
+                    if (LimitLoad3 != null && ss != null)
                     {
                         CmprStrth3 = DataConvert.RoundNumeric((decimal)(LimitLoad3 *1000*yasuijiaozheng/ss),1);
                     }
