@@ -124,7 +124,7 @@ namespace Entry.TestBase.Test05
         /// </summary>
         public decimal? dAprtAvg
         {
-            // Neither this nor PdAprtAvg raises a notification, so a changed average does not by
+            // Unlike PdAprtAvg, this does not raise a notification, so setting it does not by
             // itself reach bound views.
             get { return _daprtavg; }
             set
@@ -220,6 +220,7 @@ namespace Entry.TestBase.Test05
             set
             {
                 _daprtavg = value;
+                OnPropertyChanged("PdAprtAvg");
             }
         }
 
