@@ -353,18 +353,18 @@ namespace Entry.TestBase.Test05
                     // the warning is raised.
                     decimal avg = GetSGAvg(PAbrasion1.Value, PAbrasion2.Value, PAbrasion3.Value);
                     List<decimal> avgList = new List<decimal>();
-                    // The tolerance avg×0.15 is negative when the mean is negative, so no result
-                    // passes and the warning is shown. This matters for swelling data, where
+                    // The tolerance is 15% of the mean's magnitude, so a negative mean is handled
+                    // the same way. This matters for swelling data, where
                     // masses increase.
-                    if (Math.Abs(PAbrasion1.Value - avg) <= avg * 0.15M)
+                    if (Math.Abs(PAbrasion1.Value - avg) <= Math.Abs(avg) * 0.15M)
                     {
                         avgList.Add(PAbrasion1.Value);
                     }
-                    if (Math.Abs(PAbrasion2.Value - avg) <= avg * 0.15M)
+                    if (Math.Abs(PAbrasion2.Value - avg) <= Math.Abs(avg) * 0.15M)
                     {
                         avgList.Add(PAbrasion2.Value);
                     }
-                    if (Math.Abs(PAbrasion3.Value - avg) <= avg * 0.15M)
+                    if (Math.Abs(PAbrasion3.Value - avg) <= Math.Abs(avg) * 0.15M)
                     {
                         avgList.Add(PAbrasion3.Value);
                     }
