@@ -1177,7 +1177,7 @@ namespace Entry.TestBase.Test05
         /// </summary>
         public override void AddNewRow()
         {
-            if (DetailEntry.Count > DEATIL_COUNT)
+            if (DetailEntry.Count >= DEATIL_COUNT)
             {
                 return;
             }
