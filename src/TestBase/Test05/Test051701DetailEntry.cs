@@ -913,8 +913,11 @@ namespace Entry.TestBase.Test05
                 }
                 #endregion
 
-                // A zero diameter, or two zero diameters, would throw a divide-by-zero exception
-                // here, since the guard only checks for null.
+                // A zero mean diameter gives no result, since the ratio would divide by zero.
+                if (dValue4circle == 0)
+                {
+                    return null;
+                }
                 c_ratio = DataConvert.RoundNumeric((decimal)dValue4height / dValue4circle, 2);    //计算长径比
 
                 // The key is a boxed decimal, so it matches only a key stored as an equal decimal.
