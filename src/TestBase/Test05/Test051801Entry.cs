@@ -187,15 +187,15 @@ namespace Entry.TestBase.Test05
                     return;
                 }
             }
-            // Same rule as the flexural average, over six compressive readings; two or more must
-            // lie within 10% of the six-value mean.
+            // Six compressive readings; the group is rejected when two or more lie more than 10%
+            // from the six-value mean.
             decimal avg = values.Sum().Value / values.Count;
             foreach (var item in values.ToList())
             {
                 if (Math.Abs(item.Value - avg) > avg * 0.1M)
                     values.Remove(item);
             }
-            if (values.Count() < 2)
+            if (values.Count() < 5)
             {
                 detail.AvgCmprStrth = null;
                 this.OverProofInfo = AVG_MSG2;
