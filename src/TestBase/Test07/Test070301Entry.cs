@@ -245,7 +245,7 @@ namespace Entry.TestBase.Test07
 				foreach (Test070301DetailEntry item in detailEntry)
 				{
 					// Rows that already carry a key keep it, and only blank ones take the header
-					// key. AddNewRowE1 rows start without a key and get one here.
+					// key. AddNewRowE1 rows added before the key was set get one here.
 					if (!string.IsNullOrEmpty(item.TestSerialID))
 						continue;
 					item.TestSerialID = TestSerialID;
@@ -385,7 +385,7 @@ namespace Entry.TestBase.Test07
 		/// </summary>
 		public void AddNewRowE1()
 		{
-			Test070301DetailEntry entry = new Test070301DetailEntry();
+			Test070301DetailEntry entry = new Test070301DetailEntry() { TestSerialID = this.TestSerialID };
 			this.DetailEntry.Add(entry);
 			if (RefreshData != null)
 			{
