@@ -200,9 +200,13 @@ namespace Entry.TestBase.Test07
             {
                 return;
             }
-            // This reads DetailEntry[0], so it throws unless the first list already has a row.
-            // AddNewRow must run first.
-            Test070403DetailEntry2 new_entry = new Test070403DetailEntry2() { TestSerial = DetailEntry2.Count + 1 ,AvgMolarity = DetailEntry[0].AvgMolarity};
+            // This reads DetailEntry[0] only when the first list already has a row.
+            // Otherwise AvgMolarity keeps its default value.
+            Test070403DetailEntry2 new_entry = new Test070403DetailEntry2() { TestSerial = DetailEntry2.Count + 1 };
+            if (DetailEntry.Count > 0)
+            {
+                new_entry.AvgMolarity = DetailEntry[0].AvgMolarity;
+            }
             DetailEntry2.Add(new_entry);
             if (RefreshData != null)
             {
