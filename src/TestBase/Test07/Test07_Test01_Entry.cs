@@ -866,10 +866,9 @@ namespace Entry.TestBase.Test07
         {
             try
             {
-                // This checks the key with String.IsNullOrEmpty only, with no Keys.Contains test.
-                // A name that is not in Methods throws KeyNotFoundException, which is logged and
-                // rethrown.
-                if (!String.IsNullOrEmpty(Method))
+                // A method name that is not a preset key leaves the current settings as they
+                // are.
+                if (!String.IsNullOrEmpty(Method) && Methods.Keys.Contains(Method))
                 {
                        // Writing PVtube also pushes the new volume to every row through
                        // InitDetailPVtube.
