@@ -292,13 +292,14 @@ namespace Entry.TestBase.Test08
                       .ToList();
 
             #region 当满足3个数据时自动计算参数
-            // The fit needs at least three rows with both temperature and penetration filled in.
-            // With fewer, all five results are cleared so that stale values never stay on screen.
-            if (list1.Count >= 3)
+            // The fit needs at least three rows with both temperature and penetration filled in,
+            // and every penetration must be positive. Otherwise all five results are cleared so
+            // that stale values never stay on screen.
+            if (list1.Count >= 3 && list1.All(entry => entry.Pene.Value > 0))
             {
                 var xi = list1.Select(entry => (double)entry.T.Value).ToList();
-                // The regression is lg(penetration) against temperature. A penetration of zero or
-                // less gives -infinity or NaN here, and the decimal cast further down then throws.
+                // The regression is lg(penetration) against temperature. Every penetration is
+                // positive here, so each logarithm is finite.
                 var yi = list1.Select(entry => Math.Log10((double)entry.Pene.Value)).ToList();
                 var xi2 = xi.Select(item => Math.Pow(item, 2)).ToList();
                 var yi2 = yi.Select(item => Math.Pow(item, 2)).ToList();
