@@ -328,8 +328,8 @@ namespace Entry.TestBase.Test08
             {
                 if (ViscBefore != null && ViscAfter != null)
                 {
-                    // Only the ratio is guarded against zero; the ageing index below is still
-                    // computed.
+                    // The ratio is guarded against zero; the ageing index below needs both scaled
+                    // viscosities above one.
                     if (ViscBefore != 0)
                     {
                         // Example: 1200 / 400 = 3.0.
@@ -341,8 +341,15 @@ namespace Entry.TestBase.Test08
                     }
                     // Index is lg(lg(after*1000)) minus lg(lg(before*1000)); viscosities are
                     // scaled by 1000 before the double logarithm.
-                    IndexAgeing = Convert.ToDecimal(Math.Log10(Math.Log10(Convert.ToDouble(ViscAfter * 1000))) -
-                        Math.Log10(Math.Log10(Convert.ToDouble(((decimal)ViscBefore * 1000))))).RoundNumeric(3);
+                    if (ViscAfter * 1000 > 1 && ViscBefore * 1000 > 1)
+                    {
+                        IndexAgeing = Convert.ToDecimal(Math.Log10(Math.Log10(Convert.ToDouble(ViscAfter * 1000))) -
+                            Math.Log10(Math.Log10(Convert.ToDouble(((decimal)ViscBefore * 1000))))).RoundNumeric(3);
+                    }
+                    else
+                    {
+                        IndexAgeing = null;
+                    }
                 }
                 else
                 {
