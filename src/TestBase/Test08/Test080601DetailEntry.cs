@@ -86,14 +86,14 @@ namespace Entry.TestBase.Test08
             if (PropertyName == "AdheGrade")
             {
 
-                // Raises NullReferenceException if GetAvg has not been assigned.
-                GetAvg(PropertyName);
+                // Skipped if GetAvg has not been assigned.
+                if (GetAvg != null) GetAvg(PropertyName);
 
             }
             else if (PropertyName == "PctPeelArea")
             {
-                // Likewise fails if GetAvgPctPeelArea has not been assigned.
-                GetAvgPctPeelArea(PropertyName);
+                // Likewise skipped if GetAvgPctPeelArea has not been assigned.
+                if (GetAvgPctPeelArea != null) GetAvgPctPeelArea(PropertyName);
             }
         }
 
