@@ -740,7 +740,7 @@ namespace Entry.TestBase.Test08
                 int indexb = Array.IndexOf(RESULT_B, data8.RsltB);
                 // The two observations must point to the same position in their arrays. Otherwise
                 // the speed and symbol are cleared to empty strings.
-                if (index == indexb)
+                if (index == indexb && index >= 0)
                 {
                     BreakEmulSpeed = BREAK_SPEED[index];
                     BreakEmulSpeedSymbol = BREAK_SYMBOL[index];
