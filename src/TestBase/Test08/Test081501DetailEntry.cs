@@ -121,9 +121,9 @@ namespace Entry.TestBase.Test08
 					mInsolu = null;
 					Solu = null;
 				}
-				// Called unconditionally, so MyCalcs must be assigned before any weighing property
-				// changes, or this throws.
-				MyCalcs();
+				// Called only when MyCalcs is assigned; rows not yet in a DataList skip it.
+				if (MyCalcs != null)
+					MyCalcs();
 			}
 		}
 	}
