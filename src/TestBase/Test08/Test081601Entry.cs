@@ -365,7 +365,7 @@ namespace Entry.TestBase.Test08
             List<Test081601DetailEntry> EntryList;
             // Rows missing either temperature or penetration are ignored rather than counted as
             // zero.
-            EntryList = this.detailEntry.Where(entry => entry.T != null && entry.Pene != null).ToList();
+            EntryList = this.detailEntry.Where(entry => entry.T != null && entry.Pene != null && entry.Pene.Value > 0).ToList();
             // At least three points are needed for the fit; with fewer, every result is cleared.
             if (EntryList.Count >= 3)
             {
@@ -376,8 +376,7 @@ namespace Entry.TestBase.Test08
                 List<double> valueXiYi;
                 valueXi = EntryList.Select(entry => (double)entry.T.Value).ToList();
                 // Penetration is fitted on a log10 scale against temperature, so each value must
-                // be positive; zero or negative values give an infinite or NaN log, and the
-                // decimal casts below would throw.
+                // be positive; the filter above leaves out zero or negative values.
                 valueYi = EntryList.Select(entry => Math.Log10((double)entry.Pene.Value)).ToList();
                 valueXiPlus = valueXi.Select(item => Math.Pow(item, 2)).ToList();
                 valueYiPlus = valueYi.Select(item => Math.Pow(item, 2)).ToList();
