@@ -46,8 +46,8 @@ namespace Entry.TestBase.Test08
 
             if (PropertyName == "Visc")
             {
-                // GetAvg must be assigned before Visc is set, or this call throws.
-                GetAvg(PropertyName);
+                // Averaging runs only once GetAvg has been assigned.
+                if (GetAvg != null) GetAvg(PropertyName);
             }
         }
     }
