@@ -167,13 +167,16 @@ namespace Entry.Tests
             Assert.Equal(8.20m, e.PAvgStab1);
             Assert.Equal(7.20m, e.PAvgStab2);
             Assert.Equal(87.80m, e.PAvgStabRatio);
-            // Method 1 (air / (water - wax in air)): 1200/(1210-700) = 2.353 -> Vv against 2.450 = 4.0.
+            // Method 1 (air / (wax in air - water)): 1200/(1210-700) = 2.353 -> Vv against 2.450 = 4.0.
             var r1 = e.DetailEntry2[0];
             r1.PdMethod = (int)Entry.TestBase.Enums.ActualMethodEnum.WeighInAir_WaxInWater_Method;
             r1.PdMaxRelativeTheo = 2.450m;
-            r1.PmSpecInAir = 1200; r1.PmSpecInWater = 1210; r1.PmSpecWaxInAir = 700;
+            r1.PmSpecInAir = 1200; r1.PmSpecWaxInAir = 1210; r1.PmSpecInWater = 700;
             Assert.Equal(2.353m, r1.PdActualRelative);
             Assert.Equal(4.0m, r1.PVv);
+            // Method 0 (air / (air - water)): 1200/(1200-700) = 2.400.
+            r1.PdMethod = (int)Entry.TestBase.Enums.ActualMethodEnum.WeighInAirPlusWaxMethod;
+            Assert.Equal(2.400m, r1.PdActualRelative);
         }
 
         [Fact]

@@ -478,13 +478,12 @@ namespace Entry.TestBase.Test09
                     switch (PdMethod)
                     {
                         case (int)Entry.TestBase.Enums.ActualMethodEnum.WeighInAirPlusWaxMethod:
-                            // The in-air-plus-wax case passes mSpecInAir as both numerator and
-                            // first subtrahend, so the result is mSpecInAir / (mSpecInAir -
-                            // mSpecWaxInAir); the inequality check keeps that denominator
-                            // non-zero.
-                            if (PmSpecInAir != null && PmSpecWaxInAir != null
-                                  && PmSpecInAir != PmSpecWaxInAir)
-                            { PdActualRelative = DataConvert.RoundNumeric(GetdActual(PmSpecInAir.Value, PmSpecInAir.Value, PmSpecWaxInAir.Value), 3); }
+                            // mSpecInAir is passed as both numerator and first subtrahend, so
+                            // the result is mSpecInAir / (mSpecInAir - mSpecInWater); the
+                            // inequality check keeps that denominator non-zero.
+                            if (PmSpecInAir != null && PmSpecInWater != null
+                                  && PmSpecInAir != PmSpecInWater)
+                            { PdActualRelative = DataConvert.RoundNumeric(GetdActual(PmSpecInAir.Value, PmSpecInAir.Value, PmSpecInWater.Value), 3); }
                             else { PdActualRelative = null; }
                             break;
                         case (int)Entry.TestBase.Enums.ActualMethodEnum.WeighInAir_WaxInWater_Method:
@@ -493,7 +492,7 @@ namespace Entry.TestBase.Test09
                             // 1200 / (1210 - 700) ≈ 2.353.
                             if (PmSpecInAir != null && PmSpecWaxInAir != null && PmSpecInWater != null
                               && PmSpecWaxInAir != PmSpecInWater)
-                            { PdActualRelative = DataConvert.RoundNumeric(GetdActual(PmSpecInAir.Value, PmSpecInWater.Value, PmSpecWaxInAir.Value), 3); }
+                            { PdActualRelative = DataConvert.RoundNumeric(GetdActual(PmSpecInAir.Value, PmSpecWaxInAir.Value, PmSpecInWater.Value), 3); }
                             else { PdActualRelative = null; }
                             break;
                         case (int)Entry.TestBase.Enums.ActualMethodEnum.WessInAir_Water_Wax_Method:
