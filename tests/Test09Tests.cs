@@ -105,8 +105,8 @@ namespace Entry.Tests
             // VFA = (15.6-4.0)*100/15.6 = 74.36 -> 74.4. Specimen 2: 1210/504 = 2.4008 -> 2.401; Vv 3.96 -> 4.0;
             // VMA 15.52 -> 15.5; VFA 11.5*100/15.5 = 74.19 -> 74.2.
             var r1 = e.DetailEntry2[0]; var r2 = e.DetailEntry2[1];
-            r1.PmSpecInAir = 1200; r1.PmSpecWaxInAir = 700; r1.PStab = 8.50m; r1.PFlow = 30;
-            r2.PmSpecInAir = 1210; r2.PmSpecWaxInAir = 706; r2.PStab = 9.00m; r2.PFlow = 32;
+            r1.PmSpecInAir = 1200; r1.PmSpecInWater = 700; r1.PStab = 8.50m; r1.PFlow = 30;
+            r2.PmSpecInAir = 1210; r2.PmSpecInWater = 706; r2.PStab = 9.00m; r2.PFlow = 32;
             Assert.Equal(new decimal?[] { 2.400m, 4.0m, 15.6m, 74.4m }, new[] { r1.PdActual, r1.PVv, r1.PVMA, r1.PVFA });
             Assert.Equal(new decimal?[] { 2.401m, 4.0m, 15.5m, 74.2m }, new[] { r2.PdActual, r2.PVv, r2.PVMA, r2.PVFA });
             // Modulus 8.5/30 = 0.283 -> 0.28. Averages: (2.400+2.401)/2 = 2.4005 -> 2.401; VMA 15.55 -> 15.6;

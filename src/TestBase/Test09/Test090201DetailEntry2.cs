@@ -703,8 +703,8 @@ namespace Entry.TestBase.Test09
 
         /// <summary>
         /// Bulk density from a mass over a mass difference. In method 0 the specimen's air mass is
-        /// passed as both first arguments, giving air / (air - waxInAir); in method 1 it is air /
-        /// (water - waxInAir). The caller must keep the denominator non-zero, because decimal
+        /// passed as both first arguments, giving air / (air - water); in method 1 it is air /
+        /// (waxInAir - water). The caller must keep the denominator non-zero, because decimal
         /// division by zero throws.
         /// </summary>
         private Func<decimal, decimal, decimal, decimal> GetdActual = (arg1, arg2, arg3) => { return arg1 / (arg2 - arg3); };
@@ -788,19 +788,19 @@ namespace Entry.TestBase.Test09
                     switch (dMethod)
                     {
                         case 0:
-                            // A guard of air != waxInAir avoids a zero denominator in air / (air -
-                            // waxInAir). Missing or equal inputs clear the density, and that clear
+                            // A guard of air != water avoids a zero denominator in air / (air -
+                            // water). Missing or equal inputs clear the density, and that clear
                             // then flows down as nulls to Vv, Va and VMA.
-                            if (PmSpecInAir != null && PmSpecWaxInAir != null && PmSpecInAir != PmSpecWaxInAir)
-                                PdActual = DataConvert.RoundNumeric(GetdActual(PmSpecInAir.Value, PmSpecInAir.Value, PmSpecWaxInAir.Value), 3);
+                            if (PmSpecInAir != null && PmSpecInWater != null && PmSpecInAir != PmSpecInWater)
+                                PdActual = DataConvert.RoundNumeric(GetdActual(PmSpecInAir.Value, PmSpecInAir.Value, PmSpecInWater.Value), 3);
                             else
                                 PdActual = null;
                             break;
                         case 1:
                             // The guard compares waxInAir against water because those two form the
-                            // denominator of air / (water - waxInAir).
+                            // denominator of air / (waxInAir - water).
                             if (PmSpecInAir != null && PmSpecWaxInAir != null && PmSpecInWater != null && PmSpecWaxInAir != PmSpecInWater)
-                                PdActual = DataConvert.RoundNumeric(GetdActual(PmSpecInAir.Value, PmSpecInWater.Value, PmSpecWaxInAir.Value), 3);
+                                PdActual = DataConvert.RoundNumeric(GetdActual(PmSpecInAir.Value, PmSpecWaxInAir.Value, PmSpecInWater.Value), 3);
                             else
                                 PdActual = null;
                             break;
