@@ -1449,7 +1449,7 @@ namespace Entry.TestBase.Test09
                     // then returns early, so the value stays null until it is entered by hand.
                     if (PdTheoMode && dMaxRelativeTheo.HasValue)
                     {
-                        dMaxRelativeTheo = null;
+                        PdMaxRelativeTheo = null;
                     }
 
                     AutodMaxRelativeTheo();
@@ -2020,9 +2020,8 @@ namespace Entry.TestBase.Test09
             {
                 //K值
                 decimal k = NumAndK[entitys2.Count];
-                // Stability and flow share the IsNotStandard flag, so this loop overwrites
-                // whatever the stability loop set; a row with an outlying stability but a normal
-                // flow ends up unflagged.
+                // Stability and flow share the IsNotStandard flag, so a row with an outlying
+                // stability but a normal flow keeps the flag the stability loop set.
                 foreach (Test090201DetailEntry2 t2 in entitys2)
                 {
                     if(IsStar(k, avgflow, sflow, t2.Flow))
@@ -2032,7 +2031,7 @@ namespace Entry.TestBase.Test09
                     }
                     else
                     {
-                        t2.IsNotStandard = false;
+                        t2.IsNotStandard = NumAndK.Keys.Contains(entitys.Count) && entitys.Contains(t2) && IsStar(NumAndK[entitys.Count], avgstab, sstab, t2.Stab);
                     }
                 }
             }
