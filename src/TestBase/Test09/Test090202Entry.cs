@@ -424,7 +424,7 @@ namespace Entry.TestBase.Test09
                     // not kept as if it were measured.
                     if (PdTheoMode && dMaxRelativeTheo != null)
                     {
-                        dMaxRelativeTheo = null;
+                        PdMaxRelativeTheo = null;
                     }
                     AutodMaxRelativeTheo();
                 }
