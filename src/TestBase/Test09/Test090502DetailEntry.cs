@@ -239,12 +239,12 @@ namespace Entry.TestBase.Test09
 
                             case "北京航天航宇型号HYRS-6设备公式":
                                 // The HYRS-6 ratio is computed from the masses, not from
-                                // PAsphCont. PmSpecBefore equal to GetAsph's result throws inside
-                                // GetOilStoneRatioF3, and the catch below rethrows it.
+                                // PAsphCont. PmSpecBefore equal to GetAsph's result would divide by
+                                // zero inside GetOilStoneRatioF3, so the ratio is cleared instead.
                                 if (this.PmSpecBefore != null && this.PmSpecAfter != null)
                                 {
                                     decimal? temp = this.GetAsph((decimal)this.PmSpecBefore, (decimal)this.PmSpecAfter, this.PCcorrect);
-                                    if (temp != null)
+                                    if (temp != null && temp != this.PmSpecBefore)
                                     {
                                         this.POilStoneRatio = Utlity.DataConvert.RoundNumeric(this.GetOilStoneRatioF3((decimal)temp, (decimal)this.PmSpecBefore, this.PCcorrect), 2);
                                     }
