@@ -179,9 +179,13 @@ namespace Entry.TestBase.Test09
                 return;
             }
 
-            // Serials are numbered from the current count, so after RemoveNullRow a new row can
-            // reuse a serial that another row still holds.
-            int newSerial = this.DetailEntry.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            int newSerial = 1;
+            while (this.DetailEntry.Any(item => Convert.ToInt32(item.TestSerial) == newSerial))
+            {
+                newSerial++;
+            }
 
             Test091001DetailEntry newEntry = new Test091001DetailEntry()
             { TestSerialID = this.TestSerialID, TestSerial = newSerial, RefreshData = this.RefreshData, RefreshMsg = this.RefreshMsg };
