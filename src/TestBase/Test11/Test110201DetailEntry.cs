@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Utlity;
 
 namespace Entry.TestBase.Test11
@@ -670,29 +671,30 @@ namespace Entry.TestBase.Test11
                         if (!string.IsNullOrEmpty(PHard1))
                         {
                             // RemoveEmptyEntries means a value that starts with "HR" yields the
-                            // text after it as element [0], not an empty number.
-                            PHard1 = string.Format("{0}{1}",PHard1.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries)[0], hardsign);
+                            // text after it as element [0], not an empty number; a value that is
+                            // only "HR" keeps just the new sign.
+                            PHard1 = string.Format("{0}{1}",PHard1.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(), hardsign);
                         }
                         if (!string.IsNullOrEmpty(PHard2))
                         {
-                            PHard2 = string.Format("{0}{1}", PHard2.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries)[0], hardsign);
+                            PHard2 = string.Format("{0}{1}", PHard2.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(), hardsign);
                         }
                         if (!string.IsNullOrEmpty(PHard3))
                         {
-                            PHard3 = string.Format("{0}{1}", PHard3.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries)[0], hardsign);
+                            PHard3 = string.Format("{0}{1}", PHard3.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(), hardsign);
                         }
                     }
                 }
 
                 // Manual entry: the number is the text before the first "HR", or the whole string
-                // if it has none. Convert.ToDecimal throws on text that is not a number, and it
-                // reads using the current culture.
+                // if it has none. Text that is not a number gives no value, and the number is
+                // read using the current culture.
                 if (propertyName == "PHard1" || propertyName == "PHard2" || propertyName == "PHard3")
                 {
                     if (!string.IsNullOrEmpty(PHard1))
                     {
                         // The parsed value is not rounded, unlike the computed path.
-                        PCalcHard1 = Convert.ToDecimal(PHard1.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                        PCalcHard1 = ParseHard(PHard1);
                     }
                     else
                     {
@@ -701,7 +703,7 @@ namespace Entry.TestBase.Test11
 
                     if (!string.IsNullOrEmpty(PHard2))
                     {
-                        PCalcHard2 = Convert.ToDecimal(PHard2.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                        PCalcHard2 = ParseHard(PHard2);
                     }
                     else
                     {
@@ -710,7 +712,7 @@ namespace Entry.TestBase.Test11
 
                     if (!string.IsNullOrEmpty(PHard3))
                     {
-                        PCalcHard3 = Convert.ToDecimal(PHard3.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                        PCalcHard3 = ParseHard(PHard3);
                     }
                     else
                     {
@@ -768,6 +770,20 @@ namespace Entry.TestBase.Test11
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Reads the number before the first "HR"; returns null when there is no number.
+        /// </summary>
+        private decimal? ParseHard(string hard)
+        {
+            string[] parts = hard.Split(new string[] { "HR" }, StringSplitOptions.RemoveEmptyEntries);
+            decimal value;
+            if (parts.Length > 0 && decimal.TryParse(parts[0], out value))
+            {
+                return value;
+            }
+            return null;
         }
 
         /// <summary>
