@@ -223,9 +223,9 @@ namespace Entry.TestBase.Test14
                 {
                     if (this.DetailEntry != null)
                     {
-                        // Uses row Deviation values here, while AutoAssess uses ActualDepth, so
-                        // the two paths can feed different lists to AutoReprValue.
-                        List<decimal> actuarlDepthList = this.DetailEntry.Where(item => item.Deviation != null).Select(item => item.Deviation.Value).ToList();
+                        // Uses row ActualDepth values, the same list AutoAssess feeds to
+                        // AutoReprValue.
+                        List<decimal> actuarlDepthList = this.DetailEntry.Where(item => item.ActualDepth != null).Select(item => item.ActualDepth.Value).ToList();
                         if (actuarlDepthList.Count > 0)
                         {
                             this.AutoReprValue(actuarlDepthList);
