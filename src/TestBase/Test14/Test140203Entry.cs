@@ -198,21 +198,21 @@ namespace Entry.TestBase.Test14
                     PReprValue = null;
                     return;
                 }
-                // The values that are computed next go through the plain setters, which raise no
-                // notification. The average is rounded to 1 decimal place and the others to 2;
+                // The values that are computed next go through the P setters, so the screen is
+                // notified. The average is rounded to 1 decimal place and the others to 2;
                 // AutoAvg returning null would throw in Convert and land in the catch.
-                AvgValue = DataConvert.RoundNumeric(Convert.ToDecimal(TestCalculate.AutoAvg(dlist)), 1);
+                PAvgValue = DataConvert.RoundNumeric(Convert.ToDecimal(TestCalculate.AutoAvg(dlist)), 1);
                 decimal? s = TestCalculate.AutoS(dlist);
-                S = s != null && AvgValue != null ? (decimal?)DataConvert.RoundNumeric((decimal)s, 2) : null;
+                PS = s != null && AvgValue != null ? (decimal?)DataConvert.RoundNumeric((decimal)s, 2) : null;
                 decimal? cv = TestCalculate.AutoCv(dlist);
                 // Cv is kept only when S survived, and S only when the average exists, so a
                 // missing earlier result also blanks the later ones.
-                Cv = cv != null && S != null ? (decimal?)DataConvert.RoundNumeric((decimal)cv, 2) : null;
+                PCv = cv != null && S != null ? (decimal?)DataConvert.RoundNumeric((decimal)cv, 2) : null;
                 GuarRatioType ratioType = this.SetGuarRatioType();
                 // The representative value uses the rounded average and the rounded S, not the raw
                 // values, so rounding carries into it.
                 decimal? reprValue = TestCalculate.AutoRepr(AvgValue, dlist.Count, ratioType, S);
-                ReprValue = reprValue == null ? null : (decimal?)DataConvert.RoundNumeric((decimal)reprValue, 2);
+                PReprValue = reprValue == null ? null : (decimal?)DataConvert.RoundNumeric((decimal)reprValue, 2);
                 
             }
             catch (Exception ex)
