@@ -447,6 +447,7 @@ namespace Entry.TestBase.Test14
                     PAvgValue = null;
                     PS = null;
                     PCv = null;
+                    PReprValue = null;
                 }
             }
             catch (Exception ex)
