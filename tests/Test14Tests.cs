@@ -233,17 +233,17 @@ namespace Entry.Tests
             e.DetailEntry.ForEach(r => Bind(r));
             var a = e.DetailEntry[0];
             var b = e.DetailEntry[1];
-            // C = 1 / 50 = 0.02: 1.234 * 0.02 = 0.0247; 1.5 * 0.02 = 0.0300.
+            // C = 1000 / 50 = 20 per metre: 1.234 * 20 = 24.68 -> 24.7; 1.5 * 20 = 30.0.
             a.PWidth = 50m; a.PMaxLoad = 1.234m;
             b.PWidth = 50m; b.PMaxLoad = 1.5m;
             // 20 / (100 + 2) * 100 = 19.6; 30 / (100 + 0) * 100 = 30.0.
             a.PLength = 100m; a.PPreLoadElon = 2m; a.PMaxLoadElon = 20m;
             b.PLength = 100m; b.PPreLoadElon = 0m; b.PMaxLoadElon = 30m;
-            Assert.Equal(0.0247m, a.PTensStrth);
+            Assert.Equal(24.7m, a.PTensStrth);
             e.AutoAccess();
             var g = e.DetailEntry2[0];
-            // mean 0.02735 -> 0.0274 (3 figures); elongation mean 24.8, S = 5.2 * sqrt(2) = 7.4, Cv = 7.354 / 24.8 * 100 = 29.7.
-            Assert.Equal(0.0274m, g.AvgTensStrth);
+            // mean 27.35 -> 27.4 (3 figures); elongation mean 24.8, S = 5.2 * sqrt(2) = 7.4, Cv = 7.354 / 24.8 * 100 = 29.7.
+            Assert.Equal(27.4m, g.AvgTensStrth);
             Assert.Equal(24.8m, g.AvgElonRate);
             Assert.Equal(7.4m, g.SElonRate);
             Assert.Equal(29.7m, g.CvElonRate);

@@ -619,8 +619,8 @@ namespace Entry.TestBase.Test14
         public Func<decimal, decimal> GetC1 = (arg1) =>
         {
             // Throws DivideByZeroException for zero, so SetC checks the width before calling. With
-            // a width of 50 mm, C is 0.02.
-            return 1 / arg1;
+            // a width of 50 mm, C is 20 (per metre).
+            return 1000 / arg1;
         };
         /// <summary>
         /// 计算抗拉强度的系数2
@@ -636,7 +636,7 @@ namespace Entry.TestBase.Test14
         /// </summary>
         public Func<decimal, decimal, decimal> GetTensStrth = (arg1,arg2)=>
         {
-            // Load times C; with a maximum load of 10 and C of 0.02 the result is 0.2 before
+            // Load times C; with a maximum load of 10 and C of 20 the result is 200 before
             // rounding.
             return arg1 * arg2;
         };
