@@ -363,6 +363,8 @@ namespace Entry.TestBase.Test14
                 //求平均值，结果保留1位小数
                 if (datas.Count > 0)
                     PAvgStruDepth = TestCalculate.AutoAvg(datas).Value.RoundNumeric(1);
+                else
+                    PAvgStruDepth = null;
                 //对特殊值赋值文本信息
                 if (PAvgStruDepth != null)
                 {
