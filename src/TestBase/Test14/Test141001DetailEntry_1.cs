@@ -71,9 +71,11 @@ namespace Entry.TestBase.Test14
                 }
                 DetailList[i].Stake = stageList[i];
             }
-            // RefreshData is invoked without a null check, so it must be set before StageList is
-            // assigned.
-            RefreshData();
+            // RefreshData is invoked only when it has been set.
+            if (RefreshData != null)
+            {
+                RefreshData();
+            }
         }
 
 
