@@ -454,10 +454,10 @@ namespace Entry.TestBase.Test14
             }
             else if (propertyName == "PpBear1" || propertyName == "PpBear2" || propertyName == "PLeverRatio")
                 this.PRebdDfmt = null;
-            // All six operands must be present. PQ is checked for zero because it appears in the
-            // divisor of GetSubEffect, and PTotalEffect must also be non-zero.
+            // All six operands must be present. PQ and PT1 are checked for zero because they appear
+            // in the divisor of GetSubEffect, and PTotalEffect must also be non-zero.
             if ((propertyName == "PT1" || propertyName == "PT2" || propertyName == "PDbear" || propertyName == "PpBear" || propertyName == "PTotalEffect" || propertyName == "PQ")
-                && this.PT1 != null && this.PT2 != null && this.PDbear != null && this.PpBear != null && this.PTotalEffect != null && this.PQ != null && this.PTotalEffect != 0 && this.PQ != 0)
+                && this.PT1 != null && this.PT2 != null && this.PDbear != null && this.PpBear != null && this.PTotalEffect != null && this.PQ != null && this.PTotalEffect != 0 && this.PQ != 0 && this.PT1 != 0)
             {//修正项
                 this.PSubEffect = DataConvert.RoundNumeric(GetSubEffect(this.PT1.Value, this.PT2.Value, this.PDbear.Value, this.PpBear.Value, this.PTotalEffect.Value, this.PQ.Value), 2);
             }
