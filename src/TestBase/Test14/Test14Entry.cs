@@ -89,9 +89,9 @@ namespace Entry.TestBase.Test14
     public class Test140501Entry : BaseEntry
     {
         /// <summary>
-        /// Both callbacks are skipped by serialization. SetDetails and OnValueChangedCals call them
-        /// without a null check, so after deserialization or the parameterless constructor they
-        /// must be set before those paths run.
+        /// Both callbacks are skipped by serialization. OnValueChangedCals calls them without a
+        /// null check, so after deserialization or the parameterless constructor they must be set
+        /// before that path runs.
         /// </summary>
         [NonSerialized]
         public Test140501EntryRefreshData RefreshData;
@@ -266,8 +266,11 @@ namespace Entry.TestBase.Test14
                 }
                 this.DetailList[i].Stake = stageList[i];
             }
-            // This is called without a null check, so it fails if RefreshData has not been set.
-            RefreshData();
+            // The refresh is skipped if RefreshData has not been set.
+            if (RefreshData != null)
+            {
+                RefreshData();
+            }
         }
 
         public override void OnValueChangedCals(string propertyName)
