@@ -126,15 +126,15 @@ namespace Entry.TestBase.Test15
                     // blows at L "9" gives 40*0.86=34.4, stored as 34.
                     if (nHit <= 50)
                     {
-                        nHitCorrect = Convert.ToInt16(nHit * v_DecCoefCorrect);
+                        nHitCorrect = v_DecCoefCorrect == null ? (int?)null : Convert.ToInt16(nHit * v_DecCoefCorrect);
                     }
                     else
                     {
-                        if (nHitSelect != null && nHitDeltaS != null)
+                        if (nHitSelect != null && nHitDeltaS != null && nHitDeltaS != 0 && v_DecCoefCorrect != null)
                         {
                             // Over 50 blows the count is scaled to 30 from the selected reading,
                             // e.g. coefficient 1.00, nHitSelect 12, nHitDeltaS 10 gives
-                            // 30*12/10=36; a zero nHitDeltaS throws here.
+                            // 30*12/10=36; a zero nHitDeltaS gives null.
                             nHitCorrect =Convert.ToInt16( (v_DecCoefCorrect * (decimal)30) * nHitSelect / (decimal)nHitDeltaS);
                         }
                         else
