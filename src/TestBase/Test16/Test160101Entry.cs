@@ -175,7 +175,7 @@ namespace Entry.TestBase.Test16
         }
 
         /// <summary>
-        /// Strengths that are null or equal to the dash placeholder are skipped; with none left,
+        /// Strengths that are null, empty or equal to the dash placeholder are skipped; with none left,
         /// all statistics are cleared.
         /// </summary>
         public void AutoAccess()
@@ -183,7 +183,7 @@ namespace Entry.TestBase.Test16
             List<decimal> testValueList = new List<decimal>();
             for (int i = 0; i < this.DetailList.Count; i++)
             {
-                if (this.DetailList[i].Strth != null && this.DetailList[i].Strth != "——")
+                if (!string.IsNullOrEmpty(this.DetailList[i].Strth) && this.DetailList[i].Strth != "——")
                 {
                     // Convert.ToDecimal throws on any other text that is not a number.
                     testValueList.Add(Convert.ToDecimal(this.DetailList[i].Strth));
