@@ -536,28 +536,30 @@ namespace Entry.TestManage
             // example, "2001/3/5" becomes "2001-03-05".
             if (propertyName == "Birth")
             {
-                // Only the empty string is skipped. A null value makes DateTime.Parse throw
-                // ArgumentNullException, and text that is not a date throws FormatException.
-                if (dtBirth != string.Empty)
+                // Empty, null or non-date text is left as entered.
+                DateTime parsed;
+                if (DateTime.TryParse(dtBirth, out parsed))
                 {
                     // This assigns the field directly, not the property, so reformatting does not
                     // raise another change notification and cannot recurse.
-                    dtBirth = DateTime.Parse(dtBirth).ToString("yyyy-MM-dd");
+                    dtBirth = parsed.ToString("yyyy-MM-dd");
                 }
             }
 
             if (propertyName == "EvaluationTime")
             {
-                if (dtEvaluationtime != string.Empty)
+                DateTime parsed;
+                if (DateTime.TryParse(dtEvaluationtime, out parsed))
                 {
-                    dtEvaluationtime = DateTime.Parse(dtEvaluationtime).ToString("yyyy-MM-dd");
+                    dtEvaluationtime = parsed.ToString("yyyy-MM-dd");
                 }
             }
             if (propertyName == "GraduationTime")
             {
-                if (dtGraduationtime != string.Empty)
+                DateTime parsed;
+                if (DateTime.TryParse(dtGraduationtime, out parsed))
                 {
-                    dtGraduationtime = DateTime.Parse(dtGraduationtime).ToString("yyyy-MM-dd");
+                    dtGraduationtime = parsed.ToString("yyyy-MM-dd");
                 }
             }
 
