@@ -52,6 +52,8 @@ namespace entry
             ussInfo = new uss.USSInformation();
             ussInfo.m_szName = "CPU";
             pc = new PerformanceCounter("Processor", "% Processor Time", "_Total");
+            pc.NextValue();
+            System.Threading.Thread.Sleep(1000);
             ussItem = new uss.USSItem();
             ussItem.m_szItem = "ProcessorTime";
             ussItem.m_szShowName = "CPU使用率(%)";
