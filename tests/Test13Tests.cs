@@ -21,21 +21,21 @@ namespace Entry.Tests
             entry.DetailEntry.ForEach(Bind);
             var a = entry.DetailEntry[0];
             var b = entry.DetailEntry[1];
-            // C = 1 / 50 = 0.02; 1.234 * 0.02 = 0.02468 -> 0.0247; 1.5 * 0.02 = 0.0300.
+            // C = 1000 / 50 = 20 per metre; 1.234 * 20 = 24.68 -> 24.7; 1.5 * 20 = 30.0.
             a.PWidth = 50m; a.PMaxLoad = 1.234m;
             b.PWidth = 50m; b.PMaxLoad = 1.5m;
             // 20 / (100 + 2) * 100 = 19.6; 30 / (100 + 0) * 100 = 30.0.
             a.PLength = 100m; a.PPreLoadElon = 2m; a.PMaxLoadElon = 20m;
             b.PLength = 100m; b.PPreLoadElon = 0m; b.PMaxLoadElon = 30m;
-            Assert.Equal(0.0247m, a.PTensStrth);
+            Assert.Equal(24.7m, a.PTensStrth);
             Assert.Equal(19.6m, a.PElonRate);
 
             entry.AutoAccess();
             var g = entry.DetailEntry2[0];
-            // mean (0.0247 + 0.03) / 2 = 0.02735 -> 0.0274; S = 0.00265 * sqrt(2) = 0.0037 -> 0.0;
-            // Cv = 0.0037477 / 0.02735 * 100 = 13.70 -> 13.7.
-            Assert.Equal(0.0274m, g.AvgTensStrth);
-            Assert.Equal(0.0m, g.STensStrth);
+            // mean (24.7 + 30.0) / 2 = 27.35 -> 27.4; S = 2.65 * sqrt(2) = 3.748 -> 3.7;
+            // Cv = 3.7477 / 27.35 * 100 = 13.70 -> 13.7.
+            Assert.Equal(27.4m, g.AvgTensStrth);
+            Assert.Equal(3.7m, g.STensStrth);
             Assert.Equal(13.7m, g.CvTensStrth);
             // mean 24.8; S = 5.2 * sqrt(2) = 7.354 -> 7.4; Cv = 7.354 / 24.8 * 100 = 29.65 -> 29.7.
             Assert.Equal(24.8m, g.AvgElonRate);

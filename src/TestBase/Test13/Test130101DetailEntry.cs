@@ -328,7 +328,7 @@ namespace Entry.TestBase.Test13
         /// </summary>
         public Func<decimal, decimal> GetC1 = (arg1) =>
         {
-            return 1 / arg1;
+            return 1000 / arg1;
         };
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace Entry.TestBase.Test13
         #endregion
         /// <summary>
         /// Works out the scale factor C that turns a measured force in kN into a force per metre of
-        /// width, chosen by the clamping type. With STYLE1, C is 1/width; otherwise C is the
+        /// width, chosen by the clamping type. With STYLE1, C is 1000/width; otherwise C is the
         /// per-metre strength divided by the tested strength. When an input is missing or a divisor
         /// is zero, C is cleared to null rather than left stale, so the values that depend on it
         /// clear as well.
@@ -368,7 +368,7 @@ namespace Entry.TestBase.Test13
             if (this.PClamType == STYLE1)
             {
                 // Width is checked against zero before dividing, because decimal division by zero
-                // throws DivideByZeroException. Example: a width of 50 gives C = 0.02.
+                // throws DivideByZeroException. Example: a width of 50 gives C = 20.
                 if (PWidth != null && PWidth != 0)
                 {
                     this.PC = GetC1(PWidth.Value);
@@ -418,7 +418,7 @@ namespace Entry.TestBase.Test13
                     if (PMaxLoad != null && PC != null)
                     {
                         // Tensile strength is max load times C, rounded to 3 significant figures.
-                        // Example: 1.234 kN with C = 0.02 gives 0.02468, which rounds to 0.0247.
+                        // Example: 1.234 kN with C = 20 gives 24.68, which rounds to 24.7.
                         PTensStrth = DataConvert.RoundNumricEffective(GetTensStrth(PMaxLoad.Value, PC.Value),3);
 
                     }
