@@ -709,11 +709,11 @@ namespace Entry.TestBase.Test09
                 }
                 if (propertyName == "PdTheoMode")
                 {
-                    // Manual mode clears the stored value through the plain setter, which raises
-                    // no event. AutodMaxRelativeTheo then returns at once in manual mode.
+                    // Manual mode clears the stored value, and the rows with it.
+                    // AutodMaxRelativeTheo then returns at once in manual mode.
                     if (this.PdTheoMode == true && dMaxRelativeTheo != null)
                     {
-                        dMaxRelativeTheo = null;
+                        this.PdMaxRelativeTheo = null;
                     }
                     AutodMaxRelativeTheo();
                 }
