@@ -745,9 +745,13 @@ namespace Entry.TestBase.Test09
         {
             // The row limit is Detail_count (5); extra calls do nothing and skip the refresh.
             if (DetailEntry.Count >= Detail_count) return; // 当已经实验编号到5时，则退出添加编辑
-            // Serial numbers run from 1 and follow the current row count, so after RemoveNullRow a
-            // new row can repeat a number that a remaining row already holds.
-            int no = DetailEntry.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            int no = 1;
+            while (DetailEntry.Any(item => item.TestSerial == no))
+            {
+                no++;
+            }
             // New rows share this entry's callbacks so that their edits refresh the same view.
             Test090103DetailEntry detailEntry = new Test090103DetailEntry
             {

@@ -2219,9 +2219,13 @@ namespace Entry.TestBase.Test09
         {
 
 
-            // The serial number comes from the current row count, so after rows are removed
-            // numbers can repeat.
-            int id = DetailEntry2.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            int id = 1;
+            while (DetailEntry2.Any(item => item.TestSerial == id))
+            {
+                id++;
+            }
             Test090201DetailEntry2 sourceEntity = new Test090201DetailEntry2()
             {
                 MarshallGroupType = this.MarshallGroupType,

@@ -359,9 +359,13 @@ namespace Entry.TestBase.Test09
             {
                 return;
             }
-            // The serial number is count + 1, so after rows are removed new serials can repeat
-            // existing ones.
-            int testserial = this.DetailEntry.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            int testserial = 1;
+            while (this.DetailEntry.Any(item => item.TestSerial == testserial))
+            {
+                testserial++;
+            }
             Test090401DetailEntry item = new Test090401DetailEntry()
             {
                 TestSerialID = this.TestSerialID,

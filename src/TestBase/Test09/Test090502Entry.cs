@@ -148,7 +148,13 @@ namespace Entry.TestBase.Test09
                 return;
             }
 
-            Int32 testserial = this.DetailEntry.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            Int32 testserial = 1;
+            while (this.DetailEntry.Any(item => item.TestSerial == testserial))
+            {
+                testserial++;
+            }
 
             Test090502DetailEntry detail = new Test090502DetailEntry();
             detail.TestSerialID = TestSerialID;

@@ -645,8 +645,13 @@ namespace Entry.TestBase.Test09
             {
                 return;
             }
-            // The serial number is one more than the current row count.
-            int MaxSerial = DetailEntry.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            int MaxSerial = 1;
+            while (DetailEntry.Any(item => item.TestSerial == MaxSerial))
+            {
+                MaxSerial++;
+            }
             Test090601DetailEntry newone = new Test090601DetailEntry
             {
                 TestSerialID = this.TestSerialID,

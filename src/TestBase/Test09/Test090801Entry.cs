@@ -1331,9 +1331,14 @@ namespace Entry.TestBase.Test09
             {
                 return;
             }
-            // The row number is its 1-based position when added. It decides the averaging group in
-            // AutoAvg, and rows removed later are not renumbered.
-            int curCount = this.DetailEntry2.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            // It decides the averaging group in AutoAvg; a removed row's number is given again.
+            int curCount = 1;
+            while (this.DetailEntry2.Any(item => item.TestSerial == curCount))
+            {
+                curCount++;
+            }
             Test090801DetailEntry2 newDetail = new Test090801DetailEntry2()
             {
                 TestSerialID = this.TestSerialID,

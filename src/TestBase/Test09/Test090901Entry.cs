@@ -185,8 +185,13 @@ namespace Entry.TestBase.Test09
                 return;
             }
 
-            // Serials are 1-based and follow insertion order, e.g. the third row gets 3.
-            int testSerail = DetailEntry.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            int testSerail = 1;
+            while (DetailEntry.Any(item => item.TestSerial == testSerail))
+            {
+                testSerail++;
+            }
 
             Test090901DetailEntry entry1 = new Test090901DetailEntry()
             {

@@ -93,9 +93,13 @@ namespace Entry.TestBase.Test09
                 return;
             }
 
-            // The new row's serial is its 1-based position. After RemoveNullRow the serials can
-            // have gaps, and a later row can repeat an existing serial.
-            int inserial = this.DetailEntry.Count + 1;
+            // Takes the lowest serial not held by any remaining row, so serials stay unique after
+            // RemoveNullRow.
+            int inserial = 1;
+            while (this.DetailEntry.Any(item => item.TestSerial == inserial))
+            {
+                inserial++;
+            }
             Test091101DetailEntry test = new Test091101DetailEntry()
             {
                 TestSerialID = TestSerialID,
