@@ -116,9 +116,13 @@ namespace Entry.TestBase.Test07
             {
                 return;
             }
-            // Needs a first-section row to exist already; if DetailEntry is empty, indexing [0]
-            // throws.
-            var newItem = new Test070401DetailEntry2() { AvgMolarity=this.DetailEntry[0].AvgMolarity};
+            // Reads DetailEntry[0] only when the first section already has a row; otherwise
+            // AvgMolarity keeps its default value.
+            var newItem = new Test070401DetailEntry2();
+            if (this.DetailEntry.Count > 0)
+            {
+                newItem.AvgMolarity = this.DetailEntry[0].AvgMolarity;
+            }
             this.DetailEntry2.Add(newItem);
             //触发刷新
             if (this.RefreshData != null)
