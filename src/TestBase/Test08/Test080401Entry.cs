@@ -310,9 +310,8 @@ namespace Entry.TestBase.Test08
             {
                 if (ViscBefore != null && ViscAfter != null)
                 {
-                    // Only the ratio is guarded against zero. The ageing index below still runs
-                    // with ViscBefore at zero or below 0.001, and Log10 then gives NaN or −∞, so
-                    // Convert.ToDecimal throws.
+                    // The ratio is guarded against zero; the ageing index below needs both scaled
+                    // viscosities above one.
                     if (ViscBefore != 0)
                     {
                         ViscRatio = Utlity.DataConvert.RoundNumeric(ViscAfter.Value / ViscBefore.Value, 1);
@@ -323,8 +322,15 @@ namespace Entry.TestBase.Test08
                     }
                     // Viscosities are scaled by 1000 before taking log(log()). For 0.5 then 1.0,
                     // log10(log10(1000)) − log10(log10(500)) = 0.4771 − 0.4309 = 0.046.
-                    double tempvalue2 = Math.Log10(Math.Log10(Convert.ToDouble(ViscAfter.Value * 1000)));
-                    IndexAgeing = Utlity.DataConvert.RoundNumeric(Convert.ToDecimal(tempvalue2 - Math.Log10(Math.Log10(Convert.ToDouble(ViscBefore.Value * 1000)))), 3);
+                    if (ViscAfter * 1000 > 1 && ViscBefore * 1000 > 1)
+                    {
+                        double tempvalue2 = Math.Log10(Math.Log10(Convert.ToDouble(ViscAfter.Value * 1000)));
+                        IndexAgeing = Utlity.DataConvert.RoundNumeric(Convert.ToDecimal(tempvalue2 - Math.Log10(Math.Log10(Convert.ToDouble(ViscBefore.Value * 1000)))), 3);
+                    }
+                    else
+                    {
+                        IndexAgeing = null;
+                    }
                 }
                 else
                 {
