@@ -240,8 +240,16 @@ namespace Entry.TestBase.Test05
             if (_designstrth != null && _designstrth != string.Empty)
             {
                 // The first character of the design strength text is dropped before parsing. Text
-                // that is not numeric after that character throws FormatException.
-                this.dDesignStrth = Convert.ToDecimal(_designstrth.Remove(0, 1));
+                // that is not numeric after that character leaves the strength null.
+                decimal parsed;
+                if (_designstrth.Length > 1 && decimal.TryParse(_designstrth.Remove(0, 1), out parsed))
+                {
+                    this.dDesignStrth = parsed;
+                }
+                else
+                {
+                    this.dDesignStrth = null;
+                }
             }
             else
             {
