@@ -243,8 +243,8 @@ namespace Entry.TestBase.Test05
                 // The grade-based formula applies only when no measured cement strength is given.
                 if (this.CementCmprStrth == null)
                 {
-                    // A zero CoefExtra is excluded to avoid division by zero.
-                    if (this.CementStrthGrade != null && this.CoefExtra != null && this.CoefExtra != 0 && this.PrepStrth != null && this.CoefChar1 != null && this.CoefChar2 != null)
+                    // A zero divisor is excluded to avoid division by zero.
+                    if (this.CementStrthGrade != null && this.CoefExtra != null && this.CoefExtra != 0 && this.PrepStrth != null && this.CoefChar1 != null && this.CoefChar2 != null && this.CoefChar1.Value * GetCementStrthGradeValue(this.CementStrthGrade).Value * this.CoefExtra.Value != 0)
                     {
                         // The formula is 1000 × (PrepStrth − b) / (a × grade value × CoefExtra),
                         // rounded to whole kg. Example: 1000 × (12.0 − 2) / (2 × 42.5 × 1) = 117.6
