@@ -71,14 +71,17 @@ namespace Entry.Tests
             var rows = new List<Test050201DetailEntry> { new Test050201DetailEntry(), new Test050201DetailEntry() };
             var e = new Test050201Entry(() => { }) { DataList = rows };
             e.SpecSize = "100×100×400";
-            // factor 1000*0.85*450/1000000 = 0.3825: 3.825 -> 3.83, 4.2075 -> 4.21, 4.59; gaps 0.38
-            // within 0.6315: 12.63/3 = 4.21 -> 4.2
+            // 300 mm span: factor 1000*0.85*300/1000000 = 0.255: 2.55, 2.805 -> 2.81, 3.06; gaps 0.26
+            // and 0.25 within 0.4215: 8.42/3 = 2.807 -> 2.8
             Set(rows[0], "LimitLoad1", 10, "LimitLoad2", 11, "LimitLoad3", 12);
-            Assert.Equal(3.83m, rows[0].CmprStrth1);
-            Assert.Equal(4.2m, rows[0].AvgCmprStrth);
-            // 3.83, 4.59, 6.12: both gaps (0.76, 1.53) exceed 0.6885, no result
+            Assert.Equal(2.55m, rows[0].CmprStrth1);
+            Assert.Equal(2.8m, rows[0].AvgCmprStrth);
+            // 2.55, 3.06, 4.08: both gaps (0.51, 1.02) exceed 0.459, no result
             Set(rows[1], "LimitLoad1", 10, "LimitLoad2", 12, "LimitLoad3", 16);
             Assert.Null(rows[1].AvgCmprStrth);
+            // one load cleared: the group value is cleared too
+            Set(rows[0], "LimitLoad3", null);
+            Assert.Null(rows[0].AvgCmprStrth);
         }
 
         [Fact]

@@ -97,8 +97,8 @@ namespace Entry.TestBase.Test05
 
             if (dCoef != null && dCompArea != null)
             {
-                //1000*系数*450/压力面面积
-                dCmprStrthCoe = 1000 * (decimal)dCoef * 450 / (decimal)dCompArea;
+                //1000*系数*跨度/压力面面积: the 100 mm prism lies on a 300 mm span, the 150 mm ones on 450 mm.
+                dCmprStrthCoe = 1000 * (decimal)dCoef * (this._specsize == "100×100×400" ? 300 : 450) / (decimal)dCompArea;
 
                 if (entry.LimitLoad1 != null)
                     entry.CmprStrth1 = DataConvert.RoundNumeric((decimal)entry.LimitLoad1 * dCmprStrthCoe, 2);
@@ -159,6 +159,11 @@ namespace Entry.TestBase.Test05
                         entry.AvgCmprStrthProp = "平均值";
                     }
                 }
+            }
+            else
+            {
+                entry.AvgCmprStrth = null;
+                entry.AvgCmprStrthProp = null;
             }
         }
 
