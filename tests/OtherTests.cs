@@ -53,6 +53,9 @@ namespace Entry.Tests
             c.GraduationTime = "2020/7/1";
             Assert.Equal("2001-03-05", c.Birth);
             Assert.Equal("2020-07-01", c.GraduationTime);
+            // Text that is not (yet) a date is left as typed.
+            c.Birth = "2001/13";
+            Assert.Equal("2001/13", c.Birth);
             c.Name = "张三";
             c.ClearCondition();
             Assert.Equal(string.Empty, c.Name);

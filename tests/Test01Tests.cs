@@ -242,6 +242,18 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test010203_CloneRecalculatesWithoutRefreshCallback()
+        {
+            // a copy made by Clone has no RefreshData; V = 61.8²/4·π·20/1000 = 59.99
+            var e = (Test010203Entry)new Test010203Entry(() => { }).Clone();
+            e.PhRing = 20m;
+            e.PDring = 61.8m;
+            Assert.Equal(59.99m, e.PVring);
+            e.AddNewRow();
+            Assert.Single(e.DetailEntry);
+        }
+
+        [Fact]
         public void Test010301_CompactionPointsFromBoxesAndMethod()
         {
             var e = new Test010301Entry(() => { }, () => { });
@@ -349,6 +361,16 @@ namespace Entry.Tests
             // 50*1.2/20 = 3, 100*1.2/20 = 6
             Assert.Equal(3m, p[0].Pp);
             Assert.Equal(6m, p[1].Pp);
+        }
+
+        [Fact]
+        public void Test010402_FirstPenetrationGroupSelected()
+        {
+            var e = new Test010402Entry(() => { }, b => { }, d => d);
+            // no penetration group is shown yet; choosing group 2 loads its 50 blows
+            e.GroupSerial2 = 2;
+            Assert.Equal(2, e.GroupSerial2);
+            Assert.Equal(50, e.Current2.PHitTimes);
         }
 
         [Fact]
@@ -473,6 +495,9 @@ namespace Entry.Tests
             // a corrected rebound of 40 replaces 50: π*10*500*0.8775/160 = 86.15 -> 86
             r[0].PRebdCorrect = 40m;
             Assert.Equal(86m, r[0].PRebdModulus);
+            // a filled row is not empty, an untouched one is
+            Assert.False(r[0].CheckIsNull());
+            Assert.True(r[5].CheckIsNull());
         }
 
         [Fact]

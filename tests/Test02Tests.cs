@@ -46,6 +46,9 @@ namespace Entry.Tests
             // passing 90.0 / 88.0 -> 89.0; 49.9 / 49.9 -> 49.9
             Assert.Equal(89.0m, rows[0].AvgPassRate);
             Assert.Equal(49.9m, rows[1].AvgPassRate);
+            // the pan is the last sieve row: 249*100/499 = 49.9, acc 50.1 + 49.9 = 100.0
+            Assert.Equal(49.9m, rows[2].SubSieveResi);
+            Assert.Equal(100.0m, rows[2].AccSieveResi);
         }
 
         [Fact]
@@ -74,6 +77,9 @@ namespace Entry.Tests
             Assert.Equal(2.85m, e.AvgFineModulus);
             // passing of 2.36: 80 / 80 -> 80.0
             Assert.Equal(80m, rows[1].AvgPassRate);
+            // pan 25*100/500 = 5.0; the split residues then add up to 100.0 on the total row
+            Assert.Equal(5.0m, rows[6].SubSieveResi);
+            Assert.Equal(100.0m, rows[7].SubSieveResi);
         }
 
         [Fact]
@@ -202,6 +208,9 @@ namespace Entry.Tests
             // 1.0 and 1.6 differ by 0.6 > 0.5: no average, message reaches the entry
             Assert.Null(r[1].AvgMudCont);
             Assert.Equal("两次实验结果之差>0.5%，请重新试验！", e.OverProofInfo);
+            // editing the first row, still within 0.5, keeps the second row's warning
+            r[0].mAfter2 = 489m;
+            Assert.Equal("两次实验结果之差>0.5%，请重新试验！", e.OverProofInfo);
         }
 
         [Fact]
@@ -227,6 +236,7 @@ namespace Entry.Tests
         {
             bool? mode = null;
             var e = new Test020801Entry(() => { }, () => { }, m => mode = m);
+            Assert.Equal("", e.OverProofInfo);
             e.AddNewRow();
             var r = e.DetailEntry[0];
             r.PTwater1 = 20m; r.PmAggrDry1 = 1000m; r.PmAggrSurfDry1 = 1010m; r.PmAggrInWater1 = 630m;
@@ -274,6 +284,7 @@ namespace Entry.Tests
         public void Test020803_FlaskDensitiesLessTemperatureCorrection()
         {
             var e = new Test020803Entry(() => { }, () => { });
+            Assert.Equal("", e.OverProofInfo);
             e.AddNewRow();
             var r = e.DetailEntry[0];
             r.PTwater1 = 20m; r.PmDrySmpl1 = 300m; r.PmSmpl1 = 303m; r.PmWaterBottle1 = 700m; r.PmSmplWaterBottle1 = 888m;
@@ -378,6 +389,9 @@ namespace Entry.Tests
             Assert.Equal(1000m, e.DetailEntry[0].PmLoss);
             Assert.Equal(12m, e.DetailEntry[1].PLossRate);
             Assert.Equal(17m, e.TotalLossRate);
+            // the sheet holds six rows
+            for (int i = 0; i < 6; i++) e.AddNewRow();
+            Assert.Equal(6, e.DetailEntry.Count);
         }
 
         [Fact]
@@ -430,6 +444,18 @@ namespace Entry.Tests
             // method B: mean flow time (30 + 31)/2 = 30.5
             Assert.Equal(1, changed);
             Assert.Equal(30.5m, e.AvgAngularity);
+        }
+
+        [Fact]
+        public void Test021201_ClearedRowKeepsItsSerial()
+        {
+            var e = new Test021201Entry(() => { }, () => { });
+            e.AddNewRow();
+            e.AddNewRow2();
+            e.DetailEntry[0].SetDetailNull();
+            e.DetailEntry2[0].SetDetailNull();
+            Assert.Equal(1, e.DetailEntry[0].TestSerial);
+            Assert.Equal(1, e.DetailEntry2[0].TestSerial);
         }
 
         [Fact]
@@ -510,6 +536,28 @@ namespace Entry.Tests
             Assert.Equal(70.00m, r[0].PGravelCont1);
             Assert.Equal(70.50m, r[0].PAvgGravelCont);
             Assert.Equal(65.75m, e.PAvgGravelCont);
+        }
+
+        [Fact]
+        public void Test021901_OneRowGivesTheAverage()
+        {
+            var e = B(new Test021901Entry(() => { }, () => { }));
+            e.AddNewRow();
+            var r = B(e.DetailEntry[0]);
+            r.PmSatisfy1 = 60m; r.PmCantJustify1 = 20m; r.PmNotSatisfy1 = 20m;
+            // (60 + 20/2)*100/100 = 70.00, the only row
+            Assert.Equal(70.00m, e.PAvgGravelCont);
+        }
+
+        [Fact]
+        public void Test020501_FirstRowWaitsForTheOthers()
+        {
+            var e = B(new Test020501Entry(() => { }, () => { }));
+            e.AddNewRow();
+            var a = B(e.DetailEntry[0]);
+            a.PPolish1 = 47m; a.PPolish2 = 48m; a.PPolish3 = 49m; a.PPolish4 = 48m; a.PPolish5 = 48m;
+            Assert.Equal(48.0m, a.PAvgPolish);
+            Assert.Null(e.PPSVbra);
         }
 
         [Fact]
@@ -603,6 +651,10 @@ namespace Entry.Tests
             v.PVbefore3 = 100m; v.PVafter3 = 101.5m;
             // 2.00, 3.00, 1.50 -> 6.5/3 = 2.17
             Assert.Equal(2.17m, v.PAvgExpaRate);
+            // a zero before-volume gives no rate: (3.00 + 1.50)/2 = 2.25
+            v.PVbefore1 = 0m;
+            Assert.Null(v.PExpaRate1);
+            Assert.Equal(2.25m, v.PAvgExpaRate);
         }
 
         [Fact]

@@ -138,6 +138,22 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test030201_CoefficientWaitsForSecondStrengthRow()
+        {
+            var entry = new Test030201Entry(() => { }, () => { });
+            entry.AddNewRow2();
+            var row = Bind(entry.DetailEntry2[0]);
+            row.PLspec1 = 50m;
+            row.PLspec2 = 50m;
+            row.PLimitLoad1 = 100m;
+            row.PLimitLoad2 = 110m;
+            // 100 * 1000 / 2500 = 40.0, 44.0, mean 42.0; no second row, no coefficient
+            entry.PSpecShape = Test030201DetailEntry2.SPEC_SHAPE_CUBE;
+            Assert.Equal(42.0m, row.PAvgCmprStrth);
+            Assert.Null(entry.PCoefFreezeThawing);
+        }
+
+        [Fact]
         public void Test030301_WaterContentOfParallelBoxes()
         {
             var entry = new Test030301Entry { TestSerialID = "S1" };
@@ -236,6 +252,22 @@ namespace Entry.Tests
             row.PmSatu = 265m;
             Assert.Equal(2.89m, row.PdNature);
             Assert.Equal(2.83m, row.PdDry);
+        }
+
+        [Fact]
+        public void Test030501_WaxMethodClearsSaturatedDensity()
+        {
+            var entry = Bind(new Test030501Entry(() => { }, () => { }));
+            entry.AddNewRow();
+            var row = Bind(entry.DetailEntry[0]);
+            entry.PVRock = 100m;
+            row.PmSatu = 260m;
+            // measured volume: 260/100 = 2.60
+            Assert.Equal(2.60m, row.PdSatu);
+            // the wax method gives no saturated density
+            entry.PTestMethod = 2;
+            Assert.Null(row.PdSatu);
+            Assert.Null(entry.PdSatuAvg);
         }
 
         [Fact]

@@ -129,6 +129,24 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test040101_TwoCompressiveValuesOutOfTenPercentRaiseMessage()
+        {
+            var entry = new Test040101Entry(() => { }, () => { }, v => { });
+            entry.AddNewRow5();
+            var g = entry.DetailEntry5[0];
+            Bind(g);
+            // F * 1000 / 1600: 64 -> 40, 80 -> 50; mean 43.33, limit 4.33: both 50s are out, four left -> retest
+            g.PCmprLoad1 = 64;
+            g.PCmprLoad2 = 64;
+            g.PCmprLoad3 = 64;
+            g.PCmprLoad4 = 64;
+            g.PCmprLoad5 = 80;
+            g.PCmprLoad6 = 80;
+            Assert.Null(g.AvgCmprStrth);
+            Assert.Equal("抗压试验结果中至少有两个值超过平均值的±10%，请重新试验！", entry.OverProofInfo);
+        }
+
+        [Fact]
         public void Test040101_FinenessAndSpecificSurfaceRows()
         {
             var entry = new Test040101Entry(() => { }, () => { }, v => { });
@@ -245,6 +263,34 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test040101_StandardMethodIgnoresConeDepthAndVisualVerdicts()
+        {
+            var entry = new Test040101Entry(() => { }, () => { }, v => { });
+            entry.AddNewRow2();
+            entry.AddNewRow4();
+            var n = entry.DetailEntry2[0];
+            var sd = entry.DetailEntry4[0];
+            Bind(n, sd);
+            // standard method, bar 6 mm from the plate: 125 / 500 * 100 = 25.0; a cone depth of the other method leaves it
+            n.PTestMethod = "标准法";
+            n.PmSmpl = 500;
+            n.PmWater = 125;
+            n.PDistBar_Board = 6;
+            n.PConeDepth = 20;
+            Assert.Equal(25.0m, n.PNormCstc);
+            // Le Chatelier: 3.5 and 1.0, average 2.3, difference 2.5: 合格; a pat observation does not replace it
+            sd.PTestMethod = "标准法";
+            sd.PDistA1 = 10.0m;
+            sd.PDistC1 = 13.5m;
+            sd.PDistA2 = 10.0m;
+            sd.PDistC2 = 11.0m;
+            sd.PByEyeBefore1 = "已开裂、翘曲";
+            sd.PByRulerAfter1 = "有弯曲";
+            Assert.Equal("不合格", sd.PCementSoun1);
+            Assert.Equal("合格", sd.PCementSoun);
+        }
+
+        [Fact]
         public void Test040102_MortarGroupsAverageFoldAndCompression()
         {
             var entry = new Test040102Entry(() => { }, () => { }, v => { });
@@ -276,6 +322,23 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test040102_TwoCompressiveValuesOutOfTenPercentRaiseMessage()
+        {
+            var entry = new Test040102Entry(() => { }, () => { }, v => { });
+            entry.AddNewRow();
+            var g = entry.DetailEntry[0];
+            // 40, 40, 40, 40, 50, 50: mean 43.33, limit 4.33, both 50s are out -> no average, message
+            g.PCmprLoad1 = 64;
+            g.PCmprLoad2 = 64;
+            g.PCmprLoad3 = 64;
+            g.PCmprLoad4 = 64;
+            g.PCmprLoad5 = 80;
+            g.PCmprLoad6 = 80;
+            Assert.Null(g.AvgCmprStrth);
+            Assert.StartsWith("抗压试验结果", entry.OverProofInfo);
+        }
+
+        [Fact]
         public void Test040103_DensityAverageRoundsToTens()
         {
             var entry = new Test040103Entry(() => { }, () => { });
@@ -297,6 +360,20 @@ namespace Entry.Tests
             r[1].PDensityBottle2 = 20.3m;
             Assert.Null(entry.dAvg);
             Assert.Equal("两次试验结果超差，请重新试验！", entry.OverProofInfo);
+        }
+
+        [Fact]
+        public void Test040103_FirstRowAloneGivesNoAverage()
+        {
+            var entry = new Test040103Entry(() => { }, () => { });
+            entry.AddNewRow();
+            var r = entry.DetailEntry[0];
+            // 60 * 1000 / (20.3 - 0.3) = 3000; the second trial is still missing
+            r.PmCement = 60;
+            r.PDensityBottle1 = 0.3m;
+            r.PDensityBottle2 = 20.3m;
+            Assert.Equal(3000m, r.Pd);
+            Assert.Null(entry.dAvg);
         }
 
         [Fact]
@@ -431,6 +508,23 @@ namespace Entry.Tests
         }
 
         [Fact]
+        public void Test040601_FirstGroupAloneGivesNoAverage()
+        {
+            var entry = new Test040601Entry(() => { });
+            entry.AddNewRow();
+            var group = entry.DetailEntry[0];
+            Bind(group);
+            group.AddNewRow();
+            var reading = group.DetailEntry[0];
+            Bind(reading);
+            // (2.500 - 2.450) * 100 / 250 = 0.02; one group of three: no average yet
+            reading.PL0 = 2.500m;
+            reading.PL7 = 2.450m;
+            Assert.Equal(0.02m, group.PSt7);
+            Assert.Null(entry.PAvgSt7);
+        }
+
+        [Fact]
         public void Test040701_AbrasionPerUnitAreaAverage()
         {
             var entry = new Test040701Entry(() => { });
@@ -535,6 +629,50 @@ namespace Entry.Tests
             Assert.Equal(698m, r0.FineAggr);
             Assert.Equal(1296m, r0.CoarseAggr);
             Assert.Equal(300m, r1.Cement);
+        }
+
+        [Fact]
+        public void Test050401_VolumeMethodCoarseFollowsCementDensity()
+        {
+            var entry = NewMixDesign();
+            var d1 = entry.DetailEntry1;
+            var s = entry.SampleEntry;
+            d1.PS = 5;
+            entry.PConcreteDesignStrth = 30;
+            s.PCoarseAggrType = "碎石";
+            s.PCementCmprStrth = 49.3m;
+            s.PdCement = 3100;
+            s.PdAprtCoarseAggr = 2700;
+            s.PdAprtFineAggr = 2650;
+            d1.PMethod = true;
+            d1.PdAprtOrAirCont = 1;
+            d1.PWaterUsage = 180;
+            d1.PSandRate = 35;
+            Assert.Equal(1244m, d1.CoarseAggrUsage);
+            // cement density 3000: volume 1 - 0.18 - 300/3000 - 0.01 = 0.71; fine 0.71 * 2650 * 2700 / 7621.43 = 666.6 -> 667,
+            // coarse 667 * 65 / 35 = 1238.7 -> 1239
+            s.PdCement = 3000;
+            Assert.Equal(667m, d1.FineAggrUsage);
+            Assert.Equal(1239m, d1.CoarseAggrUsage);
+        }
+
+        [Fact]
+        public void Test050401_RatioChangeKeepsTheWaterAndDerivesCement()
+        {
+            var entry = NewMixDesign();
+            var d1 = entry.DetailEntry1;
+            var s = entry.SampleEntry;
+            d1.PS = 5;
+            entry.PConcreteDesignStrth = 30;
+            s.PCoarseAggrType = "碎石";
+            s.PCementCmprStrth = 49.3m;
+            // ratio 0.60 from the strength line: 180 / 0.60 = 300
+            d1.PWaterUsage = 180;
+            Assert.Equal(300m, d1.CementUsage);
+            // the user selects 0.50: the water stays 180, cement 180 / 0.50 = 360
+            d1.PSelectWaterCementRatio = 0.50m;
+            Assert.Equal(180m, d1.WaterUsage);
+            Assert.Equal(360m, d1.CementUsage);
         }
 
         [Fact]

@@ -44,6 +44,9 @@ namespace Entry.Tests
             Set(rows[1], "LimitLoad1", 500, "LimitLoad2", 700, "LimitLoad3", 720);
             Assert.Equal(31.1m, rows[1].AvgCmprStrth);
             Assert.Equal("中值", rows[1].AvgCmprStrthProp);
+            // a grade letter alone gives no design strength: the share is cleared
+            e.DesignStrth = "C";
+            Assert.Null(rows[0].PctOfDesignStrth);
         }
 
         [Fact]
@@ -63,6 +66,14 @@ namespace Entry.Tests
             Assert.Equal(2.0m, rows[1].AvgCmprStrth);
             Assert.Null(rows[1].AvgCmprStrthProp);
             Assert.Equal(80.0m, rows[1].PctOfDesignStrth);
+            // three specimens again, one load cleared: no group value and no share
+            e.SpecNumInGroup = false;
+            Set(rows[0], "LimitLoad3", null);
+            Assert.Null(rows[0].AvgCmprStrth);
+            Assert.Null(rows[0].PctOfDesignStrth);
+            // a grade letter alone gives no design strength
+            e.DesignStrth = "C";
+            Assert.Null(rows[1].PctOfDesignStrth);
         }
 
         [Fact]
@@ -107,6 +118,9 @@ namespace Entry.Tests
             // equal mean deformations would divide by zero: the specimen result stays empty
             Set(e.DetailEntry[1], "PF0_1", 11250, "PFa1", 250000, "PDfmtLeft0_1", 0.02m, "PDfmtRight0_1", 0.02m, "PDfmtLeft_a1", 0.02m, "PDfmtRight_a1", 0.02m);
             Assert.Null(e.DetailEntry[1].PEc1);
+            // a length of 0 gives a zero area: the specimen result is cleared
+            Set(r, "PL1", 0);
+            Assert.Null(r.PEc1);
         }
 
         [Fact]
@@ -152,6 +166,23 @@ namespace Entry.Tests
             Set(g, "LimitLoad1", 50, "LimitLoad2", 52, "LimitLoad3", 54);
             Assert.Equal(14.0m, g.AvgCmprStrth);
             Assert.Equal(140.0m, g.PctOfDesignStrth);
+        }
+
+        [Fact]
+        public void Test050402_ZeroCoefficientAGivesNoCementUsage()
+        {
+            var d5 = B(new Test050402DetailEntry_5 { DetailList3 = new List<Test050402DetailList_5>() });
+            d5.Smortar = 2;
+            d5.CoefExtra = 1;
+            d5.CoefChar1 = 2;
+            d5.CoefChar2 = 2;
+            d5.CementStrthGrade = "42.5";
+            d5.MortarDesignStrth = 10;
+            // 10 + 0.645 * 2 = 11.29 -> 11.3; 1000 * (11.3 - 2) / (2 * 42.5 * 1) = 109.4 -> 109
+            Assert.Equal(109m, d5.CalcUnitCementUsage);
+            // a = 0 would divide by zero: no usage
+            d5.CoefChar1 = 0;
+            Assert.Null(d5.CalcUnitCementUsage);
         }
 
         [Fact]
@@ -533,6 +564,9 @@ namespace Entry.Tests
             group(10.47m);
             Assert.Equal(0.0160m, e.Current.PSd1);
             Assert.Equal(0.0140m, e.PAvgSd1);
+            // a group holds three rows: a further add is refused, so no fourth reading can void the averages
+            e.Current.AddNewRow();
+            Assert.Equal(3, e.Current.DetailEntry.Count);
         }
 
         [Fact]
@@ -552,6 +586,9 @@ namespace Entry.Tests
             Set(e.DataList[1], "PL1_1", 150, "PL2_1", 150, "PLimitLoad1", 300);
             Assert.Null(e.DataList[1].PCmprStrth1);
             Assert.Equal("长径比无效，无法计算试验结果", e.OverProofInfo);
+            // both diameters entered as 0 give no strength instead of dividing by zero
+            Set(e.DataList[1], "PLen1", 0, "PWidth1", 0);
+            Assert.Null(e.DataList[1].PCmprStrth1);
         }
 
         [Fact]
@@ -571,6 +608,10 @@ namespace Entry.Tests
             Set(e.DetailEntry[1], "PFoldLoad1", 2.56m, "PFoldLoad2", 3.4m, "PFoldLoad3", 4.0m);
             Assert.Null(e.DetailEntry[1].AvgFoldStrth);
             Assert.Contains("抗折", e.OverProofInfo);
+            // 25.0 four times and 30.0 twice around 26.67: both 30.0 lie more than 2.67 off, so no average
+            Set(e.DetailEntry[1], "PCmprLoad1", 40, "PCmprLoad2", 40, "PCmprLoad3", 40, "PCmprLoad4", 40, "PCmprLoad5", 48, "PCmprLoad6", 48);
+            Assert.Null(e.DetailEntry[1].AvgCmprStrth);
+            Assert.Contains("抗压", e.OverProofInfo);
         }
     }
 }

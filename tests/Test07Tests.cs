@@ -214,6 +214,10 @@ namespace Entry.Tests
             e.DetailEntry[0].PCurveName = "C9";
             e.RemoveNullRow();
             Assert.Equal("C9", Assert.Single(e.DetailEntry).CurveName);
+            // a curve row added once the test has its number carries that number, as E2 and E3 rows do
+            e.TestSerialID = "T1";
+            e.AddNewRowE1();
+            Assert.Equal("T1", e.DetailEntry[1].TestSerialID);
         }
 
         [Fact]
@@ -323,6 +327,22 @@ namespace Entry.Tests
             c.PV4Snd = 12.4m;
             // 9.3*1.0036*0.028/0.35*100 = 74.668 -> 74.67; 9.4*1.0036*0.028/0.35*100 = 75.471 -> 75.47; mean 75.07
             Assert.Equal(new decimal?[] { 74.67m, 75.47m, 75.07m }, new[] { c.PPctCaMgFst, c.PPctCaMgSnd, c.PAvgPctCaMg });
+        }
+
+        [Fact]
+        public void Test070403_CalculationRowBeforeMolarityRow()
+        {
+            var e = new Test070403Entry(() => { });
+            e.AddNewRow2();
+            e.AddNewRow();
+            var m = Bind(e.DetailEntry[0]);
+            var c = Bind(e.DetailEntry2[0]);
+            Assert.Null(c.PAvgMolarity);
+            m.PmNa2CO3Fst = 0.5600m;
+            m.PV1Fst = 2.35m;
+            m.PV2Fst = 12.80m;
+            // 0.5600/(10.5*0.053) = 1.0063, the only molarity so far, reaches the calculation row
+            Assert.Equal(1.0063m, c.PAvgMolarity);
         }
 
         [Fact]
@@ -525,6 +545,9 @@ namespace Entry.Tests
             Assert.Equal(3.1m, d3.PCalcRd);
             Assert.Equal(string.Empty, d3.OverProofInfo);
             Assert.Equal(new decimal?[] { 3.3m, 3.03m }, new[] { e.TP7.PRcAvg1, e.TP7.PCv1 });
+            // a method name outside 甲/乙/丙 keeps the 甲 settings
+            d1.PMethod = "丁";
+            Assert.Equal(new decimal?[] { 997m, 27m }, new decimal?[] { d1.PVtube, d1.PTimes });
         }
 
         [Fact]

@@ -105,6 +105,10 @@ namespace Entry.Tests
             Assert.Equal(new decimal?[] { 1.000m, -0.60m, 47.32m, -17.15m, 64.47m },
                 new[] { entry.PCpene, entry.PIndexPene, entry.PT800, entry.PT12, entry.PTplastic });
             Assert.Equal(1.000m, colors.Last());
+            // a row of zero readings has no logarithm: the fit is cleared instead of failing
+            Pene(entry.DetailEntry[2], 30m, 0m, 0m, 0m);
+            Assert.Equal(new decimal?[] { null, null, null, null, null },
+                new[] { entry.PCpene, entry.PIndexPene, entry.PT800, entry.PT12, entry.PTplastic });
         }
 
         [Fact]
@@ -159,6 +163,13 @@ namespace Entry.Tests
             Assert.Equal(new decimal?[] { 1.000m, -0.14m, 46.91m, -22.21m, 69.13m },
                 new[] { entry.PCpene, entry.PIndexPene, entry.PT800, entry.PT12, entry.PTplastic });
             Assert.Equal(1.000m, colors.Last());
+            // A fourth row whose first reading is 0 has no logarithm: it stays out of the fit.
+            entry.AddNewRow();
+            var zero = Bind(entry.DetailEntry[3]);
+            zero.PT = 5m;
+            zero.PPene1 = 0m;
+            Assert.Equal(new decimal?[] { 1.000m, -0.14m, 46.91m, -22.21m, 69.13m },
+                new[] { entry.PCpene, entry.PIndexPene, entry.PT800, entry.PT12, entry.PTplastic });
         }
 
         // Containers 100 g, 50 g of binder in each before heating.
@@ -502,6 +513,10 @@ namespace Entry.Tests
             d8.RsltB = "混合料呈松散状态，沥青分布不均，并可见凝聚的团块";
             Assert.Equal("中裂", e.BreakEmulSpeed);
             Assert.Equal("MS", e.BreakEmulSpeedSymbol);
+            // observations typed in other words match no entry: no breaking speed
+            d8.RsltA = "均匀";
+            d8.RsltB = "糊状";
+            Assert.Equal("", e.BreakEmulSpeed);
             Assert.Equal("", e.OverProofInfo);
         }
 

@@ -135,6 +135,11 @@ namespace Entry.Tests
             for (int i = 0; i < 4; i++) e.DetailEntry2[i].PStab = stabs[i];
             Assert.True(e.DetailEntry2[3].IsNotStandard);
             Assert.Equal(8.00m, e.PAvgStab);
+            // Flows 30, 31, 32, 30: mean 30.75, S = 0.957, limit 1.40; none is out, and specimen 4 stays flagged.
+            var flows = new[] { 30m, 31m, 32m, 30m };
+            for (int i = 0; i < 4; i++) e.DetailEntry2[i].PFlow = flows[i];
+            Assert.True(e.DetailEntry2[3].IsNotStandard);
+            Assert.Equal(30.8m, e.PAvgFlow);
         }
 
         [Fact]
@@ -151,6 +156,8 @@ namespace Entry.Tests
             e.PdMethod = 1;
             Assert.Null(e.PdRelativeWax);
             Assert.Null(r.PdRelativeWax);
+            // Method 1 takes air / (wax in air - water): 1200/(1210-700) = 2.353.
+            Assert.Equal(2.353m, r.PdActual);
         }
 
         [Fact]
@@ -196,6 +203,11 @@ namespace Entry.Tests
             e.POilStoneOrAsph = 5.0m;
             // Content 5: 100/(95/2.738 + 5/1.030) = 100/39.551 = 2.528.
             Assert.Equal(2.528m, e.PdMaxRelativeTheo);
+            // The measured mode clears the computed density on the specimen rows too.
+            e.AddNewRow2();
+            Assert.Equal(2.528m, e.DetailEntry2[0].PdMaxRelativeTheo);
+            e.PdTheoMode = true;
+            Assert.Null(e.DetailEntry2[0].PdMaxRelativeTheo);
         }
 
         [Fact]

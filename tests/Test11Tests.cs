@@ -85,6 +85,13 @@ namespace Entry.Tests
             entry.PScale = "A";
             Assert.Equal("75.5HRA", row.PHard1);
             Assert.Equal("75.9HRA", row.PAvgHard);
+            // Only the sign, with no number, gives no reading; the average keeps the other two.
+            row.PHard3 = "HR";
+            Assert.Null(row.PCalcHard3);
+            Assert.Equal("75.9HRA", row.PAvgHard);
+            entry.PScale = "C";
+            Assert.Equal("HRC", row.PHard3);
+            Assert.Equal("75.9HRC", row.PAvgHard);
         }
 
         [Fact]

@@ -35,6 +35,10 @@ namespace Entry.Tests
             // 99 %, 2 degrees of freedom: 6.965; 152 - 6.965 / sqrt(3) * 4 = 135.92 -> 135.9.
             e.PGuarRatio = "99%";
             Assert.Equal(135.9m, e.PReprValue);
+            // Without a design depth the rows have no deviation; the rate change still counts the three depths.
+            e.PDesignDepth = null;
+            e.PGuarRatio = "95%";
+            Assert.Equal(145.3m, e.PReprValue);
         }
 
         private static Test140201DetailEntry Ring(decimal mSoilRing)
@@ -130,6 +134,10 @@ namespace Entry.Tests
             Assert.Equal(4.99m, e.PCv);
             // t table, 95 %, 2 degrees of freedom: 2.920; 95.2 - 2.920 / sqrt(3) * 4.75 = 87.19 -> 87.2.
             Assert.Equal(87.2m, e.PReprValue);
+            // With every row removed the representative value is cleared with the other results.
+            e.DetailEntry.Clear();
+            e.PGuarRatio = "90%";
+            Assert.Null(e.PReprValue);
         }
 
         [Fact]
@@ -221,6 +229,9 @@ namespace Entry.Tests
             // E0 = pi * 30 / 4 * (0.05 + 0.10) / (0.24 + 0.41) * 0.8775 = 4.77.
             Assert.Equal(5.04m, b.PEi);
             Assert.Equal(4.77m, e.PE0);
+            // A T1 of 0 leaves GetSubEffect no divisor: the correction is cleared instead of throwing.
+            e.PT1 = 0m;
+            Assert.Null(a.PSubEffect);
         }
 
         [Fact]
@@ -317,6 +328,10 @@ namespace Entry.Tests
             Assert.Equal(0.5m, e.PAvgValue);
             Assert.Equal(0.42m, e.PS);
             Assert.Equal(84m, e.PCv);
+            // Clearing L50 clears every station depth, so the row average and its memo go too.
+            e.PL50 = null;
+            Assert.Null(a.PAvgStruDepth);
+            Assert.Null(a.PAvgStruDepthMemo);
         }
 
         [Fact]

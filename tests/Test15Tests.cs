@@ -86,6 +86,13 @@ namespace Entry.Tests
             b.nHit = 60;
             Assert.Equal(36, b.nHitCorrect);
             Assert.Equal(150, b.pBear);
+            // "3" is no depth of the table: no coefficient, so no corrected count and no bearing.
+            a.L = "3";
+            Assert.Null(a.nHitCorrect);
+            Assert.Null(a.pBear);
+            // A zero ΔS gives no corrected count.
+            b.nHitDeltaS = 0;
+            Assert.Null(b.nHitCorrect);
         }
     }
 }
