@@ -143,8 +143,9 @@ namespace Entry.TestBase.Test02
             // into the calculation.
             if ((propertyName == "mSieveResi" || propertyName == "mSieveResi2") && (SieveHoleSize != "筛分后总量(g)" && SieveHoleSize != "损耗(g)" && SieveHoleSize != "损耗率(%)" && SieveHoleSize != "损耗后总量(g)"))
             {
-                // myCalcs takes no arguments and must be assigned, or this throws.
-                myCalcs();
+                // myCalcs takes no arguments and runs only when it is assigned.
+                if (myCalcs != null)
+                    myCalcs();
             }
         }
     }

@@ -145,13 +145,13 @@ namespace Entry.TestBase.Test02
             // editing it does not recalculate.
             if (propertyName == "mSmpl1" || propertyName == "mSmpl2" || propertyName == "mSmpl3" || propertyName == "mSmpl4" || propertyName == "mAfter")//数值a发生改变
             {
-                // myCalcs must be assigned before values change, or this throws.
-                myCalcs(this);
+                // myCalcs runs only when it is assigned.
+                if (myCalcs != null)
+                    myCalcs(this);
             }
 
-            // Any LossRate set, including one made by myCalcs, triggers myAvg; myAvg must also be
-            // assigned.
-            if (propertyName == "LossRate")//数值a发生改变
+            // Any LossRate set, including one made by myCalcs, triggers myAvg when it is assigned.
+            if (propertyName == "LossRate" && myAvg != null)//数值a发生改变
             {
                 myAvg();
             }
