@@ -263,10 +263,11 @@ namespace Entry.TestBase.Test01
             {
                 if (ClearPic != null)
                 {
-                    // RefreshData is called whenever ClearPic is assigned, so the owner must set
-                    // both or neither, or this throws a NullReferenceException.
                     ClearPic();
-                    RefreshData();
+                    if (RefreshData != null)
+                    {
+                        RefreshData();
+                    }
                 }
             }
         }
