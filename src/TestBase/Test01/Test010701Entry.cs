@@ -363,12 +363,13 @@ namespace Entry.TestBase.Test01
         }
 
         /// <summary>
-        /// The new serial is one more than the largest existing key, or 1 when DataSource is null.
+        /// The new serial is one more than the largest existing key, or 1 when DataSource is null or
+        /// empty.
         /// </summary>
         public int AddNewGroup()
         {
             int gSerial = 1;
-            if (DataSource != null)
+            if (DataSource != null && DataSource.Keys.Any())
             {
                 gSerial = DataSource.Keys.Max() + 1;
             }

@@ -379,10 +379,9 @@ namespace Entry.TestBase.Test10
         public int AddNewGroup()
         {
             int maxGroup = 1;
-            if (DataSource != null)
+            if (DataSource != null && DataSource.Keys.Any())
             {
-                // Next group number is one past the largest key; Max throws if DataSource exists
-                // but holds no groups.
+                // Next group number is one past the largest key; an empty DataSource starts at 1.
                 maxGroup = DataSource.Keys.Max() + 1;
             }
             InitGroup(maxGroup);

@@ -563,10 +563,9 @@ namespace Entry.TestBase.Test10
 
         public int AddNewGroup()
         {
-            // First group is numbered 1; otherwise one past the highest key. Max throws if
-            // DataSource exists but has no keys.
+            // First group is numbered 1; otherwise one past the highest key.
             int GroupSerial = 1;
-            if (this.DataSource != null)
+            if (this.DataSource != null && this.DataSource.Keys.Any())
             {
                 GroupSerial = this.DataSource.Keys.Max() + 1;
             }
