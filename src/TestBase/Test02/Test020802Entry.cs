@@ -38,8 +38,7 @@ namespace Entry.TestBase.Test02
 
         public Test020802Entry() 
         {
-            // The list starts empty, so OverProofInfo must not be read until AddNewRow has run at
-            // least once.
+            // The list starts empty; OverProofInfo reads empty until AddNewRow has run.
             detailEntry= new List<Test020802DetailEntry>();
         }
 
@@ -177,13 +176,17 @@ namespace Entry.TestBase.Test02
         /// <summary>
         /// The getter ignores _overProofInfo and rebuilds the text each time from MSG1..MSG4 of the
         /// first detail row. Non-empty messages are joined with CRLF, for example "a" and "c" give
-        /// "a\r\nc". It throws if there are no rows.
+        /// "a\r\nc". It is empty if there are no rows.
         /// </summary>
         public string OverProofInfo
         {
             get 
             {
                 StringBuilder sb = new StringBuilder();
+                if (DetailEntry.Count == 0)
+                {
+                    return sb.ToString();
+                }
                 if (!string.IsNullOrEmpty(DetailEntry[0].MSG1)) 
                 {
                     if (sb.Length > 0) 
