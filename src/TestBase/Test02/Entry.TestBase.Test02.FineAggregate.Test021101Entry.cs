@@ -278,9 +278,8 @@ namespace Entry.TestBase.Test02
         /// </summary>
         public void AddNewRow()
         {
-            // The check is "greater than", so adding stops only once the count is above
-            // DETAIL_COUNT; at most DETAIL_COUNT + 1 rows can exist.
-            if (this.detailEntry.Count > DETAIL_COUNT)
+            // At most DETAIL_COUNT rows can exist.
+            if (this.detailEntry.Count >= DETAIL_COUNT)
             {
                 return;
             }

@@ -11,8 +11,7 @@ namespace Entry.TestBase.Test02
     public class Test020902Entry : BaseEntry
     {
         /// <summary>
-        /// AddNewRow allows rows while the count is at most this value, so a list can reach one
-        /// more row than this number.
+        /// AddNewRow adds rows until the list holds this many.
         /// </summary>
         public const int DETAIL_COUNT = 4;
 
@@ -134,7 +133,7 @@ namespace Entry.TestBase.Test02
         /// </summary>
         public void AddNewRow()
         {
-            if (detailEntry.Count > DETAIL_COUNT)
+            if (detailEntry.Count >= DETAIL_COUNT)
             {
                 return;
             }
