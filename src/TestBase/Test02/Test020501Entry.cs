@@ -136,7 +136,7 @@ namespace Entry.TestBase.Test02
         /// </summary>
         private void AutoPSVbra() {
             //如果以上4值不为空
-            if (DetailEntry[0].PAvgPolish != null && DetailEntry[1].PAvgPolish != null
+            if (DetailEntry.Count > 3 && DetailEntry[0].PAvgPolish != null && DetailEntry[1].PAvgPolish != null
                 && DetailEntry[2].PAvgPolish != null && DetailEntry[3].PAvgPolish != null) {
                 //设置取均值的4个值的集合
                 List<decimal> values = new List<decimal>() {
@@ -173,7 +173,7 @@ namespace Entry.TestBase.Test02
         /// </summary>
         private void AutoPSVra() {
             //如果以上4值不为空
-            if (DetailEntry2[0].PAvgPolish != null && DetailEntry2[1].PAvgPolish != null
+            if (DetailEntry2.Count > 3 && DetailEntry2[0].PAvgPolish != null && DetailEntry2[1].PAvgPolish != null
                 && DetailEntry2[2].PAvgPolish != null && DetailEntry2[3].PAvgPolish != null) {
                     //设置取均值的4个值的集合
                     List<decimal> values2 = DetailEntry2.Select(o => o.PAvgPolish.Value).ToList();
