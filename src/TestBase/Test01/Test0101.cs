@@ -207,8 +207,13 @@ namespace Entry.TestBase.Test01
 
         public void SetMsg(string value)
         {
-            // Every row reports through this one message, so the latest row to call it sets what
-            // is shown.
+            // A row whose two trials still differ keeps the warning shown, whichever row was
+            // edited last.
+            if (string.IsNullOrEmpty(value) && DetailEntry.Exists(o => o.PSG1.HasValue && o.PSG2.HasValue
+                && Test010503DetailEntry.IsOverDiff(o.PSG1.Value, o.PSG2.Value)))
+            {
+                return;
+            }
             base.OverProofInfo = value;
         }
     }

@@ -51,6 +51,13 @@ namespace Entry.TestBase.Test01
 
         public void SetMsg(string value)
         {
+            // A row whose two trials still differ keeps the warning shown, whichever row was
+            // edited last.
+            if (string.IsNullOrEmpty(value) && DetailEntry.Exists(o => o.PSG1.HasValue && o.PSG2.HasValue
+                && Test010501DetailEntry.IsOverDiff(o.PSG1.Value, o.PSG2.Value)))
+            {
+                return;
+            }
             OverProofInfo = value;
         }
 

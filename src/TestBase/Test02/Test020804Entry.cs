@@ -177,7 +177,16 @@ namespace Entry.TestBase.Test02
         public void SetMsg(string value)
         {
             // Called back by rows through their SetMsg event to store the over/under-limit message
-            // on this entry.
+            // on this entry. A row that still fails keeps its warning shown, whichever row was
+            // edited last.
+            foreach (var item in DetailEntry)
+            {
+                if (!string.IsNullOrEmpty(item.OverProofInfo))
+                {
+                    value = item.OverProofInfo;
+                    break;
+                }
+            }
             this.OverProofInfo = value;
         }
 

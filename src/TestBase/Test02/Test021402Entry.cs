@@ -95,6 +95,15 @@ namespace Entry.TestBase.Test02
         /// <returns></returns>
         public void SetMsg(string value)
         {
+            // A row that still fails keeps its warning shown, whichever row was edited last.
+            foreach (var item in DetailEntry)
+            {
+                if (!string.IsNullOrEmpty(item.OverProofInfo))
+                {
+                    value = item.OverProofInfo;
+                    break;
+                }
+            }
             OverProofInfo = value;
         }
 

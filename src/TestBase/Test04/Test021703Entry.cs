@@ -545,6 +545,18 @@ namespace Entry.TestBase.Test04
 
         public void SetMsg(string value)
         {
+            // A cone row that still fails keeps its warning shown, whichever row was edited last.
+            if (string.IsNullOrEmpty(value))
+            {
+                foreach (var item in this.DetailEntry5)
+                {
+                    if (!string.IsNullOrEmpty(item.OverProofInfo))
+                    {
+                        value = item.OverProofInfo;
+                        break;
+                    }
+                }
+            }
             this.OverProofInfo = value;
         }
 

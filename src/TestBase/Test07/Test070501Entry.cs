@@ -423,7 +423,19 @@ namespace Entry.TestBase.Test07
         public void SetMsg(string value)
         {
             // OverProofInfo is shared by all three averagings and by the DetailEntry3 rows, so a
-            // later successful average clears a message raised by another group.
+            // later successful average clears a message raised by another averaging, but a
+            // DetailEntry3 row that still fails keeps its warning shown.
+            if (string.IsNullOrEmpty(value))
+            {
+                foreach (var item in DetailEntry3)
+                {
+                    if (!string.IsNullOrEmpty(item.OverProofInfo))
+                    {
+                        value = item.OverProofInfo;
+                        break;
+                    }
+                }
+            }
             OverProofInfo = value;
             if (RefreshMsg != null)
             {

@@ -147,6 +147,15 @@ namespace Entry.TestBase.Test07
 
         public void SetMsg(string value)
         {
+            // A row that still fails keeps its warning shown, whichever row was edited last.
+            foreach (var item in DetailEntry)
+            {
+                if (!string.IsNullOrEmpty(item.OverProofInfo))
+                {
+                    value = item.OverProofInfo;
+                    break;
+                }
+            }
             OverProofInfo = value;
         }
 

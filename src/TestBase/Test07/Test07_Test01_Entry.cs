@@ -1009,6 +1009,15 @@ namespace Entry.TestBase.Test07
         /// <param name="value"></param>
         private void SetMsg(string value)
         {
+            // A row that still fails keeps its warning shown, whichever row was edited last.
+            foreach (var item in DetailEntry)
+            {
+                if (!string.IsNullOrEmpty(item.OverProofInfo))
+                {
+                    value = item.OverProofInfo;
+                    break;
+                }
+            }
             OverProofInfo = value;
         }
 

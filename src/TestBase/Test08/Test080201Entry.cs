@@ -377,15 +377,16 @@ namespace Entry.TestBase.Test08
         /// </summary>
         public void SetMsg(string value)
         {
-            OverProofInfo = value;
+            // A row that still fails keeps its warning shown, whichever row was edited last.
+            OverProofInfo = DetailEntry.Select(x => x.OverProofInfo).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? value;
         }
         public void SetMsg2(string value)
         {
-            OverProofInfo2 = value;
+            OverProofInfo2 = DetailEntry2.Select(x => x.OverProofInfo).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? value;
         }
         public void SetMsg3(string value)
         {
-            OverProofInfo3 = value;
+            OverProofInfo3 = DetailEntry3.Select(x => x.OverProofInfo).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? value;
         }
 
 

@@ -444,6 +444,15 @@ namespace Entry.TestBase.Test08
         /// </summary>
         public void SetMsg(string value)
         {
+            // An empty message still shows the warning of a row that fails, whichever row was
+            // edited last.
+            if (string.IsNullOrEmpty(value))
+            {
+                value = this.DetailEntry.Select(x => x.OverProofInfo)
+                    .Concat(this.DetailEntry2.Select(x => x.OverProofInfo))
+                    .Concat(this.DetailEntry3.Select(x => x.OverProofInfo))
+                    .FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? value;
+            }
             this.OverProofInfo = value;
         }
         public void AddNewRow()
