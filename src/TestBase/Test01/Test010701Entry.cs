@@ -389,8 +389,7 @@ namespace Entry.TestBase.Test01
             }
             else
             {
-                var copy = Current;
-                foreach (var item in copy)
+                foreach (var item in Current)
                 {
                     if (item.F != null)
                     {

@@ -394,10 +394,9 @@ namespace Entry.TestBase.Test02
                 // volume; a shrinkage, a missing reading or a zero "before" clears the rate.
                 if (PVafter1 != null && PVbefore1 != null && PVbefore1 != 0 && PVafter1 >= PVbefore1)
                 {
-                    var getExpaRate = GetExpaRate;
                     // Example: before 20.00, after 21.00 gives (21-20)*100/20 = 5.00, rounded to
                     // two decimals.
-                    PExpaRate1 = Utlity.DataConvert.RoundNumeric(getExpaRate(PVafter1.Value, PVbefore1.Value), 2);
+                    PExpaRate1 = Utlity.DataConvert.RoundNumeric(GetExpaRate(PVafter1.Value, PVbefore1.Value), 2);
                 }
                 else
                 {
@@ -409,8 +408,7 @@ namespace Entry.TestBase.Test02
             {
                 if (PVafter2 != null && PVbefore2 != null && PVbefore2 != 0 && PVafter2 >= PVbefore2)
                 {
-                    var getExpaRate = GetExpaRate;
-                    PExpaRate2 = Utlity.DataConvert.RoundNumeric(getExpaRate(PVafter2.Value, PVbefore2.Value), 2);
+                    PExpaRate2 = Utlity.DataConvert.RoundNumeric(GetExpaRate(PVafter2.Value, PVbefore2.Value), 2);
                 }
                 else
                 {
@@ -422,8 +420,7 @@ namespace Entry.TestBase.Test02
             {
                 if (PVafter3 != null && PVbefore3 != null && PVbefore3 != 0 && PVafter3 >= PVbefore3)
                 {
-                    var getExpaRate = GetExpaRate;
-                    PExpaRate3 = Utlity.DataConvert.RoundNumeric(getExpaRate(PVafter3.Value, PVbefore3.Value), 2);
+                    PExpaRate3 = Utlity.DataConvert.RoundNumeric(GetExpaRate(PVafter3.Value, PVbefore3.Value), 2);
                 }
                 else
                 {
