@@ -119,8 +119,8 @@ namespace Entry.TestBase.Test04
 
         public void SetAB(AnB value)
         {
-            this.A = new decimal?(value.A);
-            this.B = new decimal?(value.B);
+            this.A = value.A;
+            this.B = value.B;
         }
 
         public decimal? CoefExtra
@@ -190,8 +190,8 @@ namespace Entry.TestBase.Test04
 
         public void SetPAB(AnB value)
         {
-            this.PA = new decimal?(value.A);
-            this.PB = new decimal?(value.B);
+            this.PA = value.A;
+            this.PB = value.B;
         }
 
         public decimal? PCoefExtra
@@ -497,8 +497,7 @@ namespace Entry.TestBase.Test04
                 this._admixturereducewater;
             set
             {
-                decimal? nullable = value;
-                if (nullable.HasValue)
+                if (value.HasValue)
                 {
                     this._admixturereducewater = value;
                 }
@@ -661,28 +660,24 @@ namespace Entry.TestBase.Test04
         /// </summary>
         public override void OnValueChangedCals(string propertyName)
         {
-            decimal? nullable;
             try
             {
                 if ((propertyName == "PConcreteDesignStrth") || (propertyName == "PS"))
                 {
                     if (this.ConcreteDesignStrth.HasValue)
                     {
-                        nullable = this.ConcreteDesignStrth;
                         // At 60 and above, the target strength is the design strength times 1.15
                         // and S is ignored. Example: 60 gives 69.0. Below 60 it is design +
                         // 1.645*S. Example: 30 with S=5 gives 38.2.
-                        if (nullable.Value >= 60M)
+                        if (this.ConcreteDesignStrth.Value >= 60M)
                         {
                             this.PPrepStrth = DataConvert.RoundNumeric(this.GetPrepStrth2(this.ConcreteDesignStrth.Value), 1);
                         }
                         else
                         {
-                            nullable = this.ConcreteDesignStrth;
-                            decimal? nullable2 = this.S;
                             // This branch is only reached when strength is below 60, so here only
                             // a missing standard deviation S sets the prepared strength to null.
-                            if ((nullable.Value >= 60M) || (nullable2 == null))
+                            if ((this.ConcreteDesignStrth.Value >= 60M) || (this.S == null))
                             {
                                 this.PPrepStrth = null;
                             }
@@ -697,20 +692,18 @@ namespace Entry.TestBase.Test04
                         this.PPrepStrth = null;
                     }
                 }
-                decimal? nullable3 = this.CementCmprStrth;
                 // The cement-grade and extra-coefficient inputs only matter when no measured
                 // cement strength is present. When CementCmprStrth has a value it is used
                 // directly, so changes to the grade or coefficient do not trigger a recalculation.
-                if ((propertyName == "PCementCmprStrth") || (propertyName == "PA") || (propertyName == "PPrepStrth") || (propertyName == "PB") || ((nullable3 == null) && ((propertyName == "PCementStrthGrade") || (propertyName == "PCoefExtra"))))
+                if ((propertyName == "PCementCmprStrth") || (propertyName == "PA") || (propertyName == "PPrepStrth") || (propertyName == "PB") || ((this.CementCmprStrth == null) && ((propertyName == "PCementStrthGrade") || (propertyName == "PCoefExtra"))))
                 {
                     this.AutoCalcWaterCementRatio();
                 }
                 if (propertyName == "PCalcWaterCementRatio")
                 {
-                    decimal? nullable4 = this.SelectWaterCementRatio;
                     // The calculated ratio is copied into the selected one only while nothing is
                     // selected yet. This keeps a value the user has already chosen.
-                    if (nullable4 == null)
+                    if (this.SelectWaterCementRatio == null)
                     {
                         this.PSelectWaterCementRatio = this.CalcWaterCementRatio;
                     }
@@ -783,8 +776,8 @@ namespace Entry.TestBase.Test04
                     // the previous coefficients in place.
                     if (Enumerable.Contains<string>(Test050401Entry.DicAB.Keys, this.CoarseAggrType))
                     {
-                        this.PA = new decimal?(Test050401Entry.DicAB[this.CoarseAggrType].A);
-                        this.PB = new decimal?(Test050401Entry.DicAB[this.CoarseAggrType].B);
+                        this.PA = Test050401Entry.DicAB[this.CoarseAggrType].A;
+                        this.PB = Test050401Entry.DicAB[this.CoarseAggrType].B;
                     }
                 }
                 if (this.RefreshData != null)
@@ -808,43 +801,32 @@ namespace Entry.TestBase.Test04
         /// </summary>
         private void AutoCalcWaterCementRatio()
         {
-            decimal? nullable = this.A;
-            if ((nullable != null) && ((this.PrepStrth != null) && (this.B != null)))
+            if ((this.A != null) && ((this.PrepStrth != null) && (this.B != null)))
             {
-                decimal? nullable2 = 0M;
-                nullable = this.CementCmprStrth;
+                decimal? fce;
                 // With no measured cement strength, fce is estimated as the number parsed from the
                 // grade text times CoefExtra. Example: grade "42.5" with coefficient 1.16 gives
                 // 49.3.
-                if (nullable == null)
+                if (this.CementCmprStrth == null)
                 {
                     decimal? cementStrthGradeValue = this.GetCementStrthGradeValue(this.CementStrthGrade);
-                    nullable = this.CoefExtra;
-                    if ((nullable == null) || (cementStrthGradeValue == null))
+                    if ((this.CoefExtra == null) || (cementStrthGradeValue == null))
                     {
-                        nullable2 = null;
+                        fce = null;
                     }
                     else
                     {
-                        nullable2 = new decimal?(this.GetCalculateCmprStrth(cementStrthGradeValue.Value, this.CoefExtra.Value));
+                        fce = this.GetCalculateCmprStrth(cementStrthGradeValue.Value, this.CoefExtra.Value);
                     }
                 }
                 else
                 {
-                    nullable = this.CementCmprStrth;
-                    nullable2 = new decimal?(nullable.Value);
+                    fce = this.CementCmprStrth;
                 }
-                if ((nullable2 != null) && ((this.PrepStrth.Value + ((this.A.Value * this.B.Value) * nullable2.Value)) != 0M))
+                if ((fce != null) && ((this.PrepStrth.Value + ((this.A.Value * this.B.Value) * fce.Value)) != 0M))
                 {
-                    Func<decimal, decimal, decimal, decimal, decimal> getCalcWaterCementRatio = this.GetCalcWaterCementRatio;
-                    nullable = this.A;
-                    decimal arg = nullable.Value;
-                    decimal arg2 = nullable2.Value;
-                    nullable = this.PrepStrth;
-                    decimal arg3 = nullable.Value;
-                    nullable = this.B;
-                    decimal num = getCalcWaterCementRatio(arg, arg2, arg3, nullable.Value);
-                    this.PCalcWaterCementRatio = DataConvert.RoundNumeric(num, 2);
+                    decimal ratio = this.GetCalcWaterCementRatio(this.A.Value, fce.Value, this.PrepStrth.Value, this.B.Value);
+                    this.PCalcWaterCementRatio = DataConvert.RoundNumeric(ratio, 2);
                 }
                 else
                 {
@@ -864,13 +846,11 @@ namespace Entry.TestBase.Test04
         /// </summary>
         private void AutoWaterUsage()
         {
-            decimal? nullable;
             if (!this.IsWaterOrCement)
             {
-                nullable = this.UnitUsage;
                 // AdmixtureReduceWater is never null here, because its setter stores 0 in place of
                 // null.
-                if ((nullable != null) && (this.AdmixtureReduceWater != null))
+                if ((this.UnitUsage != null) && (this.AdmixtureReduceWater != null))
                 {
                     this.PWaterUsage = DataConvert.RoundNumeric(this.GetWaterUsage1(this.UnitUsage.Value, this.AdmixtureReduceWater.Value), 0);
                 }
@@ -881,11 +861,9 @@ namespace Entry.TestBase.Test04
             }
             else
             {
-                nullable = this.UnitUsage;
-                if (((nullable != null) && (this.AdmixtureReduceWater != null)) && (this.SelectWaterCementRatio != null))
+                if (((this.UnitUsage != null) && (this.AdmixtureReduceWater != null)) && (this.SelectWaterCementRatio != null))
                 {
-                    decimal num = this.GetWaterUsage2(this.UnitUsage.Value, this.SelectWaterCementRatio.Value, this.AdmixtureReduceWater.Value);
-                    this.PWaterUsage = DataConvert.RoundNumeric(num, 0);
+                    this.PWaterUsage = DataConvert.RoundNumeric(this.GetWaterUsage2(this.UnitUsage.Value, this.SelectWaterCementRatio.Value, this.AdmixtureReduceWater.Value), 0);
                 }
                 else
                 {
@@ -900,8 +878,7 @@ namespace Entry.TestBase.Test04
         /// </summary>
         private void AutoCementUsage()
         {
-            decimal? nullable = this.SelectWaterCementRatio;
-            if (((nullable != null) && (this.SelectWaterCementRatio.Value != 0M)) && (this.WaterUsage != null))
+            if (((this.SelectWaterCementRatio != null) && (this.SelectWaterCementRatio.Value != 0M)) && (this.WaterUsage != null))
             {
                 this.PCementUsage = DataConvert.RoundNumeric(this.GetCementUsage(this.WaterUsage.Value, this.SelectWaterCementRatio.Value), 0);
             }
@@ -920,8 +897,7 @@ namespace Entry.TestBase.Test04
         {
             if (!this.Method)
             {
-                decimal? nullable = this.SandRate;
-                if (((nullable != null) && (this.dAprtOrAirCont != null)) && ((this.WaterUsage != null) && ((this.CementUsage != null) && (((this.dAprtOrAirCont.Value - this.WaterUsage.Value) - this.CementUsage.Value) != 0M))))
+                if (((this.SandRate != null) && (this.dAprtOrAirCont != null)) && ((this.WaterUsage != null) && ((this.CementUsage != null) && (((this.dAprtOrAirCont.Value - this.WaterUsage.Value) - this.CementUsage.Value) != 0M))))
                 {
                     this.PFineAggrUsage = DataConvert.RoundNumeric(this.GetFineAggrUsage1(this.SandRate.Value, this.dAprtOrAirCont.Value, this.WaterUsage.Value, this.CementUsage.Value), 0);
                 }
@@ -932,35 +908,17 @@ namespace Entry.TestBase.Test04
             }
             else
             {
-                decimal? nullable3 = this.WaterUsage;
-                if ((((nullable3 != null) && (this.CementUsage != null)) && ((this.dCement != null) && (this.dCement.Value != 0M))) && ((this.dAprtOrAirCont != null) && ((this.dAprtCoarseAggr != null) && ((this.dAprtFineAggr != null) && ((this.SandRate != null) && (this.SandRate.Value != 0M))))))
+                if ((((this.WaterUsage != null) && (this.CementUsage != null)) && ((this.dCement != null) && (this.dCement.Value != 0M))) && ((this.dAprtOrAirCont != null) && ((this.dAprtCoarseAggr != null) && ((this.dAprtFineAggr != null) && ((this.SandRate != null) && (this.SandRate.Value != 0M))))))
                 {
-                    nullable3 = this.dAprtFineAggr;
-                    decimal num = nullable3.Value;
-                    decimal num2 = 100M;
-                    nullable3 = this.SandRate;
+                    decimal num = this.dAprtFineAggr.Value;
                     // Parenthesised, this sums to dAprtFineAggr + 100/SandRate - 1, while
                     // GetFineAggrUsage2 divides by dAprtFineAggr * (100/SandRate - 1) +
                     // dAprtCoarseAggr. The two agree only for some inputs, so this zero check is not
                     // the same test as the divisor the formula uses.
-                    num = num + (num2 / nullable3.Value) - 1M;
-                    nullable3 = this.dAprtCoarseAggr;
-                    if (num + nullable3.Value != 0M)
+                    num = num + (100M / this.SandRate.Value) - 1M;
+                    if (num + this.dAprtCoarseAggr.Value != 0M)
                     {
-                        nullable3 = this.WaterUsage;
-                        decimal arg1 = nullable3.Value;
-                        nullable3 = this.CementUsage;
-                        decimal arg2 = nullable3.Value;
-                        nullable3 = this.dCement;
-                        decimal arg3 = nullable3.Value;
-                        nullable3 = this.dAprtOrAirCont;
-                        decimal arg4 = nullable3.Value;
-                        nullable3 = this.dAprtFineAggr;
-                        decimal arg5 = nullable3.Value;
-                        nullable3 = this.dAprtCoarseAggr;
-                        decimal arg6 = nullable3.Value;
-                        nullable3 = this.SandRate;
-                        decimal result = this.GetFineAggrUsage2(arg1, arg2, arg3, arg4, arg5, arg6, nullable3.Value);
+                        decimal result = this.GetFineAggrUsage2(this.WaterUsage.Value, this.CementUsage.Value, this.dCement.Value, this.dAprtOrAirCont.Value, this.dAprtFineAggr.Value, this.dAprtCoarseAggr.Value, this.SandRate.Value);
                         this.PFineAggrUsage = DataConvert.RoundNumeric(result, 0);
                         return;
                     }
@@ -977,8 +935,7 @@ namespace Entry.TestBase.Test04
         {
             if (!this.Method)
             {
-                decimal? nullable = this.dAprtOrAirCont;
-                if (((nullable != null) && (this.WaterUsage != null)) && ((this.CementUsage != null) && (this.FineAggrUsage != null)))
+                if (((this.dAprtOrAirCont != null) && (this.WaterUsage != null)) && ((this.CementUsage != null) && (this.FineAggrUsage != null)))
                 {
                     this.PCoarseAggrUsage = DataConvert.RoundNumeric(this.GetCoarseAggrUsage1(this.dAprtOrAirCont.Value, this.WaterUsage.Value, this.CementUsage.Value, this.FineAggrUsage.Value), 0);
                 }
@@ -989,11 +946,9 @@ namespace Entry.TestBase.Test04
             }
             else
             {
-                decimal? fineAggrUsage = this.FineAggrUsage;
-                if ((fineAggrUsage != null) && (this.SandRate != null))
+                if ((this.FineAggrUsage != null) && (this.SandRate != null))
                 {
-                    fineAggrUsage = this.SandRate;
-                    if (fineAggrUsage.Value != 0M)
+                    if (this.SandRate.Value != 0M)
                     {
                         this.PCoarseAggrUsage = DataConvert.RoundNumeric(this.GetCoarseAggrUsage2(this.FineAggrUsage.Value, this.SandRate.Value), 0);
                         return;
@@ -1022,7 +977,7 @@ namespace Entry.TestBase.Test04
                 decimal result = -1M;
                 if (decimal.TryParse(input, out result))
                 {
-                    return new decimal?(result);
+                    return result;
                 }
                 return null;
             }
