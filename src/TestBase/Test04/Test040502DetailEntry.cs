@@ -33,12 +33,12 @@ namespace Entry.TestBase.Test04
                 // give a mean of 10.45; times 5 that is 52.25, which rounds to 52, and 52 / 5 =
                 // 10.4.
                 decimal? scaled = (this.PMobi1.HasValue && this.PMobi2.HasValue) ? DataConvert.RoundNumeric(((this.PMobi1.Value + this.PMobi2.Value) / 2M) * 5M, 0) : null;
-                decimal? nullable = scaled.HasValue ? DataConvert.RoundNumeric(scaled.Value / 5M, 1) : null;
-                if (nullable.HasValue)
+                decimal? avg = scaled.HasValue ? DataConvert.RoundNumeric(scaled.Value / 5M, 1) : null;
+                if (avg.HasValue)
                 {
                     // The average is rejected only when both readings are more than 1.8 from it.
                     // If either reading is within 1.8, the average is kept.
-                    if ((Math.Abs(this.PMobi1.Value - nullable.Value) > 1.8M) && (Math.Abs(this.PMobi2.Value - nullable.Value) > 1.8M))
+                    if ((Math.Abs(this.PMobi1.Value - avg.Value) > 1.8M) && (Math.Abs(this.PMobi2.Value - avg.Value) > 1.8M))
                     {
                         if (this.setMsgHandler != null)
                         {
@@ -48,7 +48,7 @@ namespace Entry.TestBase.Test04
                     }
                     else
                     {
-                        this.PAvgMobi = nullable;
+                        this.PAvgMobi = avg;
                     }
                 }
                 else
