@@ -465,10 +465,9 @@ namespace Entry.TestBase.Test02
             }
             else if (PMudBlockCont1 != null && PMudBlockCont2 != null)
             {
-                Func<decimal, decimal, bool> isOverValue = IsOverValue;
                 // Example: 4.0 and 4.5 differ by 0.5 > 0.4, so no average is given and the warning
                 // is set; 4.0 and 4.4 average to 4.2.
-                if (isOverValue(PMudBlockCont1.Value, PMudBlockCont2.Value))
+                if (IsOverValue(PMudBlockCont1.Value, PMudBlockCont2.Value))
                 {
                     PAvgMudBlockCont = null;
                     OverProofInfo = AVG_MSG1;
