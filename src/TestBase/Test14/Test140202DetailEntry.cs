@@ -79,17 +79,17 @@ namespace Entry.TestBase.Test14
         private string _box1st;
 
         /// <summary>
-        /// 盒+湿土
+        /// 盒
         /// </summary>
         private decimal? _m1_1st;
 
         /// <summary>
-        /// 盒+干土
+        /// 盒+湿土
         /// </summary>
         private decimal? _m2_1st;
 
         /// <summary>
-        /// 盒
+        /// 盒+干土
         /// </summary>
         private decimal? _m3_1st;
 
@@ -104,17 +104,17 @@ namespace Entry.TestBase.Test14
         private string _box2nd;
 
         /// <summary>
-        /// 盒+湿土
+        /// 盒
         /// </summary>
         private decimal? _m1_2nd;
 
         /// <summary>
-        /// 盒+干土
+        /// 盒+湿土
         /// </summary>
         private decimal? _m2_2nd;
 
         /// <summary>
-        /// 盒
+        /// 盒+干土
         /// </summary>
         private decimal? _m3_2nd;
 
@@ -257,7 +257,7 @@ namespace Entry.TestBase.Test14
         }
 
         /// <summary>
-        /// 盒+湿土
+        /// 盒
         /// </summary>
         public decimal? m1_1st
         {
@@ -266,7 +266,7 @@ namespace Entry.TestBase.Test14
         }
 
         /// <summary>
-        /// 盒+干土
+        /// 盒+湿土
         /// </summary>
         public decimal? m2_1st
         {
@@ -275,7 +275,7 @@ namespace Entry.TestBase.Test14
         }
 
         /// <summary>
-        /// 盒
+        /// 盒+干土
         /// </summary>
         public decimal? m3_1st
         {
@@ -302,7 +302,7 @@ namespace Entry.TestBase.Test14
         }
 
         /// <summary>
-        /// 盒+湿土
+        /// 盒
         /// </summary>
         public decimal? m1_2nd
         {
@@ -311,7 +311,7 @@ namespace Entry.TestBase.Test14
         }
 
         /// <summary>
-        /// 盒+干土
+        /// 盒+湿土
         /// </summary>
         public decimal? m2_2nd
         {
@@ -320,7 +320,7 @@ namespace Entry.TestBase.Test14
         }
 
         /// <summary>
-        /// 盒
+        /// 盒+干土
         /// </summary>
         public decimal? m3_2nd
         {
@@ -376,13 +376,12 @@ namespace Entry.TestBase.Test14
             base.OnValueChangedCals(propertyName);
             if (propertyName == "m1_1st" || propertyName == "m2_1st" || propertyName == "m3_1st")
             {
-                // The divisor is m3 - m1, using the masses named 盒 and 盒+湿土. If they are equal the
+                // The divisor is m3 - m1, the dry soil mass (盒+干土 minus 盒). If they are equal the
                 // result is null, and so is any missing mass.
                 if (m1_1st != null && m2_1st != null && m3_1st != null && (m3_1st - m1_1st) != 0)
                 {
-                    // Moisture as a percentage, rounded to one place. For example m1 = 10, m2 =
-                    // 30, m3 = 35 gives (30 - 35) / (35 - 10) * 100 = -20.0, so the sign follows
-                    // the order of the fields as written.
+                    // Moisture as a percentage, rounded to one place. For example box 20, wet 70,
+                    // dry 60 gives (70 - 60) / (60 - 20) * 100 = 25.0.
                     w1st = Utlity.DataConvert.RoundNumeric((decimal)((m2_1st - m3_1st) / (m3_1st - m1_1st)) * 100, 1);
                 }
                 else
