@@ -144,8 +144,11 @@ namespace Entry
             {
                 IDictionary dic = (IDictionary)l1;
                 IDictionary dic1 = (IDictionary)l2;
-                // Dictionaries are matched by key. Keys that exist only in the second dictionary
-                // are caught by the count check below.
+                // Dictionaries are matched by key, so they must also hold the same number of keys.
+                if (dic.Count != dic1.Count)
+                {
+                    return false;
+                }
                 foreach (DictionaryEntry d in dic)
                 {
                     array.Add(d.Value);

@@ -41,6 +41,8 @@ namespace Entry.Tests
 
         public List<SquareEntry> Rows { get; set; }
 
+        public Dictionary<int, decimal?> Marks { get; set; }
+
         public override void OnValueChangedCals(string propertyName)
         {
             if (propertyName == GetPName(() => PSide))
@@ -88,6 +90,12 @@ namespace Entry.Tests
             b.Rows[0].Area = 2m;
             Assert.False(a.MyEquals(b));
             b.Rows[0].Area = 1m;
+            // b holds every key of a and one more
+            a.Marks = new Dictionary<int, decimal?> { [1] = 2m };
+            b.Marks = new Dictionary<int, decimal?> { [1] = 2m, [2] = 3m };
+            Assert.False(a.MyEquals(b));
+            b.Marks.Remove(2);
+            Assert.True(a.MyEquals(b));
             b.Area = 5m;
             Assert.False(a.MyEquals(b));
             Assert.False(a.MyEquals(null));
