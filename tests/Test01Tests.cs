@@ -56,6 +56,10 @@ namespace Entry.Tests
             e.CalcModulus(12.3456, 1.2345);
             Assert.Equal(12.35m, e.Cu);
             Assert.Equal(1.23m, e.Cc);
+            // a loaded (cloned) entry has no StateChanged subscriber; a head mass still recalculates: 250/400*100 = 62.50
+            var copy = Bind((Test010101Entry)e.Clone());
+            copy.mTotal = 400m;
+            Assert.Equal(62.5m, copy.PctLt2);
         }
 
         [Fact]

@@ -173,9 +173,8 @@ namespace Entry.TestBase.Test01
                 PctLt2 = null;
                 State = CalcState.Both;//两种都做
             }
-            // StateChanged is invoked with no null check, so a subscriber must be attached before
-            // any head mass is set.
-            StateChanged();
+            // A deserialized entry has no subscriber until the form attaches one again.
+            StateChanged?.Invoke();
         }
 
         /// <summary>
