@@ -217,6 +217,15 @@ namespace Entry.Tests
             Assert.Equal(170m, e.PDesignWaterUsage);
             Assert.Equal(136m, e.PActualWaterUsage);
             Assert.Equal(272m, e.PCementUsage);
+            // volume method: (1 - 0.136 - 272/3100 - 0.01) * 2650 * 2700 / (2650 * (100/35 - 1) + 2700) = 719.4 -> 719; 719 * 65/35 = 1335.3 -> 1335
+            e.PMethod = true;
+            Set(e, "PdCement", 3100, "PdAprtFineAggr", 2650, "PdAprtCoarseAggr", 2700, "PdAprtOrAirCont", 1);
+            Assert.Equal(719m, e.PFineAggrUsage);
+            Assert.Equal(1335m, e.PCoarseAggrUsage);
+            // a zero sand rate clears both aggregates
+            e.PSandRate = 0;
+            Assert.Null(e.PFineAggrUsage);
+            Assert.Null(e.PCoarseAggrUsage);
             // flexural group, 100 mm prism on a 300 mm span: 1000*0.85*300/1000000 = 0.255 per kN: 2.55, 2.805 -> 2.81, 3.06; mean 8.42/3 = 2.81
             var f = B(new Test050403DetailEntry1 { SpecSizeFold = "100×100×400" });
             e.DetailEntry1 = new List<Test050403DetailEntry1> { f };

@@ -721,9 +721,9 @@ namespace Entry.TestBase.Test05
                     // usages are cleared.
                     if (PActualWaterUsage != null && PCementUsage != null && PdCement != null && PdAprtOrAirCont != null && PdAprtFineAggr != null && PdAprtCoarseAggr != null && PSandRate != null)
                     {
-                        // Both divisors, the density combination and the cement density, are
-                        // checked before dividing.
-                        if (PdAprtFineAggr.Value * (100 / PSandRate.Value - 1) + PdAprtCoarseAggr.Value != 0 && PdCement.Value != 0)
+                        // The sand rate and both divisors, the density combination and the cement
+                        // density, are checked before dividing.
+                        if (PSandRate.Value != 0 && PdAprtFineAggr.Value * (100 / PSandRate.Value - 1) + PdAprtCoarseAggr.Value != 0 && PdCement.Value != 0)
                         {
                             // The leftover volume is 1 minus water/1000, minus cement over its
                             // density, minus the air percentage scaled by 0.01. This is split
