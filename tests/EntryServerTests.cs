@@ -45,6 +45,14 @@ namespace Entry.Tests
         public override object InitializeLifetimeService() => null;
     }
 
+    /// <summary>A module whose first ping attaches another module, as a second module process starting meanwhile.</summary>
+    public class AttachOnPingModule : MarshalByRefObject, IEntryModule
+    {
+        public Action AttachOther;
+        public int FunctionExecute(iTFParam param) { var attach = AttachOther; AttachOther = null; attach?.Invoke(); return 7; }
+        public override object InitializeLifetimeService() => null;
+    }
+
     public class EntryServerTests : IDisposable
     {
         static EntryServerTests()
@@ -145,6 +153,27 @@ namespace Entry.Tests
             }
             Assert.False(server.FindModule("Mod_C3", ref found));
             Assert.Contains(host.Messages, m => m.StartsWith(ERROR_ESRV.OK + " 模块失效") && m.Contains("Mod_C3"));
+        }
+
+        [Fact]
+        public void EntryServer_ModuleAttachedWhileTheTableIsWalkedIsPingedNextRound()
+        {
+            Start();
+            var server = Get<IEntryModuleAddition>("EntryServer.rem");
+            var late = new PingModule();
+            var first = new AttachOnPingModule();
+            first.AttachOther = () => Attach(server, late, "Mod_D5");
+            var tag = new TAG_ATTACHMODULE { n_port = 9001, s_address = "127.0.0.1", s_module_id = "Mod_D4", s_module_name = "测试模块", s_uri = "module.rem" };
+            server.AttachModule(first, tag);
+
+            // The first round (after 6 s) pings Mod_D4, which attaches Mod_D5; the checking thread goes on to the next round.
+            for (int i = 0; i < 40 && late.Pings == 0; i++)
+            {
+                Thread.Sleep(500);
+            }
+            Assert.True(late.Pings > 0);
+            TAG_MODULE_ITEM found = null;
+            Assert.True(server.FindModule("Mod_D4", ref found));
         }
 
         [Fact]

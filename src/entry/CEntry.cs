@@ -405,7 +405,10 @@ namespace entry
                     this.SendUCMessage(ERROR_ESRV.UNATTACH_OK, ERROR_ESRV.GetErrorMessage(ERROR_ESRV.UNATTACH_OK),
                         string.Format("服务名称[{0}]，模块编号[{1}]，{2}:{3}/{4}",
                         t.s_module_name, t.s_module_id, t.s_address, t.n_port, t.s_uri));
-                    _modules.Remove(iKey);
+                    lock (_modules)
+                    {
+                        _modules.Remove(iKey);
+                    }
                 }
             }
             catch { };
@@ -421,7 +424,13 @@ namespace entry
         public bool FindModule(string module_id, ref TAG_MODULE_ITEM o_tag)
         {
             bool bresult = false;
-            foreach (DictionaryEntry dit in _modules)
+            // Remote calls attach and detach modules meanwhile, so the walk reads a copy.
+            Hashtable modules;
+            lock (_modules)
+            {
+                modules = (Hashtable)_modules.Clone();
+            }
+            foreach (DictionaryEntry dit in modules)
             {
                 TAG_MODULE_ITEM t = (TAG_MODULE_ITEM)dit.Value;
                 if (t.s_module_id.ToUpper().Equals(module_id.ToUpper()))
@@ -517,7 +526,13 @@ namespace entry
                 {
                     bQuickCheck = false;
                 }
-                foreach (DictionaryEntry dit in _modules)
+                // Remote calls attach and detach modules meanwhile, so the walk reads a copy.
+                Hashtable modules;
+                lock (_modules)
+                {
+                    modules = (Hashtable)_modules.Clone();
+                }
+                foreach (DictionaryEntry dit in modules)
                 {
 
                     TAG_MODULE_ITEM t = (TAG_MODULE_ITEM)dit.Value;
