@@ -416,6 +416,17 @@ namespace entry
         }
 
         /// <summary>
+        /// 模块注册表的副本：远程调用会同时注册、注销模块，所以遍历读取加锁取得的副本
+        /// </summary>
+        private Hashtable CopyModules()
+        {
+            lock (_modules)
+            {
+                return (Hashtable)_modules.Clone();
+            }
+        }
+
+        /// <summary>
         /// 从模块注册表中查找指定模块
         /// </summary>
         /// <param name="module_id">模块编码</param>
@@ -424,13 +435,7 @@ namespace entry
         public bool FindModule(string module_id, ref TAG_MODULE_ITEM o_tag)
         {
             bool bresult = false;
-            // Remote calls attach and detach modules meanwhile, so the walk reads a copy.
-            Hashtable modules;
-            lock (_modules)
-            {
-                modules = (Hashtable)_modules.Clone();
-            }
-            foreach (DictionaryEntry dit in modules)
+            foreach (DictionaryEntry dit in CopyModules())
             {
                 TAG_MODULE_ITEM t = (TAG_MODULE_ITEM)dit.Value;
                 if (t.s_module_id.ToUpper().Equals(module_id.ToUpper()))
@@ -526,13 +531,7 @@ namespace entry
                 {
                     bQuickCheck = false;
                 }
-                // Remote calls attach and detach modules meanwhile, so the walk reads a copy.
-                Hashtable modules;
-                lock (_modules)
-                {
-                    modules = (Hashtable)_modules.Clone();
-                }
-                foreach (DictionaryEntry dit in modules)
+                foreach (DictionaryEntry dit in CopyModules())
                 {
 
                     TAG_MODULE_ITEM t = (TAG_MODULE_ITEM)dit.Value;
