@@ -98,7 +98,7 @@ namespace Entry.Tests
             host.Start();
         }
 
-        private object Attach(IEntryModuleAddition server, PingModule module, string id)
+        private object Attach(IEntryModuleAddition server, IEntryModule module, string id)
         {
             var tag = new TAG_ATTACHMODULE { n_port = 9001, s_address = "127.0.0.1", s_module_id = id, s_module_name = "测试模块", s_uri = "module.rem" };
             return server.AttachModule(module, tag);
@@ -163,8 +163,7 @@ namespace Entry.Tests
             var late = new PingModule();
             var first = new AttachOnPingModule();
             first.AttachOther = () => Attach(server, late, "Mod_D5");
-            var tag = new TAG_ATTACHMODULE { n_port = 9001, s_address = "127.0.0.1", s_module_id = "Mod_D4", s_module_name = "测试模块", s_uri = "module.rem" };
-            server.AttachModule(first, tag);
+            Attach(server, first, "Mod_D4");
 
             // The first round (after 6 s) pings Mod_D4, which attaches Mod_D5; the checking thread goes on to the next round.
             for (int i = 0; i < 40 && late.Pings == 0; i++)
