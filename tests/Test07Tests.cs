@@ -357,13 +357,13 @@ namespace Entry.Tests
             e.AddNewRowE2();
             var f = e.DetailEntry;
             f[0].Pm1 = 10m;
-            f[0].Pm0075 = 9.0m;
+            f[0].Pm0075 = 1.0m;
             f[1].Pm1 = 10m;
-            f[1].Pm0075 = 8.8m;
+            f[1].Pm0075 = 1.2m;
             Assert.Null(e.AvgPct0075);
             f[2].Pm1 = 10m;
-            f[2].Pm0075 = 8.9m;
-            // (10-9.0)/10*100 = 10.00, 12.00, 11.00: spread 2 <= 5, mean 11.00
+            f[2].Pm0075 = 1.1m;
+            // residue over the mass before sieving: 1.0/10*100 = 10.00, 12.00, 11.00: spread 2 <= 5, mean 11.00
             Assert.Equal(12.00m, f[1].PPct0075);
             Assert.Equal(11.00m, e.AvgPct0075);
             e.DetailEntry2[0].Pm = 1.0000m;
@@ -407,7 +407,7 @@ namespace Entry.Tests
             {
                 e.AddNewRowE1();
                 e.DetailEntry[i].Pm2 = 10m;
-                e.DetailEntry[i].Pm03 = 9.0m - i * 0.255m;
+                e.DetailEntry[i].Pm03 = 1.0m + i * 0.255m;
             }
             // 10.00, 12.55, 15.10: spread 5.10 > 5
             Assert.Null(e.AvgPct03);

@@ -1104,9 +1104,9 @@ namespace Entry.TestBase.Test07
         /// </summary>
         private Func<decimal, decimal, decimal> GetPct0075 = (arg1, arg2) =>
         {
-            // Residue percentage = (mass before − mass argument) / mass before × 100; callers
-            // guarantee arg1 ≠ 0. Example: arg1 = 50, arg2 = 47.5 gives (2.5 / 50) × 100 = 5.
-            return (arg1 - arg2) / arg1 * 100;
+            // Residue percentage = residue mass / mass before × 100; callers guarantee arg1 ≠ 0.
+            // Example: arg1 = 50, arg2 = 2.5 gives (2.5 / 50) × 100 = 5.
+            return arg2 / arg1 * 100;
         };
         #endregion GetPct0075
 
@@ -1116,7 +1116,7 @@ namespace Entry.TestBase.Test07
         /// </summary>
         private Func<decimal, decimal, decimal> GetPct03 = (arg1, arg2) =>
         {
-            return (arg1 - arg2) / arg1 * 100;
+            return arg2 / arg1 * 100;
         };
         #endregion GetPct03
 
