@@ -217,11 +217,18 @@ namespace Entry.Tests
             Assert.Equal(170m, e.PDesignWaterUsage);
             Assert.Equal(136m, e.PActualWaterUsage);
             Assert.Equal(272m, e.PCementUsage);
+            // the ratios follow the new cement: 0.35*(2400-136-272) = 697.2 -> 697, gravel 1295, 1295/272 = 4.76, 697/272 = 2.56
+            Assert.Equal(4.76m, e.PCoarseAggrRadio);
+            Assert.Equal(2.56m, e.PFineAggrRadio);
             // volume method: (1 - 0.136 - 272/3100 - 0.01) * 2650 * 2700 / (2650 * (100/35 - 1) + 2700) = 719.4 -> 719; 719 * 65/35 = 1335.3 -> 1335
             e.PMethod = true;
             Set(e, "PdCement", 3100, "PdAprtFineAggr", 2650, "PdAprtCoarseAggr", 2700, "PdAprtOrAirCont", 1);
             Assert.Equal(719m, e.PFineAggrUsage);
             Assert.Equal(1335m, e.PCoarseAggrUsage);
+            // a zero cement density clears both aggregates
+            e.PdCement = 0;
+            Assert.Null(e.PFineAggrUsage);
+            Assert.Null(e.PCoarseAggrUsage);
             // a zero sand rate clears both aggregates
             e.PSandRate = 0;
             Assert.Null(e.PFineAggrUsage);

@@ -709,8 +709,8 @@ namespace Entry.TestBase.Test05
                 }
             }
             // Sand and gravel depend on water, cement, the method flag, the densities or assumed
-            // total, and the sand rate.
-            if (propertyName == "PActualWaterUsage" || propertyName == "PCementUsage" || propertyName == "PMethod" || propertyName == "PdAprtOrAirCont" || propertyName == "PdCement" || propertyName == "PSandRate" || propertyName == "PdAprtCoarseAggr" || propertyName == "PdAprtFineAggr")
+            // total, and the sand rate; the ratios also follow the lab mix cement.
+            if (propertyName == "PActualWaterUsage" || propertyName == "PCementUsage" || propertyName == "PCement" || propertyName == "PMethod" || propertyName == "PdAprtOrAirCont" || propertyName == "PdCement" || propertyName == "PSandRate" || propertyName == "PdAprtCoarseAggr" || propertyName == "PdAprtFineAggr")
             {
                 // When PMethod is true, the volume branch runs and uses the apparent densities.
                 // When it is false, the mass branch runs and treats PdAprtOrAirCont as the assumed
@@ -735,8 +735,8 @@ namespace Entry.TestBase.Test05
                             PFineAggrUsage = null;
                         }
                         // The gravel is the sand scaled by (100 - rate) / rate. Example: sand 662
-                        // at rate 35 gives 662 × 65 / 35 ≈ 1229.
-                        if (PSandRate.Value != 0)
+                        // at rate 35 gives 662 × 65 / 35 ≈ 1229. It is cleared with the sand.
+                        if (PSandRate.Value != 0 && PFineAggrUsage != null)
                         {
                             PCoarseAggrUsage = ((PFineAggrUsage.Value * (100 - PSandRate.Value)) / PSandRate.Value).RoundNumeric(0);
                         }
