@@ -28,10 +28,9 @@ namespace Entry.TestBase
         /// <summary>
         /// 最大组别
         /// </summary>
-        public int MaxGroup { get; set; }
+        public int MaxGroup { get { return maxGroup; } set { maxGroup = value; } }
         /// <summary>
-        /// This field is not read by the MaxGroup auto-property, so MaxGroup stays 0 until it is
-        /// set explicitly or IsLimitedGroup is set to false.
+        /// MaxGroup reads and writes this field, so an entry that never sets it has no limit.
         /// </summary>
         protected int maxGroup = NO_LIMITED;
 
@@ -251,11 +250,12 @@ namespace Entry.TestBase
             }
             //初始化缺少的空记录
             int cnt = DataSource[gSerial].Count;
-            // Each pass calls InitList, which adds GroupSize records, not one, so a short group
-            // can end up with more than GroupSize.
-            for (int i = 0; i < (GroupSize - cnt); i++)
+            // Each pass adds one record, numbered after the ones the group already holds.
+            for (int i = cnt; i < GroupSize; i++)
             {
-                InitList(DataSource[gSerial], gSerial);
+                T tgd = new T();
+                this.InitItem(tgd, gSerial, i + 1);
+                DataSource[gSerial].Add(tgd);
             }
 
         }
