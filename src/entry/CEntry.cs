@@ -117,6 +117,7 @@ namespace entry
                 comm = new CommonUpdateServer(xc.ReadXMLString("configuration", "ESrvModule", "address"), xc.ReadXMLString("configuration", "ESrvModule", "moduleid"), ESrvMessage);
                 if (comm.Start(ref szSend) < 0)
                 {
+                    Stop();
                     return false;
                 }
                 if (iServer == 1)
