@@ -209,7 +209,7 @@ namespace Entry.TestBase.Test15
                 // A new CorrectCache15 is created on each call, so nothing is kept between rows.
                 CorrectCache15 cache = new CorrectCache15();
 
-                return cache.GetpBear((int)nHitCorrect, BaseSoilType);
+                return cache.GetpBear((int)nHitCorrect, BaseSoilType, isLiaoNing);
             }
             else
             {
